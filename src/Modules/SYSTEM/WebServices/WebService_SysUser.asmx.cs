@@ -39,7 +39,7 @@ namespace BRARETRO.Modules.SYSTEM.WebServices
         [WebMethod]
         public String GetAllALNETRAUserJSON(string RequestID)
         {
-            return Controller_SysUser.GetAllALNETRAUserJSON(RequestID);
+            return Controller_SysUser.GetAllSSBHOUserJSON(RequestID);
         }
 
         [WebMethod]

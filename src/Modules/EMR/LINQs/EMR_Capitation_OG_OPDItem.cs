@@ -1,0 +1,9 @@
+using System.Data.Linq.Mapping;
+
+namespace BRARETRO.Modules.EMR.LINQs
+{
+    [Table(Name = "dbo.EMR_Capitation_OG_OPDItem")]
+    public partial class EMR_Capitation_OG_OPDItem
+    {
+    }
+}

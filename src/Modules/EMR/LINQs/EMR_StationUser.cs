@@ -1,0 +1,16 @@
+using System;
+using System.Data.Linq.Mapping;
+
+namespace BRARETRO.Modules.EMR.LINQs
+{
+    [Table(Name = "dbo.EMR_StationUser")]
+    public partial class EMR_StationUser
+    {
+        [Column(IsPrimaryKey = true)] public string StationUserID { get; set; }
+        [Column] public string UserID { get; set; }
+        [Column] public bool? Active { get; set; }
+        [Column] public string ModifiedBy { get; set; }
+        [Column] public DateTime? ModifiedOn { get; set; }
+        [Column] public string LastAction { get; set; }
+    }
+}
