@@ -78,6 +78,7 @@ public sealed class TdsWriter
 
     readonly MemoryStream ms = new();
     public int Length => (int)ms.Length;
+    public byte[] ToArray() => ms.ToArray();
     public void B(byte b) => ms.WriteByte(b);
     public void Bytes(byte[] b) => ms.Write(b);
     public void U16(int v) { B((byte)v); B((byte)(v >> 8)); }
@@ -90,6 +91,7 @@ public sealed class TdsWriter
     public void Flush(Stream s, int packetSize, byte type = 4)
     {
         var data = ms.ToArray(); ms.SetLength(0);
+        if (data.Length == 0) return;
         int chunk = packetSize - 8, off = 0; byte id = 1;
         do
         {
@@ -123,7 +125,7 @@ public sealed class TdsWriter
         var body = new TdsWriter();
         body.I32(number); body.B(1); body.B((byte)(error ? 16 : 0)); body.UsVarChar(text);
         body.BVarChar("BRARETRO-SQL"); body.BVarChar(proc); body.I32(line);
-        B((byte)(error ? 0xAA : 0xAB)); U16(body.Length); Bytes(body.ms.ToArray());
+        B((byte)(error ? 0xAA : 0xAB)); U16(body.Length); Bytes(body.ToArray());
     }
 
     public void LoginAck()
@@ -131,7 +133,7 @@ public sealed class TdsWriter
         var body = new TdsWriter();
         body.B(1); body.Bytes(new byte[] { 0x74, 0, 0, 4 }); body.BVarChar("Microsoft SQL Server");
         body.Bytes(new byte[] { 10, 50, 0x06, 0x40 }); // 10.50.1600
-        B(0xAD); U16(body.Length); Bytes(body.ms.ToArray());
+        B(0xAD); U16(body.Length); Bytes(body.ToArray());
     }
 
     public void ColMetadata(IList<(string Name, SqlType Type)> cols)

@@ -75,12 +75,15 @@ public sealed class Translator
         if (spec.OutputClause != null || spec.OutputIntoClause != null) throw NotSupported(spec.OutputClause ?? (TSqlFragment)spec.OutputIntoClause);
         var with = Ctes(s.WithCtesAndXmlNamespaces);
         var sql = with + "INSERT INTO " + Target(spec.Target, out _);
+        var targetCols = spec.Columns.Count > 0 ? spec.Columns.Select(c => ColType(c.MultiPartIdentifier.Identifiers.Skip(c.MultiPartIdentifier.Identifiers.Count - 1).ToList())).ToList()
+            : scope.Sources[0].Cols.Select(c => c.Type).ToList();
         if (spec.Columns.Count > 0) sql += " (" + string.Join(", ", spec.Columns.Select(c => Q(c.MultiPartIdentifier.Identifiers.Last().Value))) + ")";
         switch (spec.InsertSource)
         {
             case ValuesInsertSource v when v.IsDefaultValues: return sql + " DEFAULT VALUES";
             case ValuesInsertSource v:
-                return sql + " VALUES " + string.Join(", ", v.RowValues.Select(r => "(" + string.Join(", ", r.ColumnValues.Select(e => E(e, out _))) + ")"));
+                return sql + " VALUES " + string.Join(", ", v.RowValues.Select(r => "(" + string.Join(", ", r.ColumnValues.Select((e, i) =>
+                    Coerce(E(e, out var vt), e, vt, i < targetCols.Count ? targetCols[i] : null))) + ")"));
             case SelectInsertSource q: return sql + " " + Query(q.Select, out _);
             default: throw NotSupported(spec.InsertSource);
         }
@@ -97,6 +100,7 @@ public sealed class Translator
             if (c is not AssignmentSetClause a || a.Column == null || a.Variable != null) throw NotSupported(c);
             var col = Q(a.Column.MultiPartIdentifier.Identifiers.Last().Value);
             var val = E(a.NewValue, out var t);
+            if (a.AssignmentKind == AssignmentKind.Equals) val = Coerce(val, a.NewValue, t, ColType(a.Column.MultiPartIdentifier.Identifiers.Skip(a.Column.MultiPartIdentifier.Identifiers.Count - 1).ToList()));
             var op = a.AssignmentKind switch { AssignmentKind.AddEquals => "+", AssignmentKind.SubtractEquals => "-", AssignmentKind.MultiplyEquals => "*", AssignmentKind.DivideEquals => "/", _ => null };
             if (op == "+" && (t?.IsString ?? false)) op = "||";
             return col + " = " + (op == null ? val : col + " " + op + " (" + val + ")");
@@ -303,7 +307,7 @@ public sealed class Translator
 
     static bool Eq(string a, string b) => string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
 
-    SqlType ColumnType(IList<Identifier> ids)
+    SqlType ColType(IList<Identifier> ids)
     {
         var col = ids.Last().Value; var qual = ids.Count > 1 ? ids[^2].Value : null;
         for (var s = scope; s != null; s = s.Parent)
@@ -337,6 +341,10 @@ public sealed class Translator
                         BooleanComparisonType.NotEqualToBrackets or BooleanComparisonType.NotEqualToExclamation => "<>",
                         _ => throw NotSupported(c)
                     };
+                    if (lt?.IsDate ?? false) r = Coerce(r, c.SecondExpression, rt, rt?.Name is "datetime" or "datetime2" or "smalldatetime" && lt.Name == "date" ? null : lt);
+                    if (rt?.IsDate ?? false) l = Coerce(l, c.FirstExpression, lt, lt?.Name is "datetime" or "datetime2" or "smalldatetime" && rt.Name == "date" ? null : rt);
+                    if (lt?.Name == "date" && rt?.Name is "datetime" or "datetime2" or "smalldatetime") l = Coerce(l, c.FirstExpression, lt, rt);
+                    if (rt?.Name == "date" && lt?.Name is "datetime" or "datetime2" or "smalldatetime") r = Coerce(r, c.SecondExpression, rt, lt);
                     return l + " " + op + " " + r + Nocase(lt, rt);
                 }
             case InPredicate i:
@@ -376,7 +384,7 @@ public sealed class Translator
                 if (c.ColumnType != ColumnType.Regular) throw NotSupported(c);
                 {
                     var ids = c.MultiPartIdentifier.Identifiers;
-                    t = ColumnType(ids);
+                    t = ColType(ids);
                     return ids.Count > 1 ? Q(ids[^2].Value) + "." + Q(ids[^1].Value) : Q(ids[0].Value);
                 }
             case IntegerLiteral i:
@@ -484,7 +492,15 @@ public sealed class Translator
     }
 
     static string Part(ScalarExpression p) =>
-        p is ColumnReferenceExpression c ? c.MultiPartIdentifier.Identifiers[0].Value.ToLowerInvariant() : p is StringLiteral s ? s.Value.ToLowerInvariant() : throw NotSupported(p);
+        p is ColumnReferenceExpression c ? c.MultiPartIdentifier.Identifiers[0].Value.ToLowerInvariant() : p is Literal s ? s.Value.ToLowerInvariant() : throw NotSupported(p);
+
+    /// <summary>Dates are kept as canonical text, so a value for (or compared with) a date column is converted to its form.</summary>
+    static string Coerce(string sql, ScalarExpression e, SqlType vt, SqlType ct)
+    {
+        if (ct == null || !ct.IsDate || e is NullLiteral || vt?.Name == ct.Name) return sql;
+        if (e is StringLiteral s) { try { return "'" + Conv.ToSqlite(s.Value, ct) + "'"; } catch (InvalidOperationException) { return sql; } }
+        return $"tsql_convert({sql}, '{ct}', NULL, '{vt}')";
+    }
 
     string Function(FunctionCall f, out SqlType t)
     {
