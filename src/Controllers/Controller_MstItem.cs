@@ -2,8 +2,6 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Data.Linq.SqlClient;
 using BRARETRO.Modules.EMR.LINQs;
-using BRARETRO.Modules.EMR.Models;
-using ss.api.MasterFile;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {

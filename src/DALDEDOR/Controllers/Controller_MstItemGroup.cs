@@ -1,6 +1,6 @@
 using Newtonsoft.Json.Linq;
 using BRARETRO.Controllers;
-using BRARETRO.Modules.DALDEDOR.LINQs;
+using BRARETRO.Modules.EMR.LINQs;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlTypes;

@@ -1,6 +1,5 @@
 using Microsoft.CSharp.RuntimeBinder;
 using Newtonsoft.Json.Linq;
-using BRARETRO.Constants;
 using BRARETRO.Controllers;
 using BRARETRO.Modules.EMR.LINQs;
 using System;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using BRARETRO.Modules.EMR.LINQs;
-using BRARETRO.Modules.EMR.Models;
-using BRARETRO.Modules.EMR.Managers;
 using BRARETRO.Controllers;
 
 

@@ -1,7 +1,5 @@
 using Newtonsoft.Json.Linq;
 using BRARETRO.Controllers;
-using BRARETRO.Methods;
-using BRARETRO.Modules.EMR.Class_Model;
 using BRARETRO.Modules.EMR.Controllers;
 using BRARETRO.Modules.EMR.LINQs;
 using System;

@@ -1,7 +1,5 @@
-using BRARETRO.Class;
 using BRARETRO.Controllers;
 using BRARETRO.Modules.EMR.LINQs;
-using BRARETRO.Modules.EMR.Models;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using BRARETRO.Controllers;
-using BRARETRO.Models;
 using BRARETRO.Modules.EMR.LINQs;
-using BRARETRO.Modules.EMR.Model_Stores;
 using Newtonsoft.Json.Linq;
 
 

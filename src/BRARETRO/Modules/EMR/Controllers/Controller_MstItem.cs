@@ -1,6 +1,5 @@
 using BRARETRO.Controllers;
 using BRARETRO.Modules.EMR.LINQs;
-using BRARETRO.Resources;
 using System;
 using System.Data.Linq;
 using System.Linq;

@@ -1,10 +1,7 @@
 using System;
 using System.Linq;
-using RT.Models;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using BRARETRO.Models;
-using BRARETRO.Modules.PM.LINQs;
 using BRARETRO.Modules.EMR.LINQs;
 
 

@@ -1,12 +1,5 @@
 using RestSharp;
 using Microsoft.CSharp;
-using SS.DB.BLL;
-using SS.DB.DAL;
-using SS.DB.LINQ;
-using SS.DB.LogClass;
-using SS.DB.Security;
-using SS.Utility;
-using SS.Utility.GoogleMap;
 using BRARETRO.Controllers;
 using BRARETRO.Modules.EMR.LINQs;
 using System;

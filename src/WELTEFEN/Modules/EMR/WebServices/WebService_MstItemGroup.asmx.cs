@@ -1,5 +1,4 @@
-using BRARETRO.Common.Class;
-using BRARETRO.Modules.EMR.Controllers;
+using BRARETRO.Modules.DALDEDOR.Controllers;
 using BRARETRO.Modules.EMR.LINQs;
 using System.ComponentModel;
 using System.Collections.Generic;

@@ -12,7 +12,7 @@ using System.Linq.Expressions;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {
-    public class Controller_MstItem
+    public partial class Controller_MstItem
     {
         public static string ExcelImportAllServiceData(string parExcelRowDatas, string companyid, string RequestID)
         {

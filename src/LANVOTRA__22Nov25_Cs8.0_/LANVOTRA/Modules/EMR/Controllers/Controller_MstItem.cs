@@ -9,9 +9,8 @@ using System.Web.Script.Serialization;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {
-    public class Controller_MstItem
+    public partial class Controller_MstItem
     {
-        static string AccessProgramCode;
 
         public static string GetAllItemJSON_forAutoComplete(string RequestID)
         {

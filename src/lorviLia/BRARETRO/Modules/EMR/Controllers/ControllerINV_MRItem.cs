@@ -4,7 +4,6 @@ using System.Linq;
 using System.Web;
 using System.Data.Linq.SqlClient;
 using BRARETRO.Modules.EMR.LINQs;
-using BRARETRO.Models;
 using System.Data.Linq;
 using System.Data.SqlClient;
 using System.Data;

@@ -1,0 +1,20 @@
+using System;
+using System.Data.Linq.Mapping;
+
+namespace BRARETRO.Modules.EMR.LINQs
+{
+    [Table(Name = "dbo.EMR_AllergyType")]
+    public partial class EMR_AllergyType
+    {
+        [Column] public bool? Active { get; set; }
+        [Column] public string AllergyTypeGroupID { get; set; }
+        [Column(IsPrimaryKey = true)] public string AllergyTypeID { get; set; }
+        [Column] public string AllergyTypeName { get; set; }
+        [Column] public string CreatedBy { get; set; }
+        [Column] public DateTime? CreatedOn { get; set; }
+        [Column] public string Description { get; set; }
+        [Column] public string LastAction { get; set; }
+        [Column] public string ModifiedBy { get; set; }
+        [Column] public DateTime? ModifiedOn { get; set; }
+    }
+}
