@@ -12,7 +12,7 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public DateTime? CreatedOn { get; set; }
         [Column] public string FromUOM { get; set; }
         [Column] public string ItemID { get; set; }
-        [Column] public string ItemUOMCovID { get; set; }
+        [Column(IsPrimaryKey = true)] public string ItemUOMCovID { get; set; }
         [Column] public string LastAction { get; set; }
         [Column] public string ModifiedBy { get; set; }
         [Column] public DateTime? ModifiedOn { get; set; }

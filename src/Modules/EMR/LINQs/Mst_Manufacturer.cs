@@ -19,7 +19,7 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public string Source { get; set; }
         [Column] public DateTime? StartDate { get; set; }
         [Column] public string SupplierCode { get; set; }
-        [Column] public string SupplierID { get; set; }
+        [Column(IsPrimaryKey = true)] public string SupplierID { get; set; }
         [Column] public string SupplierName { get; set; }
     }
 }
