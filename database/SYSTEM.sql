@@ -84,3 +84,22 @@ LEFT JOIN dbo.SysUserDepartment d ON d.DepartmentID = u.DepartmentID
 LEFT JOIN dbo.SysUserRole r ON r.RoleID = u.RoleID
 LEFT JOIN dbo.EMR_Station s ON s.StationID = u.StationID
 GO
+CREATE TABLE dbo.SysRunningNo (
+    RunningNoID nvarchar(50) NOT NULL PRIMARY KEY,
+    RunningNoCode nvarchar(100) NULL,
+    RunningPrefix nvarchar(50) NULL,
+    RunningSequenceWord nvarchar(50) NULL,
+    RunningSequence int NULL,
+    RunningSequneceLength int NULL,
+    Active bit NULL,
+    CreatedBy nvarchar(50) NULL,
+    CreatedOn datetime NULL,
+    ModifiedBy nvarchar(50) NULL,
+    ModifiedOn datetime NULL,
+    LastAction nvarchar(50) NULL
+)
+GO
+CREATE VIEW dbo.SysRunningView AS
+SELECT r.RunningNoID, r.RunningNoCode, r.RunningPrefix, r.RunningSequenceWord, r.RunningSequence, r.RunningSequneceLength, r.Active
+FROM dbo.SysRunningNo r
+GO

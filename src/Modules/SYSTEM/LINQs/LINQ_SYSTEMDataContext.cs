@@ -22,6 +22,8 @@ namespace BRARETRO.Modules.SYSTEM.LINQS
 		public Table<Sys_UserRoleProgram> Sys_UserRolePrograms { get { return this.GetTable<Sys_UserRoleProgram>(); } }
 		public Table<SysProgram> SysPrograms { get { return this.GetTable<SysProgram>(); } }
 		public Table<SysUpdateLog> SysUpdateLogs { get { return this.GetTable<SysUpdateLog>(); } }
+		public Table<SysRunningNo> SysRunningNos { get { return this.GetTable<SysRunningNo>(); } }
+		public Table<SysRunningView> SysRunningViews { get { return this.GetTable<SysRunningView>(); } }
 	}
 }
 #pragma warning restore 1591

@@ -1,4 +1,4 @@
-using BRARETRO.Modules.SYSTEM.Controllers;
+using BRARETRO.Controllers;
 using BRARETRO.Modules.SYSTEM.LINQS;
 using System;
 using System.Web;

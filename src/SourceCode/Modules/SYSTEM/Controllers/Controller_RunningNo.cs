@@ -5,11 +5,39 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 
-namespace BRARETRO.Modules.SYSTEM.Controllers
+namespace BRARETRO.Controllers
 {
     public class Controller_RunningNo
     {
         private static string AccessProgramCode = "SYSTEM";
+        // The next number of a running code: prefix, sequence word and the sequence padded to its length.
+        // A code used for the first time starts its own row at 1.
+        public static string GetNewRunningCode(string run_code, string user_id)
+        {
+            LINQ_SYSTEMDataContext Sys_db = new LINQ_SYSTEMDataContext();
+            SysRunningNo rl = Sys_db.SysRunningNos.Where(c => c.RunningNoCode == run_code && c.Active == true).FirstOrDefault();
+            if (rl == null)
+            {
+                rl = new SysRunningNo()
+                {
+                    RunningNoID = Guid.NewGuid().ToString(),
+                    RunningNoCode = run_code,
+                    RunningPrefix = "",
+                    RunningSequenceWord = "",
+                    RunningSequneceLength = 0,
+                    Active = true,
+                    CreatedBy = user_id,
+                    CreatedOn = DateTime.Now
+                };
+                Sys_db.SysRunningNos.InsertOnSubmit(rl);
+            }
+            rl.RunningSequence = (rl.RunningSequence ?? 0) + 1;
+            rl.ModifiedBy = user_id;
+            rl.ModifiedOn = DateTime.Now;
+            rl.LastAction = Guid.NewGuid().ToString();
+            Sys_db.SubmitChanges();
+            return rl.RunningPrefix + rl.RunningSequenceWord + rl.RunningSequence.Value.ToString().PadLeft(rl.RunningSequneceLength ?? 0, '0');
+        }
         public static SysRunningView getRunningNo(string run_id, string RequestID)
         {
             if (!BRARETRO.Controllers.Controller_User_Access.CheckProgramAccess(AccessProgramCode, RequestID, "read"))
