@@ -6,7 +6,7 @@ using BRARETRO.Libs;
 using BRARETRO.Libs.S_Message;
 using BRARETRO.Controllers;
 using BRARETRO.Modules.EMR.LINQs;
-using BRARETRO.LINQs;
+using BRARETRO.Modules.SYSTEM.LINQS;
 using Newtonsoft.Json.Linq;
 using System.Web.Script.Serialization;
 using System.Net.NetworkInformation;
@@ -30,7 +30,7 @@ namespace BRARETRO.Modules.EMR.Controllers
                 return "Error : You don't have permission to view this record.";
 
             LINQ_INVDataContext db = new LINQ_INVDataContext();
-            LINQ_SystemDataContext sdb = new LINQ_SystemDataContext();
+            LINQ_SYSTEMDataContext sdb = new LINQ_SYSTEMDataContext();
             LINQ_EMRDataContext edb = new LINQ_EMRDataContext();
 
             var requested_user = sdb.SysUserViews
@@ -200,7 +200,7 @@ namespace BRARETRO.Modules.EMR.Controllers
                 return "Error : You don't have permission to view this record.";
 
             LINQ_INVDataContext db = new LINQ_INVDataContext();
-            LINQ_SystemDataContext sdb = new LINQ_SystemDataContext();
+            LINQ_SYSTEMDataContext sdb = new LINQ_SYSTEMDataContext();
             LINQ_EMRDataContext edb = new LINQ_EMRDataContext();
 
             var requested_user = sdb.SysUserViews

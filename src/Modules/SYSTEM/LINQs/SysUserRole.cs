@@ -1,3 +1,4 @@
+using System;
 using System.Data.Linq.Mapping;
 
 namespace BRARETRO.Modules.SYSTEM.LINQS
@@ -8,7 +9,13 @@ namespace BRARETRO.Modules.SYSTEM.LINQS
         [Column(IsPrimaryKey = true)] public string RoleID { get; set; }
         [Column] public string RoleCode { get; set; }
         [Column] public string RoleName { get; set; }
+        [Column] public string RoleMenu { get; set; }
         [Column] public bool? Active { get; set; }
+        [Column] public string CreatedBy { get; set; }
+        [Column] public DateTime? CreatedOn { get; set; }
+        [Column] public string ModifiedBy { get; set; }
+        [Column] public DateTime? ModifiedOn { get; set; }
+        [Column] public string LastAction { get; set; }
     }
 
     [Table(Name = "dbo.Sys_UserRoleProgram")]
@@ -29,6 +36,47 @@ namespace BRARETRO.Modules.SYSTEM.LINQS
         [Column(IsPrimaryKey = true)] public string SysProgramID { get; set; }
         [Column] public string ProgramCode { get; set; }
         [Column] public string ProgramName { get; set; }
+        [Column] public string SystemGroupID { get; set; }
+        [Column] public string Note { get; set; }
         [Column] public bool? Active { get; set; }
+        [Column] public string CreatedBy { get; set; }
+        [Column] public DateTime? CreatedOn { get; set; }
+        [Column] public string ModifiedBy { get; set; }
+        [Column] public DateTime? ModifiedOn { get; set; }
+        [Column] public string LastAction { get; set; }
+    }
+
+    [Table(Name = "dbo.SysProgramView")]
+    public partial class SysProgramView
+    {
+        [Column] public string SysProgramID { get; set; }
+        [Column] public string ProgramCode { get; set; }
+        [Column] public string ProgramName { get; set; }
+        [Column] public string SystemGroupID { get; set; }
+        [Column] public string GroupName { get; set; }
+        [Column] public string Note { get; set; }
+        [Column] public bool? Active { get; set; }
+        [Column] public DateTime? ModifiedOn { get; set; }
+    }
+
+    [Table(Name = "dbo.SysUserRoleView")]
+    public partial class SysUserRoleView
+    {
+        [Column] public string RoleID { get; set; }
+        [Column] public string RoleCode { get; set; }
+        [Column] public string RoleName { get; set; }
+        [Column] public bool? Active { get; set; }
+    }
+
+    public partial class SYS_GetProgramRoleResult
+    {
+        [Column] public string SysProgramID { get; set; }
+        [Column] public string ProgramCode { get; set; }
+        [Column] public string ProgramName { get; set; }
+        [Column] public string GroupName { get; set; }
+        [Column] public bool? AllowView { get; set; }
+        [Column] public bool? AllowCreate { get; set; }
+        [Column] public bool? AllowUpdate { get; set; }
+        [Column] public bool? AllowDelete { get; set; }
     }
 }

@@ -1,4 +1,3 @@
-using BRARETRO.Class;
 using BRARETRO.Modules.SYSTEM.Controllers;
 using BRARETRO.Modules.SYSTEM.LINQS;
 using System.Web;

@@ -1,5 +1,3 @@
-using BRARETRO.Class;
-using BRARETRO.Modules.CRM.Controllers;
 using BRARETRO.Modules.SYSTEM.Controllers;
 using BRARETRO.Modules.SYSTEM.LINQS;
 using System;

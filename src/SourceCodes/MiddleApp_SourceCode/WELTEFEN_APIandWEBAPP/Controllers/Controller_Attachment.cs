@@ -1,14 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BRARETRO.LINQs;
+using BRARETRO.Modules.SYSTEM.LINQS;
 
 namespace BRARETRO.Controllers {
     public class Controller_Attachment {
         public static string deleteAttachment(string AttachmentID) {
             string ret = "";
             try {
-                LINQ_SystemDataContext db = new LINQ_SystemDataContext();
+                LINQ_SYSTEMDataContext db = new LINQ_SYSTEMDataContext();
                 SysImage imageModel = db.SysImages.Where(c => c.Active == true && c.ImageID == AttachmentID).FirstOrDefault();
 
                 if (imageModel != null) {
@@ -27,7 +27,7 @@ namespace BRARETRO.Controllers {
 
         public static List<object> getAllAttachment(string record_type, string record_id) {
             List<object> _ret = new List<object>();
-            LINQ_SystemDataContext db = new LINQ_SystemDataContext();
+            LINQ_SYSTEMDataContext db = new LINQ_SYSTEMDataContext();
             List<Attachment> _listAttachementModel = new List<Attachment>();
             List<SysImage> _listImageModel = db.SysImages.Where(c => c.Active == true && c.RefID == record_id).OrderByDescending(c => c.ModifiedOn).Take(6).ToList();
             foreach (SysImage _imageModel in _listImageModel) {
