@@ -140,7 +140,7 @@ public sealed class Translator
             var type = TypeOf(c.DataType);
             cols.Add(new Col(name, type));
             if (c == identity) { parts.Add(Q(name) + " INTEGER PRIMARY KEY AUTOINCREMENT"); continue; }
-            var sql = Q(name) + " " + type.ToString().ToUpperInvariant();
+            var sql = Q(name) + " " + type.ToString().ToUpperInvariant().Replace("(MAX)", "(-1)");
             if (type.IsString) sql += " COLLATE NOCASE";
             if (c.Constraints.OfType<NullableConstraintDefinition>().Any(n => !n.Nullable)) sql += " NOT NULL";
             var dflt = c.DefaultConstraint?.Expression ?? defaults.GetValueOrDefault(name);
