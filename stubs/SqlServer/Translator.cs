@@ -75,7 +75,7 @@ public sealed class Translator
         if (spec.OutputClause != null || spec.OutputIntoClause != null) throw NotSupported(spec.OutputClause ?? (TSqlFragment)spec.OutputIntoClause);
         var with = Ctes(s.WithCtesAndXmlNamespaces);
         var sql = with + "INSERT INTO " + Target(spec.Target, out _);
-        var targetCols = spec.Columns.Count > 0 ? spec.Columns.Select(c => ColType(c.MultiPartIdentifier.Identifiers.Skip(c.MultiPartIdentifier.Identifiers.Count - 1).ToList())).ToList()
+        var targetCols = spec.Columns.Count > 0 ? spec.Columns.Select(c => ColType(null, c.MultiPartIdentifier.Identifiers.Last().Value)).ToList()
             : scope.Sources[0].Cols.Select(c => c.Type).ToList();
         if (spec.Columns.Count > 0) sql += " (" + string.Join(", ", spec.Columns.Select(c => Q(c.MultiPartIdentifier.Identifiers.Last().Value))) + ")";
         switch (spec.InsertSource)
@@ -89,33 +89,54 @@ public sealed class Translator
         }
     }
 
+    // UPDATE / DELETE ... FROM: the target is found in FROM by alias or name, and its rows matched by rowid.
+    string FromTarget(TableReference target, FromClause from, out string table, out string alias)
+    {
+        var name = target is NamedTableReference n ? Name(n.SchemaObject) : throw NotSupported(target);
+        scope = new Scope { Parent = scope };
+        var sql = string.Join(", ", from.TableReferences.Select(TableRef));
+        var src = scope.Sources.FirstOrDefault(x => Eq(x.Alias, name)) ?? scope.Sources.FirstOrDefault(x => Eq(x.Table, name))
+            ?? throw new SqlError(208, $"Invalid object name '{name}'.");
+        table = src.Table; alias = src.Alias;
+        return sql;
+    }
+
     public string Update(UpdateStatement s)
     {
         var spec = s.UpdateSpecification;
-        if (spec.FromClause != null) throw NotSupported(spec.FromClause);
         if (spec.TopRowFilter != null || spec.OutputClause != null) throw NotSupported(spec);
-        var sql = Ctes(s.WithCtesAndXmlNamespaces) + "UPDATE " + Target(spec.Target, out _) + " SET ";
+        string table, alias = null, from = null, sql = Ctes(s.WithCtesAndXmlNamespaces) + "UPDATE ";
+        if (spec.FromClause != null) { from = FromTarget(spec.Target, spec.FromClause, out table, out alias); sql += Q(table) + " AS [__target] SET "; }
+        else { sql += Target(spec.Target, out table) + " SET "; alias = scope.Sources[0].Alias; }
         sql += string.Join(", ", spec.SetClauses.Select(c =>
         {
             if (c is not AssignmentSetClause a || a.Column == null || a.Variable != null) throw NotSupported(c);
-            var col = Q(a.Column.MultiPartIdentifier.Identifiers.Last().Value);
+            var name = a.Column.MultiPartIdentifier.Identifiers.Last().Value;
             var val = E(a.NewValue, out var t);
-            if (a.AssignmentKind == AssignmentKind.Equals) val = Coerce(val, a.NewValue, t, ColType(a.Column.MultiPartIdentifier.Identifiers.Skip(a.Column.MultiPartIdentifier.Identifiers.Count - 1).ToList()));
+            if (a.AssignmentKind == AssignmentKind.Equals) val = Coerce(val, a.NewValue, t, ColType(alias, name));
             var op = a.AssignmentKind switch { AssignmentKind.AddEquals => "+", AssignmentKind.SubtractEquals => "-", AssignmentKind.MultiplyEquals => "*", AssignmentKind.DivideEquals => "/", _ => null };
             if (op == "+" && (t?.IsString ?? false)) op = "||";
-            return col + " = " + (op == null ? val : col + " " + op + " (" + val + ")");
+            return Q(name) + " = " + (op == null ? val : (from != null ? "[__target]." : "") + Q(name) + " " + op + " (" + val + ")");
         }));
-        if (spec.WhereClause != null) sql += " WHERE " + B(spec.WhereClause.SearchCondition);
-        return sql;
+        var where = spec.WhereClause != null ? B(spec.WhereClause.SearchCondition) : null;
+        if (from != null) return sql + " FROM " + from + " WHERE [__target].rowid = " + Q(alias) + ".rowid" + (where != null ? " AND (" + where + ")" : "");
+        return where != null ? sql + " WHERE " + where : sql;
     }
 
     public string Delete(DeleteStatement s)
     {
         var spec = s.DeleteSpecification;
-        if (spec.FromClause != null || spec.TopRowFilter != null || spec.OutputClause != null) throw NotSupported(spec);
-        var sql = Ctes(s.WithCtesAndXmlNamespaces) + "DELETE FROM " + Target(spec.Target, out _);
-        if (spec.WhereClause != null) sql += " WHERE " + B(spec.WhereClause.SearchCondition);
-        return sql;
+        if (spec.TopRowFilter != null || spec.OutputClause != null) throw NotSupported(spec);
+        var with = Ctes(s.WithCtesAndXmlNamespaces);
+        var where = "";
+        if (spec.FromClause != null)
+        {
+            var from = FromTarget(spec.Target, spec.FromClause, out var table, out var alias);
+            if (spec.WhereClause != null) where = " WHERE " + B(spec.WhereClause.SearchCondition);
+            return with + "DELETE FROM " + Q(table) + " WHERE rowid IN (SELECT " + Q(alias) + ".rowid FROM " + from + where + ")";
+        }
+        var sql = with + "DELETE FROM " + Target(spec.Target, out _);
+        return spec.WhereClause != null ? sql + " WHERE " + B(spec.WhereClause.SearchCondition) : sql;
     }
 
     /// <summary>CREATE TABLE with the T-SQL types kept as declared types; an IDENTITY column becomes the rowid.</summary>
@@ -307,9 +328,10 @@ public sealed class Translator
 
     static bool Eq(string a, string b) => string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
 
-    SqlType ColType(IList<Identifier> ids)
+    SqlType ColType(IList<Identifier> ids) => ColType(ids.Count > 1 ? ids[^2].Value : null, ids.Last().Value);
+
+    SqlType ColType(string qual, string col)
     {
-        var col = ids.Last().Value; var qual = ids.Count > 1 ? ids[^2].Value : null;
         for (var s = scope; s != null; s = s.Parent)
             foreach (var src in s.Sources)
                 if (qual == null || Eq(src.Alias, qual) || Eq(src.Table, qual))
@@ -434,6 +456,8 @@ public sealed class Translator
                         t = lt; return $"tsql_dateadd('day', -({r}), {l})";
                     }
                     t = SqlType.Max(lt, rt);
+                    if (t?.Name == "decimal" && b.BinaryExpressionType is BinaryExpressionType.Divide or BinaryExpressionType.Multiply)
+                        t = SqlType.Of("decimal", 0, 38, Math.Min(38, b.BinaryExpressionType == BinaryExpressionType.Divide ? Math.Max(6, t.Scale) : (lt?.Name == "decimal" ? lt.Scale : 0) + (rt?.Name == "decimal" ? rt.Scale : 0)));
                     var op = b.BinaryExpressionType switch
                     {
                         BinaryExpressionType.Add => "+", BinaryExpressionType.Subtract => "-", BinaryExpressionType.Multiply => "*", BinaryExpressionType.Divide => "/",
