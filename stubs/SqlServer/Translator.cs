@@ -143,7 +143,7 @@ public sealed class Translator
     public string CreateTable(CreateTableStatement s, out List<Col> cols)
     {
         var def = s.Definition; cols = new List<Col>();
-        var pk = new List<string>(); var parts = new List<string>(); var uniques = new List<string>();
+        var pk = new List<string>(); var parts = new List<string>(); var uniques = new List<string>(); var triggers = "";
         foreach (var c in def.TableConstraints.OfType<UniqueConstraintDefinition>())
         {
             var names = c.Columns.Select(x => x.Column.MultiPartIdentifier.Identifiers.Last().Value).ToList();
@@ -161,6 +161,12 @@ public sealed class Translator
             var type = TypeOf(c.DataType);
             cols.Add(new Col(name, type));
             if (c == identity) { parts.Add(Q(name) + " INTEGER PRIMARY KEY AUTOINCREMENT"); continue; }
+            if (type.Name == "timestamp") // rowversion: new random bytes on every update
+            {
+                parts.Add(Q(name) + " TIMESTAMP DEFAULT (randomblob(8))");
+                triggers += $"; CREATE TRIGGER {Q(Name(s.SchemaObjectName) + "_" + name)} AFTER UPDATE ON {Q(Name(s.SchemaObjectName))} FOR EACH ROW BEGIN UPDATE {Q(Name(s.SchemaObjectName))} SET {Q(name)} = randomblob(8) WHERE rowid = NEW.rowid; END";
+                continue;
+            }
             var sql = Q(name) + " " + type.ToString().ToUpperInvariant().Replace("(MAX)", "(-1)");
             if (type.IsString) sql += " COLLATE NOCASE";
             if (c.Constraints.OfType<NullableConstraintDefinition>().Any(n => !n.Nullable)) sql += " NOT NULL";
@@ -174,7 +180,7 @@ public sealed class Translator
             else parts.Add((identity != null ? "UNIQUE (" : "PRIMARY KEY (") + string.Join(", ", pk.Select(Q)) + ")");
         }
         parts.AddRange(uniques);
-        return "CREATE TABLE " + Q(Name(s.SchemaObjectName)) + " (" + string.Join(", ", parts) + ")";
+        return "CREATE TABLE " + Q(Name(s.SchemaObjectName)) + " (" + string.Join(", ", parts) + ")" + triggers;
     }
 
     public string CreateView(ViewStatementBody s, out List<Col> cols)
