@@ -51,6 +51,7 @@ public sealed class Translator
         var parts = new List<string>();
         foreach (var c in w.CommonTableExpressions)
         {
+            ctes[c.ExpressionName.Value] = c.Columns.Select(x => new Col(x.Value, null)).ToList(); // a recursive CTE names its columns
             var sql = Query(c.QueryExpression, out var cols);
             if (c.Columns.Count > 0) cols = cols.Select((x, i) => new Col(i < c.Columns.Count ? c.Columns[i].Value : x.Name, x.Type)).ToList();
             ctes[c.ExpressionName.Value] = cols;
