@@ -79,11 +79,3 @@ namespace BRARETRO.Modules.EMR.Controllers
         public static List<string> GetStation(string UserID) { return new List<string>(); }
     }
 }
-namespace BRARETRO.Controllers
-{
-    // issue 3 (SYSTEM)
-    public class Controller_RunningNo
-    {
-        public static string GetNewRunningCode(string run_code, string user_id) { return run_code + "-" + Guid.NewGuid().ToString("N").Substring(0, 6); }
-    }
-}
