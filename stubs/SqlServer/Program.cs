@@ -40,8 +40,9 @@ public static class Program
     {
         var tmp = dbPath + ".building";
         File.Delete(tmp);
-        int errors = 0;
+        var pending = new List<(string where, string sql)>();
         using (var e = new Engine(tmp, wal: false))
+        {
             foreach (var file in scripts)
             {
                 var lines = File.ReadAllLines(file);
@@ -49,12 +50,24 @@ public static class Program
                 for (int i = 0; i <= lines.Length; i++)
                 {
                     if (i < lines.Length && !Regex.IsMatch(lines[i], @"^\s*GO\s*(--.*)?$", RegexOptions.IgnoreCase)) { batch.AppendLine(lines[i]); continue; }
-                    if (batch.ToString().Trim().Length > 0)
-                        try { e.Batch(batch.ToString(), new Dictionary<string, Var>(StringComparer.OrdinalIgnoreCase), new NullSink()); }
-                        catch (Exception ex) { errors++; Console.Error.WriteLine($"{file}:{start}: {Engine.Describe(ex).Message}"); }
+                    if (batch.ToString().Trim().Length > 0) pending.Add(($"{file}:{start}", batch.ToString()));
                     batch.Clear(); start = i + 2;
                 }
             }
+            // A batch that fails (a view naming a table of a later script) is tried again while others succeed.
+            for (int done = -1; done != 0 && pending.Count > 0;)
+            {
+                var failed = new List<(string where, string sql)>();
+                foreach (var b in pending)
+                    try { e.Batch(b.sql, new Dictionary<string, Var>(StringComparer.OrdinalIgnoreCase), new NullSink()); }
+                    catch (Exception) { failed.Add(b); }
+                done = pending.Count - failed.Count; pending = failed;
+            }
+            foreach (var b in pending)
+                try { e.Batch(b.sql, new Dictionary<string, Var>(StringComparer.OrdinalIgnoreCase), new NullSink()); }
+                catch (Exception ex) { Console.Error.WriteLine($"{b.where}: {Engine.Describe(ex).Message}"); }
+        }
+        int errors = pending.Count;
         SqliteConnection.ClearAllPools();
         File.Move(tmp, dbPath);
         return errors;
