@@ -1,6 +1,5 @@
 using BRARETRO.Modules.Zalmefen.Controllers;
 using BRARETRO.Modules.Zalmefen.LINQs;
-using BRARETRO.Modules.Zalmefen.Models;
 using System.Web;
 using System.Web.Services;
 using System.Text.Json;

@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using BRARETRO.Controllers;
-using BRARETRO.Models;
 using System;
 using System.Data.Linq;
 using System.Data.Linq.SqlClient;

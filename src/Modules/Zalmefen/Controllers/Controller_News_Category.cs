@@ -1,6 +1,5 @@
 using Newtonsoft.Json.Linq;
 using BRARETRO.Controllers;
-using BRARETRO.Models.RootClass;
 using BRARETRO.Modules.Zalmefen.LINQs;
 using System;
 using System.Collections.Generic;

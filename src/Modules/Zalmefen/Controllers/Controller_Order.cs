@@ -8,7 +8,6 @@ using System.Globalization;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using BRARETRO.Controllers;
-using BRARETRO.AppCode;
 
 namespace BRARETRO.Modules.Zalmefen.Controllers
 {

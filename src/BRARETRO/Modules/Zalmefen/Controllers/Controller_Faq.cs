@@ -8,8 +8,6 @@ using System.Data.Linq.SqlClient;
 
 
 using BRARETRO.Modules.Zalmefen.LINQs;
-using BRARETRO.Classes;
-using BRARETRO.Modules.Common;
 using System.Runtime.CompilerServices;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

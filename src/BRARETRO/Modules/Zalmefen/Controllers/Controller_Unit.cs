@@ -6,7 +6,6 @@ using System.Dynamic;
 using Newtonsoft.Json.Linq;
 using System.Text.Json;
 using BRARETRO.Modules.Zalmefen.LINQs;
-using BRARETRO.Models;
 using System.Data.Linq;
 using BRARETRO.Controllers;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using BRARETRO.Modules.Zalmefen.LINQs;
-using BRARETRO.Classes.Tools;
 using System.Data.Linq;
 
 namespace BRARETRO.Modules.Zalmefen.Controllers

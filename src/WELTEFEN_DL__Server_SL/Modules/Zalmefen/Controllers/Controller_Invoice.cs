@@ -2,8 +2,6 @@ using Microsoft.SqlServer.Server;
 using Newtonsoft.Json.Linq;
 using BRARETRO.Controllers;
 using BRARETRO.Modules.Zalmefen.LINQs;
-using BRARETRO.Modules.Zalmefen.ViewModels;
-using BRARETRO.Modules.Zalmefen.Views;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
@@ -14,7 +12,7 @@ using System.Web.Script.Serialization;
 
 namespace BRARETRO.Modules.Zalmefen.Controllers
 {
-    public class Controller_Invoice
+    public class Controller_SaleInvoice
     {
         public static String SaveSaleInvoice(String invoice_ID, String way_ID, String customer_id, String invoice_Date, String print_date, String invoice_no, String invoice_type, String remark, String discount, String other_amount1, String other_note1, String other_amount2, String other_note2, String invoice_amount, String total_cost, String user_id, String itemNotes, String RequestID)
         {

@@ -6,7 +6,6 @@ using BRARETRO.Modules.Zalmefen.LINQs;
 using System.Data.Linq.SqlClient;
 using System.Data.Linq;
 using BRARETRO.Controllers;
-using BRARETRO.Models;
 
 namespace BRARETRO.Modules.Zalmefen.Controllers
 {
