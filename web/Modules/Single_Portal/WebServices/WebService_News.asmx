@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="BRARETRO.Modules.Single_Portal.WebServices.WebService_News" %>

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="BRARETRO.Modules.Zalmefen.WebServices.WebService_MstBrand" %>
