@@ -1,9 +1,9 @@
--- Master data (Mst_ tables) shared by the Master, EMR and Zalmefen modules: one CREATE TABLE per table holding the union of their columns.
+-- Master data shared by Master, EMR and Zalmefen: one table each, the union of their columns.
 CREATE TABLE dbo.Mst_Brand (
     BrandID nvarchar(50) NOT NULL PRIMARY KEY,
-    BrandCode nvarchar(200) NULL,
+    BrandCode nvarchar(50) NULL,
     BrandName nvarchar(200) NULL,
-    Description nvarchar(max) NULL,
+    Description nvarchar(500) NULL,
     Active bit NULL,
     CreatedBy nvarchar(50) NULL,
     CreatedOn datetime NULL,
@@ -14,29 +14,16 @@ CREATE TABLE dbo.Mst_Brand (
 GO
 CREATE TABLE dbo.Mst_Car (
     CarID nvarchar(50) NOT NULL PRIMARY KEY,
-    CarNo nvarchar(200) NULL,
-    CarCode nvarchar(200) NULL,
+    CarNo nvarchar(50) NULL,
+    CarCode nvarchar(50) NULL,
+    DriverCode nvarchar(50) NULL,
     DriverName nvarchar(200) NULL,
-    DriverCode nvarchar(200) NULL,
+    SaleManCode nvarchar(50) NULL,
     SaleManName nvarchar(200) NULL,
-    SaleManCode nvarchar(200) NULL,
+    HelperCode nvarchar(50) NULL,
     HelperName nvarchar(200) NULL,
-    HelperCode nvarchar(200) NULL,
+    VehicleCode nvarchar(50) NULL,
     VehicleName nvarchar(200) NULL,
-    VehicleCode nvarchar(200) NULL,
-    Active bit NULL,
-    CreatedBy nvarchar(50) NULL,
-    CreatedOn datetime NULL,
-    ModifiedBy nvarchar(50) NULL,
-    ModifiedOn datetime NULL,
-    LastAction nvarchar(50) NULL
-)
-GO
-CREATE TABLE dbo.Mst_City (
-    CityID nvarchar(50) NOT NULL PRIMARY KEY,
-    CityCode nvarchar(200) NULL,
-    CityName nvarchar(200) NULL,
-    Note nvarchar(max) NULL,
     Active bit NULL,
     CreatedBy nvarchar(50) NULL,
     CreatedOn datetime NULL,
@@ -47,9 +34,67 @@ CREATE TABLE dbo.Mst_City (
 GO
 CREATE TABLE dbo.Mst_Country (
     CountryID nvarchar(50) NOT NULL PRIMARY KEY,
-    CountryCode nvarchar(200) NULL,
+    CountryCode nvarchar(50) NULL,
     CountryName nvarchar(200) NULL,
-    Description nvarchar(max) NULL,
+    Description nvarchar(500) NULL,
+    Active bit NULL,
+    CreatedBy nvarchar(50) NULL,
+    CreatedOn datetime NULL,
+    ModifiedBy nvarchar(50) NULL,
+    ModifiedOn datetime NULL,
+    LastAction nvarchar(50) NULL
+)
+GO
+CREATE TABLE dbo.Mst_Stage (
+    StageID nvarchar(50) NOT NULL PRIMARY KEY,
+    StageCode nvarchar(50) NULL,
+    StageName nvarchar(200) NULL,
+    StageSeq decimal(18,2) NULL,
+    CountryID nvarchar(50) NULL,
+    Active bit NULL,
+    CreatedBy nvarchar(50) NULL,
+    CreatedOn datetime NULL,
+    ModifiedBy nvarchar(50) NULL,
+    ModifiedOn datetime NULL,
+    LastAction nvarchar(50) NULL
+)
+GO
+CREATE TABLE dbo.Mst_City (
+    CityID nvarchar(50) NOT NULL PRIMARY KEY,
+    CityCode nvarchar(50) NULL,
+    CityName nvarchar(200) NULL,
+    StageID nvarchar(50) NULL,
+    Note nvarchar(500) NULL,
+    Active bit NULL,
+    CreatedBy nvarchar(50) NULL,
+    CreatedOn datetime NULL,
+    ModifiedBy nvarchar(50) NULL,
+    ModifiedOn datetime NULL,
+    LastAction nvarchar(50) NULL
+)
+GO
+CREATE TABLE dbo.Mst_Currency (
+    CurrencyID nvarchar(50) NOT NULL PRIMARY KEY,
+    CurrencyCode nvarchar(50) NULL,
+    CurrencyName nvarchar(200) NULL,
+    CurrencySign nvarchar(50) NULL,
+    Description nvarchar(500) NULL,
+    Active bit NULL,
+    CreatedBy nvarchar(50) NULL,
+    CreatedOn datetime NULL,
+    ModifiedBy nvarchar(50) NULL,
+    ModifiedOn datetime NULL,
+    LastAction nvarchar(50) NULL
+)
+GO
+CREATE TABLE dbo.Mst_Township (
+    TownshipID nvarchar(50) NOT NULL PRIMARY KEY,
+    TownshipCode nvarchar(50) NULL,
+    TownshipName nvarchar(200) NULL,
+    TownshipName2 nvarchar(200) NULL,
+    RegionID nvarchar(50) NULL,
+    CityID nvarchar(50) NULL,
+    Note nvarchar(500) NULL,
     Active bit NULL,
     CreatedBy nvarchar(50) NULL,
     CreatedOn datetime NULL,
@@ -60,17 +105,38 @@ CREATE TABLE dbo.Mst_Country (
 GO
 CREATE TABLE dbo.Mst_Customer (
     CustomerID nvarchar(50) NOT NULL PRIMARY KEY,
-    CustomerCode nvarchar(200) NULL,
+    CustomerCode nvarchar(50) NULL,
     CustomerName nvarchar(200) NULL,
     CustomerNameEnglish nvarchar(200) NULL,
     TownshipID nvarchar(50) NULL,
-    Phone nvarchar(200) NULL,
-    Description nvarchar(max) NULL,
-    Note nvarchar(max) NULL,
+    Phone nvarchar(50) NULL,
     Email nvarchar(200) NULL,
-    Address nvarchar(200) NULL,
-    DefaultCustomer bit NULL,
+    Address nvarchar(500) NULL,
+    Description nvarchar(500) NULL,
+    Note nvarchar(500) NULL,
     Password nvarchar(200) NULL,
+    DefaultCustomer bit NULL,
+    Active bit NULL,
+    CreatedBy nvarchar(50) NULL,
+    CreatedOn datetime NULL,
+    ModifiedBy nvarchar(50) NULL,
+    ModifiedOn datetime NULL,
+    LastAction nvarchar(50) NULL
+)
+GO
+CREATE TABLE dbo.Mst_ItemGroup (
+    ItemGroupID nvarchar(50) NOT NULL PRIMARY KEY,
+    ItemGroupCode nvarchar(50) NULL,
+    ItemGroupName nvarchar(200) NULL,
+    ItemGroupSeq int NULL,
+    Note nvarchar(500) NULL,
+    ImageID nvarchar(50) NULL,
+    Remark nvarchar(500) NULL,
+    ParentID nvarchar(50) NULL,
+    IsParent bit NULL,
+    Seq int NULL,
+    StockType nvarchar(50) NULL,
+    itemGroupType nvarchar(50) NULL,
     Active bit NULL,
     CreatedBy nvarchar(50) NULL,
     CreatedOn datetime NULL,
@@ -84,11 +150,11 @@ CREATE TABLE dbo.Mst_Item (
     ItemName nvarchar(200) NULL,
     ItemGroupID nvarchar(50) NULL,
     ItemNameSearchCode nvarchar(200) NULL,
-    Note nvarchar(max) NULL,
-    JointItemKey nvarchar(200) NULL,
+    Unit int NULL,
+    Price decimal(18,2) NULL,
     Seq int NULL,
-    [Unit] int NULL,
-    [Price] decimal(18,2) NULL,
+    Note nvarchar(500) NULL,
+    JointItemKey nvarchar(200) NULL,
     Active bit NULL,
     CreatedBy nvarchar(50) NULL,
     CreatedOn datetime NULL,
@@ -97,18 +163,65 @@ CREATE TABLE dbo.Mst_Item (
     LastAction nvarchar(50) NULL
 )
 GO
-CREATE TABLE dbo.Mst_ItemGroup (
-    ItemGroupID nvarchar(50) NOT NULL PRIMARY KEY,
-    ItemGroupCode nvarchar(200) NULL,
-    ItemGroupName nvarchar(200) NULL,
-    ItemGroupSeq int NULL,
-    Note nvarchar(max) NULL,
+CREATE TABLE dbo.Mst_ItemUnit (
+    ItemUnitID nvarchar(50) NOT NULL PRIMARY KEY,
+    ItemID nvarchar(50) NULL,
+    UnitCode nvarchar(50) NULL,
+    UnitDescription nvarchar(200) NULL,
+    UnitQty decimal(18,2) NULL,
+    Price decimal(18,2) NULL,
+    DefaultUnit bit NULL,
+    Remark nvarchar(500) NULL,
     Active bit NULL,
     CreatedBy nvarchar(50) NULL,
     CreatedOn datetime NULL,
     ModifiedBy nvarchar(50) NULL,
     ModifiedOn datetime NULL,
     LastAction nvarchar(50) NULL
+)
+GO
+CREATE TABLE dbo.Mst_Store (
+    StoreID nvarchar(50) NOT NULL PRIMARY KEY,
+    StoreCode nvarchar(50) NULL,
+    StoreName nvarchar(200) NULL,
+    PlaceRow decimal(18,2) NULL,
+    PlaceColumn decimal(18,2) NULL,
+    Description nvarchar(500) NULL,
+    Active bit NULL,
+    CreatedBy nvarchar(50) NULL,
+    CreatedOn datetime NULL,
+    ModifiedBy nvarchar(50) NULL,
+    ModifiedOn datetime NULL,
+    LastAction nvarchar(50) NULL
+)
+GO
+CREATE TABLE dbo.Mst_Supplier (
+    SupplierID nvarchar(50) NOT NULL PRIMARY KEY,
+    SupplierCode nvarchar(50) NULL,
+    SupplierName nvarchar(200) NULL,
+    Email nvarchar(200) NULL,
+    ContactInfo nvarchar(500) NULL,
+    ContactPerson nvarchar(200) NULL,
+    Source nvarchar(200) NULL,
+    StartDate datetime NULL,
+    Description nvarchar(500) NULL,
+    Active bit NULL,
+    CreatedBy nvarchar(50) NULL,
+    CreatedOn datetime NULL,
+    ModifiedBy nvarchar(50) NULL,
+    ModifiedOn datetime NULL,
+    LastAction nvarchar(50) NULL
+)
+GO
+CREATE TABLE dbo.Mst_TownshipOffice (
+    TownshipOfficeID nvarchar(50) NOT NULL PRIMARY KEY,
+    TownshipID nvarchar(50) NULL,
+    TownshipCode nvarchar(50) NULL,
+    TownshipName nvarchar(200) NULL,
+    OfficeCode nvarchar(50) NULL,
+    OfficeName nvarchar(200) NULL,
+    OfficeType nvarchar(50) NULL,
+    Active bit NULL
 )
 GO
 CREATE TABLE dbo.Mst_SalePerson (
@@ -126,112 +239,183 @@ CREATE TABLE dbo.Mst_SalePerson (
     LastAction nvarchar(50) NULL
 )
 GO
-CREATE TABLE dbo.Mst_Township (
-    TownshipID nvarchar(50) NOT NULL PRIMARY KEY,
-    TownshipCode nvarchar(200) NULL,
-    TownshipName nvarchar(200) NULL,
-    TownshipName2 nvarchar(200) NULL,
-    CityID nvarchar(50) NULL,
-    Note nvarchar(max) NULL,
-    Active bit NULL,
-    CreatedBy nvarchar(50) NULL,
-    CreatedOn datetime NULL,
-    ModifiedBy nvarchar(50) NULL,
-    ModifiedOn datetime NULL,
-    LastAction nvarchar(50) NULL
-)
-GO
 CREATE VIEW dbo.Mst_BrandView AS
-SELECT
-    b.BrandID,
-    b.BrandCode,
-    b.BrandName,
-    b.Description,
-    b.Active
-FROM dbo.Mst_Brand b
+SELECT BrandID,
+       BrandCode,
+       BrandName,
+       Description,
+       Active
+FROM dbo.Mst_Brand
 GO
 CREATE VIEW dbo.Mst_CarView AS
-SELECT
-    c.CarID,
-    c.CarNo,
-    c.CarCode,
-    c.DriverName,
-    c.DriverCode,
-    c.SaleManName,
-    c.SaleManCode,
-    c.HelperName,
-    c.HelperCode,
-    c.VehicleName,
-    c.VehicleCode,
-    c.Active
-FROM dbo.Mst_Car c
-GO
-CREATE VIEW dbo.Mst_CityView AS
-SELECT
-    c.CityID,
-    c.CityCode,
-    c.CityName,
-    c.Note,
-    c.Active
-FROM dbo.Mst_City c
+SELECT CarID,
+       CarNo,
+       CarCode,
+       DriverCode,
+       DriverName,
+       SaleManCode,
+       SaleManName,
+       HelperCode,
+       HelperName,
+       VehicleCode,
+       VehicleName,
+       Active
+FROM dbo.Mst_Car
 GO
 CREATE VIEW dbo.Mst_CountryView AS
-SELECT
-    c.CountryID,
-    c.CountryCode,
-    c.CountryName,
-    c.Description,
-    c.Active
-FROM dbo.Mst_Country c
+SELECT CountryID,
+       CountryCode,
+       CountryName,
+       Description,
+       Active
+FROM dbo.Mst_Country
+GO
+CREATE VIEW dbo.Mst_CurrencyView AS
+SELECT CurrencyID,
+       CurrencyCode,
+       CurrencyName,
+       CurrencySign,
+       Description,
+       Active
+FROM dbo.Mst_Currency
+GO
+CREATE VIEW dbo.Mst_StoreView AS
+SELECT StoreID,
+       StoreCode,
+       StoreName,
+       PlaceRow,
+       PlaceColumn,
+       Description,
+       Active
+FROM dbo.Mst_Store
+GO
+CREATE VIEW dbo.Mst_SupplierView AS
+SELECT SupplierID,
+       SupplierCode,
+       SupplierName,
+       Email,
+       ContactInfo,
+       ContactPerson,
+       Source,
+       StartDate,
+       Description,
+       Active
+FROM dbo.Mst_Supplier
+GO
+CREATE VIEW dbo.Mst_ItemGroupView AS
+SELECT g.ItemGroupID,
+       g.ItemGroupCode,
+       g.ItemGroupName,
+       g.ItemGroupSeq,
+       g.Note,
+       g.ImageID,
+       g.Remark,
+       p.ItemGroupName AS ParentTypeName,
+       g.IsParent,
+       g.Seq,
+       g.StockType,
+       g.itemGroupType,
+       u.UserCode AS CreatedByCode,
+       g.CreatedOn,
+       g.Active
+FROM dbo.Mst_ItemGroup g
+LEFT JOIN dbo.Mst_ItemGroup p ON p.ItemGroupID = g.ParentID
+LEFT JOIN dbo.SysUser u ON u.UserID = g.CreatedBy
+GO
+CREATE VIEW dbo.Mst_StageView AS
+SELECT s.StageID,
+       s.StageCode,
+       s.StageName,
+       s.StageSeq,
+       s.CountryID,
+       s.Active,
+       c.CountryName
+FROM dbo.Mst_Stage s
+LEFT JOIN dbo.Mst_Country c ON c.CountryID = s.CountryID
+GO
+CREATE VIEW dbo.Mst_CityView AS
+SELECT c.CityID,
+       c.CityCode,
+       c.CityName,
+       c.StageID,
+       c.Note,
+       c.Active,
+       s.StageName
+FROM dbo.Mst_City c
+LEFT JOIN dbo.Mst_Stage s ON s.StageID = c.StageID
+GO
+CREATE VIEW dbo.Mst_TownshipView AS
+SELECT t.TownshipID,
+       t.TownshipCode,
+       t.TownshipName,
+       t.TownshipName2,
+       t.RegionID,
+       t.CityID,
+       c.CityName,
+       t.Note,
+       t.Active,
+       u.UserCode AS CreatedByCode
+FROM dbo.Mst_Township t
+LEFT JOIN dbo.Mst_City c ON c.CityID = t.CityID
+LEFT JOIN dbo.SysUser u ON u.UserID = t.CreatedBy
+GO
+CREATE VIEW dbo.Mst_CustomerView AS
+SELECT c.CustomerID,
+       c.CustomerCode,
+       c.CustomerName,
+       c.CustomerNameEnglish,
+       c.TownshipID,
+       t.TownshipName,
+       c.Phone,
+       c.Email,
+       c.Address,
+       c.Description,
+       c.Note,
+       c.DefaultCustomer,
+       u.UserCode AS CreatedByCode,
+       c.CreatedOn,
+       c.Active
+FROM dbo.Mst_Customer c
+LEFT JOIN dbo.Mst_Township t ON t.TownshipID = c.TownshipID
+LEFT JOIN dbo.SysUser u ON u.UserID = c.CreatedBy
 GO
 CREATE VIEW dbo.Mst_ItemView AS
-SELECT
-    i.ItemID,
-    i.ItemName,
-    i.ItemGroupID,
-    g.ItemGroupName AS ItemGroupName,
-    i.ItemNameSearchCode,
-    i.Note,
-    i.JointItemKey,
-    i.Seq,
-    i.[Unit],
-    i.[Price],
-    i.Active
+SELECT i.ItemID,
+       i.ItemName,
+       i.ItemGroupID,
+       i.ItemNameSearchCode,
+       i.Unit,
+       i.Price,
+       i.Seq,
+       i.Note,
+       i.JointItemKey,
+       i.Active,
+       g.ItemGroupName
 FROM dbo.Mst_Item i
 LEFT JOIN dbo.Mst_ItemGroup g ON g.ItemGroupID = i.ItemGroupID
 GO
-CREATE VIEW dbo.Mst_ItemGroupView AS
-SELECT
-    g.ItemGroupID,
-    g.ItemGroupCode,
-    g.ItemGroupName,
-    g.ItemGroupSeq,
-    g.Note,
-    g.Active
-FROM dbo.Mst_ItemGroup g
+CREATE VIEW dbo.Mst_ItemUnitView AS
+SELECT u.ItemUnitID,
+       u.ItemID,
+       u.UnitCode,
+       u.UnitDescription,
+       u.UnitQty,
+       u.Price,
+       u.DefaultUnit,
+       u.Remark,
+       u.Active,
+       i.ItemName
+FROM dbo.Mst_ItemUnit u
+LEFT JOIN dbo.Mst_Item i ON i.ItemID = u.ItemID
 GO
 CREATE VIEW dbo.Mst_SalePersonView AS
-SELECT
-    s.SalePersonID,
-    s.SalePersonCode,
-    s.SalePersonName,
-    s.Designation,
-    s.Email,
-    s.Remark,
-    s.Active,
-    s.CreatedOn
-FROM dbo.Mst_SalePerson s
-GO
-CREATE VIEW dbo.Mst_TownshipView AS
-SELECT
-    t.TownshipID,
-    t.TownshipCode,
-    t.TownshipName,
-    t.TownshipName2,
-    t.CityID,
-    c.CityName AS CityName,
-    t.Note,
-    t.Active
-FROM dbo.Mst_Township t
-LEFT JOIN dbo.Mst_City c ON c.CityID = t.CityID
+SELECT SalePersonID,
+       SalePersonCode,
+       SalePersonName,
+       Designation,
+       Email,
+       Remark,
+       Active,
+       CreatedOn
+FROM dbo.Mst_SalePerson
 GO

@@ -713,25 +713,3 @@ SELECT
     g.Active
 FROM dbo.POR_NewsGroup g
 GO
--- Mst_CustomerView names SysUser (CreatedByCode), which SYSTEM.sql creates after Master.sql: so it stands here.
-CREATE VIEW dbo.Mst_CustomerView AS
-SELECT
-    c.CustomerID,
-    c.CustomerCode,
-    c.CustomerName,
-    c.CustomerNameEnglish,
-    c.TownshipID,
-    t.TownshipName AS TownshipName,
-    c.Phone,
-    c.Description,
-    c.Note,
-    c.Email,
-    c.Address,
-    c.DefaultCustomer,
-    u.UserCode AS CreatedByCode,
-    c.CreatedOn,
-    c.Active
-FROM dbo.Mst_Customer c
-LEFT JOIN dbo.Mst_Township t ON t.TownshipID = c.TownshipID
-LEFT JOIN dbo.SysUser u ON u.UserID = c.CreatedBy
-GO
