@@ -1,13 +1,11 @@
 -- EMR master data: items, their units, conversions, prices and barcodes, insurance, generics, dosages, countries, allergy types.
 CREATE TABLE dbo.EMR_Item (
-    Active bit NULL,
+    ItemID nvarchar(50) NOT NULL PRIMARY KEY,
     AlertNote nvarchar(500) NULL,
     ClinicID nvarchar(50) NULL,
     ClinicTypeID nvarchar(50) NULL,
     ClinicTypeName nvarchar(200) NULL,
     CountryID nvarchar(50) NULL,
-    CreatedBy nvarchar(50) NULL,
-    CreatedOn datetime NULL,
     DefaultItemPrice decimal(18,2) NULL,
     GenericID nvarchar(50) NULL,
     InventUOMID nvarchar(50) NULL,
@@ -16,161 +14,163 @@ CREATE TABLE dbo.EMR_Item (
     IsStockCheck bit NULL,
     ItemCode nvarchar(50) NULL,
     ItemGroupID nvarchar(50) NULL,
-    ItemID nvarchar(50) NOT NULL PRIMARY KEY,
     ItemName nvarchar(200) NULL,
     ItemNo nvarchar(200) NULL,
     ItemType nvarchar(200) NULL,
-    LastAction nvarchar(50) NULL,
-    ModifiedBy nvarchar(50) NULL,
-    ModifiedOn datetime NULL,
     PrimaryItemID nvarchar(50) NULL,
     Remark nvarchar(500) NULL,
     ShortCode nvarchar(50) NULL,
     ShowSeq nvarchar(200) NULL,
     Status nvarchar(200) NULL,
-    WarningLevelQuantity decimal(18,2) NULL
+    WarningLevelQuantity decimal(18,2) NULL,
+    Active bit NULL,
+    CreatedBy nvarchar(50) NULL,
+    CreatedOn datetime NULL,
+    ModifiedBy nvarchar(50) NULL,
+    ModifiedOn datetime NULL,
+    LastAction nvarchar(50) NULL
 )
 GO
 CREATE TABLE dbo.EMR_ItemUOM (
+    ItemUOMID nvarchar(50) NOT NULL PRIMARY KEY,
+    ItemID nvarchar(50) NULL,
+    ShowSeq decimal(18,2) NULL,
+    Status nvarchar(200) NULL,
+    UomLabel nvarchar(200) NULL,
     Active bit NULL,
     CreatedBy nvarchar(50) NULL,
     CreatedOn datetime NULL,
-    ItemID nvarchar(50) NULL,
-    ItemUOMID nvarchar(50) NOT NULL PRIMARY KEY,
-    LastAction nvarchar(50) NULL,
     ModifiedBy nvarchar(50) NULL,
     ModifiedOn datetime NULL,
-    ShowSeq decimal(18,2) NULL,
-    Status nvarchar(200) NULL,
-    UomLabel nvarchar(200) NULL
+    LastAction nvarchar(50) NULL
 )
 GO
 CREATE TABLE dbo.EMR_ItemUOMConversion (
-    Active bit NULL,
+    ItemUOMCovID nvarchar(50) NOT NULL PRIMARY KEY,
     Conversion decimal(18,2) NULL,
-    CreatedBy nvarchar(50) NULL,
-    CreatedOn datetime NULL,
     FromUOM nvarchar(200) NULL,
     ItemID nvarchar(50) NULL,
-    ItemUOMCovID nvarchar(50) NOT NULL PRIMARY KEY,
-    LastAction nvarchar(50) NULL,
-    ModifiedBy nvarchar(50) NULL,
-    ModifiedOn datetime NULL,
     Name nvarchar(200) NULL,
     ShowSeq decimal(18,2) NULL,
     Status nvarchar(200) NULL,
-    ToUOM nvarchar(200) NULL
+    ToUOM nvarchar(200) NULL,
+    Active bit NULL,
+    CreatedBy nvarchar(50) NULL,
+    CreatedOn datetime NULL,
+    ModifiedBy nvarchar(50) NULL,
+    ModifiedOn datetime NULL,
+    LastAction nvarchar(50) NULL
 )
 GO
 CREATE TABLE dbo.EMR_ItemPrice (
+    ItemPriceID nvarchar(50) NOT NULL PRIMARY KEY,
+    ItemID nvarchar(50) NULL,
+    Price decimal(18,2) NULL,
+    UnitID nvarchar(50) NULL,
     Active bit NULL,
     CreatedBy nvarchar(50) NULL,
     CreatedOn datetime NULL,
-    ItemID nvarchar(50) NULL,
-    ItemPriceID nvarchar(50) NOT NULL PRIMARY KEY,
-    LastAction nvarchar(50) NULL,
     ModifiedBy nvarchar(50) NULL,
     ModifiedOn datetime NULL,
-    Price decimal(18,2) NULL,
-    UnitID nvarchar(50) NULL
+    LastAction nvarchar(50) NULL
 )
 GO
 CREATE TABLE dbo.EMR_ItemBarcode (
-    Active bit NULL,
-    BarcodeNo nvarchar(200) NULL,
-    CreatedBy nvarchar(50) NULL,
-    CreatedOn datetime NULL,
     ItemBarcodeID nvarchar(50) NOT NULL PRIMARY KEY,
+    BarcodeNo nvarchar(200) NULL,
     ItemID nvarchar(50) NULL,
-    LastAction nvarchar(50) NULL,
-    ModifiedBy nvarchar(50) NULL,
-    ModifiedOn datetime NULL,
     Remark nvarchar(500) NULL,
     Status nvarchar(200) NULL,
-    UOMID nvarchar(50) NULL
+    UOMID nvarchar(50) NULL,
+    Active bit NULL,
+    CreatedBy nvarchar(50) NULL,
+    CreatedOn datetime NULL,
+    ModifiedBy nvarchar(50) NULL,
+    ModifiedOn datetime NULL,
+    LastAction nvarchar(50) NULL
 )
 GO
 CREATE TABLE dbo.EMR_Insurance (
-    Active bit NULL,
+    InsuranceID nvarchar(50) NOT NULL PRIMARY KEY,
     ContactEmail nvarchar(200) NULL,
     ContactInfo nvarchar(200) NULL,
     ContactPerson nvarchar(200) NULL,
-    CreatedBy nvarchar(50) NULL,
-    CreatedOn datetime NULL,
     DiscountMedicine nvarchar(200) NULL,
     InsuranceCode nvarchar(50) NULL,
-    InsuranceID nvarchar(50) NOT NULL PRIMARY KEY,
     InsuranceName nvarchar(200) NULL,
-    LastAction nvarchar(50) NULL,
+    Remark nvarchar(500) NULL,
+    Status nvarchar(200) NULL,
+    Active bit NULL,
+    CreatedBy nvarchar(50) NULL,
+    CreatedOn datetime NULL,
     ModifiedBy nvarchar(50) NULL,
     ModifiedOn datetime NULL,
-    Remark nvarchar(500) NULL,
-    Status nvarchar(200) NULL
+    LastAction nvarchar(50) NULL
 )
 GO
 CREATE TABLE dbo.EMR_Generic (
+    GenericID nvarchar(50) NOT NULL PRIMARY KEY,
+    Description nvarchar(500) NULL,
+    GenericName nvarchar(200) NULL,
     Active bit NULL,
     CreatedBy nvarchar(50) NULL,
     CreatedOn datetime NULL,
-    Description nvarchar(500) NULL,
-    GenericID nvarchar(50) NOT NULL PRIMARY KEY,
-    GenericName nvarchar(200) NULL,
-    LastAction nvarchar(50) NULL,
     ModifiedBy nvarchar(50) NULL,
-    ModifiedOn datetime NULL
+    ModifiedOn datetime NULL,
+    LastAction nvarchar(50) NULL
 )
 GO
 CREATE TABLE dbo.EMR_Dosage (
-    Active bit NULL,
+    DosageID nvarchar(50) NOT NULL PRIMARY KEY,
     Count decimal(18,2) NULL,
+    DosageCode nvarchar(50) NULL,
+    DosageName nvarchar(200) NULL,
+    Remark nvarchar(500) NULL,
+    Status nvarchar(200) NULL,
+    Active bit NULL,
     CreatedBy nvarchar(50) NULL,
     CreatedOn datetime NULL,
-    DosageCode nvarchar(50) NULL,
-    DosageID nvarchar(50) NOT NULL PRIMARY KEY,
-    DosageName nvarchar(200) NULL,
-    LastAction nvarchar(50) NULL,
     ModifiedBy nvarchar(50) NULL,
     ModifiedOn datetime NULL,
-    Remark nvarchar(500) NULL,
-    Status nvarchar(200) NULL
+    LastAction nvarchar(50) NULL
 )
 GO
 CREATE TABLE dbo.EMR_Country (
-    Active bit NULL,
-    CountryCode nvarchar(50) NULL,
     CountryID nvarchar(50) NOT NULL PRIMARY KEY,
+    CountryCode nvarchar(50) NULL,
     CountryName nvarchar(200) NULL,
+    Description nvarchar(500) NULL,
+    Active bit NULL,
     CreatedBy nvarchar(50) NULL,
     CreatedOn datetime NULL,
-    Description nvarchar(500) NULL,
-    LastAction nvarchar(50) NULL,
     ModifiedBy nvarchar(50) NULL,
-    ModifiedOn datetime NULL
+    ModifiedOn datetime NULL,
+    LastAction nvarchar(50) NULL
 )
 GO
 CREATE TABLE dbo.EMR_AllergyTypeGroup (
-    Active bit NULL,
     AllergyTypeGroupID nvarchar(50) NOT NULL PRIMARY KEY,
     AllergyTypeGroupName nvarchar(200) NULL,
+    Description nvarchar(500) NULL,
+    Active bit NULL,
     CreatedBy nvarchar(50) NULL,
     CreatedOn datetime NULL,
-    Description nvarchar(500) NULL,
-    LastAction nvarchar(50) NULL,
     ModifiedBy nvarchar(50) NULL,
-    ModifiedOn datetime NULL
+    ModifiedOn datetime NULL,
+    LastAction nvarchar(50) NULL
 )
 GO
 CREATE TABLE dbo.EMR_AllergyType (
-    Active bit NULL,
-    AllergyTypeGroupID nvarchar(50) NULL,
     AllergyTypeID nvarchar(50) NOT NULL PRIMARY KEY,
+    AllergyTypeGroupID nvarchar(50) NULL,
     AllergyTypeName nvarchar(200) NULL,
+    Description nvarchar(500) NULL,
+    Active bit NULL,
     CreatedBy nvarchar(50) NULL,
     CreatedOn datetime NULL,
-    Description nvarchar(500) NULL,
-    LastAction nvarchar(50) NULL,
     ModifiedBy nvarchar(50) NULL,
-    ModifiedOn datetime NULL
+    ModifiedOn datetime NULL,
+    LastAction nvarchar(50) NULL
 )
 GO
 CREATE VIEW dbo.EMR_ItemVIew AS

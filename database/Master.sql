@@ -239,6 +239,82 @@ CREATE TABLE dbo.Mst_SalePerson (
     LastAction nvarchar(50) NULL
 )
 GO
+CREATE TABLE dbo.Mst_Manufacturer (
+    SupplierID nvarchar(50) NOT NULL PRIMARY KEY,
+    ContactInfo nvarchar(200) NULL,
+    ContactPerson nvarchar(200) NULL,
+    Description nvarchar(500) NULL,
+    Email nvarchar(200) NULL,
+    Source nvarchar(200) NULL,
+    StartDate datetime NULL,
+    SupplierCode nvarchar(50) NULL,
+    SupplierName nvarchar(200) NULL,
+    Active bit NULL,
+    CreatedBy nvarchar(50) NULL,
+    CreatedOn datetime NULL,
+    ModifiedBy nvarchar(50) NULL,
+    ModifiedOn datetime NULL,
+    LastAction nvarchar(50) NULL
+)
+GO
+CREATE TABLE dbo.Mst_CurrencyExchange (
+    CurrencyExchangeID nvarchar(50) NOT NULL PRIMARY KEY,
+    CurrencyExchangeCode nvarchar(50) NULL,
+    CurrencyExchangeName nvarchar(200) NULL,
+    CurrencyExchangeRate decimal(18,2) NULL,
+    Active bit NULL,
+    CreatedBy nvarchar(50) NULL,
+    CreatedOn datetime NULL,
+    ModifiedBy nvarchar(50) NULL,
+    ModifiedOn datetime NULL,
+    LastAction nvarchar(50) NULL
+)
+GO
+CREATE TABLE dbo.Mst_Operator (
+    OperatorID nvarchar(50) NOT NULL PRIMARY KEY,
+    Address nvarchar(200) NULL,
+    ContactInfo nvarchar(200) NULL,
+    Email nvarchar(200) NULL,
+    EmergencyContact nvarchar(200) NULL,
+    Gender bit NULL,
+    OperatorCode nvarchar(50) NULL,
+    OperatorName nvarchar(200) NULL,
+    OperatorType nvarchar(200) NULL,
+    Qualification nvarchar(200) NULL,
+    Speciality nvarchar(200) NULL,
+    Status nvarchar(200) NULL,
+    Title nvarchar(200) NULL,
+    Active bit NULL,
+    CreatedBy nvarchar(50) NULL,
+    CreatedOn datetime NULL,
+    ModifiedBy nvarchar(50) NULL,
+    ModifiedOn datetime NULL,
+    LastAction nvarchar(50) NULL
+)
+GO
+CREATE TABLE dbo.Mst_Nationality (
+    NationalityID nvarchar(50) NOT NULL PRIMARY KEY,
+    NationalityCode nvarchar(50) NULL,
+    NationalityName nvarchar(200) NULL,
+    Active bit NULL,
+    CreatedBy nvarchar(50) NULL,
+    CreatedOn datetime NULL,
+    ModifiedBy nvarchar(50) NULL,
+    ModifiedOn datetime NULL,
+    LastAction nvarchar(50) NULL
+)
+GO
+CREATE TABLE dbo.Mst_NRCState (
+    nrcStateID nvarchar(50) NOT NULL PRIMARY KEY,
+    nrcStateCode nvarchar(50) NULL,
+    active bit NULL
+)
+GO
+CREATE TABLE dbo.Mst_NRCTownship (
+    nrcTownshipID nvarchar(50) NOT NULL PRIMARY KEY,
+    active bit NULL
+)
+GO
 CREATE VIEW dbo.Mst_BrandView AS
 SELECT BrandID,
        BrandCode,
@@ -263,12 +339,15 @@ SELECT CarID,
 FROM dbo.Mst_Car
 GO
 CREATE VIEW dbo.Mst_CountryView AS
-SELECT CountryID,
-       CountryCode,
-       CountryName,
-       Description,
-       Active
-FROM dbo.Mst_Country
+SELECT c.CountryID,
+       c.CountryCode,
+       c.CountryName,
+       c.Description,
+       c.Active,
+       c.CreatedOn,
+       u.UserCode AS CreatedByCode
+FROM dbo.Mst_Country c
+LEFT JOIN dbo.SysUser u ON u.UserID = c.CreatedBy
 GO
 CREATE VIEW dbo.Mst_CurrencyView AS
 SELECT CurrencyID,
@@ -290,17 +369,19 @@ SELECT StoreID,
 FROM dbo.Mst_Store
 GO
 CREATE VIEW dbo.Mst_SupplierView AS
-SELECT SupplierID,
-       SupplierCode,
-       SupplierName,
-       Email,
-       ContactInfo,
-       ContactPerson,
-       Source,
-       StartDate,
-       Description,
-       Active
-FROM dbo.Mst_Supplier
+SELECT s.SupplierID,
+       s.SupplierCode,
+       s.SupplierName,
+       s.Email,
+       s.ContactInfo,
+       s.ContactPerson,
+       s.Source,
+       s.StartDate,
+       s.Description,
+       s.Active,
+       u.UserCode AS CreatedByCode
+FROM dbo.Mst_Supplier s
+LEFT JOIN dbo.SysUser u ON u.UserID = s.CreatedBy
 GO
 CREATE VIEW dbo.Mst_ItemGroupView AS
 SELECT g.ItemGroupID,
@@ -418,4 +499,61 @@ SELECT SalePersonID,
        Active,
        CreatedOn
 FROM dbo.Mst_SalePerson
+GO
+CREATE VIEW dbo.Mst_ManufacturerView AS
+SELECT t.SupplierID,
+       t.SupplierCode,
+       t.SupplierName,
+       t.Email,
+       t.ContactInfo,
+       t.ContactPerson,
+       t.Source,
+       t.StartDate,
+       t.Description,
+       t.Active,
+       t.CreatedOn,
+       u.UserCode AS CreatedByCode
+FROM dbo.Mst_Manufacturer t
+LEFT JOIN dbo.SysUser u ON u.UserID = t.CreatedBy
+GO
+CREATE VIEW dbo.Mst_CurrencyExchangeView AS
+SELECT t.CurrencyExchangeID,
+       t.CurrencyExchangeCode,
+       t.CurrencyExchangeName,
+       t.CurrencyExchangeRate,
+       t.Active,
+       t.CreatedOn,
+       u.UserCode AS CreatedByCode
+FROM dbo.Mst_CurrencyExchange t
+LEFT JOIN dbo.SysUser u ON u.UserID = t.CreatedBy
+GO
+CREATE VIEW dbo.Mst_NationalityView AS
+SELECT t.NationalityID,
+       t.NationalityCode,
+       t.NationalityName,
+       t.Active,
+       t.CreatedOn,
+       u.UserCode AS CreatedByCode
+FROM dbo.Mst_Nationality t
+LEFT JOIN dbo.SysUser u ON u.UserID = t.CreatedBy
+GO
+CREATE VIEW dbo.Mst_OperatorView AS
+SELECT t.OperatorID,
+       t.OperatorCode,
+       t.OperatorName,
+       t.OperatorType,
+       t.Title,
+       t.Gender,
+       t.Address,
+       t.ContactInfo,
+       t.Email,
+       t.EmergencyContact,
+       t.Qualification,
+       t.Speciality,
+       t.Status,
+       t.Active,
+       t.CreatedOn,
+       u.UserCode AS CreatedByCode
+FROM dbo.Mst_Operator t
+LEFT JOIN dbo.SysUser u ON u.UserID = t.CreatedBy
 GO
