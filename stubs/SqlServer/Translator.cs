@@ -575,6 +575,7 @@ public sealed class Translator
         {
             case "ISNULL": { var s = "coalesce(" + All() + ")"; t = types[0] ?? types[1]; return s; }
             case "LEN": t = Int; return $"length(rtrim({A(0)}))";
+            case "STRING_AGG": t = types[0]; return $"group_concat({A(0)}, {A(1)})";
             case "DATALENGTH": { var s = A(0); t = Int; return (types[0]?.IsUnicode ?? false) ? $"(2 * length({s}))" : $"length(CAST({s} AS BLOB))"; }
             case "CHARINDEX": t = Int; return $"tsql_charindex({All()})";
             case "PATINDEX": t = Int; return $"tsql_patindex({All()})";
