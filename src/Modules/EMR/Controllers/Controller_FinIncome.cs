@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
-using BRARETRO.Models;
 using System.Web.Script.Serialization;
 using BRARETRO.Modules.EMR.LINQs;
 using System.Data.Linq;
