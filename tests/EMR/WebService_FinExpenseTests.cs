@@ -41,11 +41,12 @@ namespace BRARETRO.Tests.EMR
             Assert.Equal(350.25m, JsonDocument.Parse(BySession(title)).RootElement.EnumerateArray().Sum(e => e.GetProperty("Amount").GetDecimal()));
             Assert.Contains(first[1], Api.Post(Svc, "GetAllExpenseDataJSON", ("RequestID", Api.Admin)));
             Assert.Contains(first[1], Api.PostXml(Svc, "GetAllExpense", ("RequestID", Api.Admin)).ToString());
-            Assert.Equal("1~" + first[1], Api.Post(Svc, "do_single_search", ("search_text", first[2]), ("RequestID", Api.Admin)));
+            Assert.Equal("0~Found 2 record(s).", Api.Post(Svc, "do_single_search", ("search_text", title), ("RequestID", Api.Admin)));
 
             Assert.Equal("Success~" + first[1] + "~" + first[2], Save(first[1], session, "2025/04/02 09:00:00 AM", "300"));
             Assert.Equal("Success~", Api.Post(Svc, "DeleteExpense", ("expense_id", second[1]), ("user_id", Api.Admin), ("RequestID", Api.Admin)));
             Assert.Equal(300m, JsonDocument.Parse(BySession(title)).RootElement.EnumerateArray().Sum(e => e.GetProperty("Amount").GetDecimal()));
+            Assert.Equal("1~" + first[1], Api.Post(Svc, "do_single_search", ("search_text", title), ("RequestID", Api.Admin)));
             Assert.Equal("Error~We can't find", Api.Post(Svc, "DeleteExpense", ("expense_id", second[1]), ("user_id", Api.Admin), ("RequestID", Api.Admin)));
         }
 

@@ -40,13 +40,14 @@ namespace BRARETRO.Tests.EMR
             string bySession = Api.Post(Svc, "GetAllIncomeBySessionJSON", ("RequestID", Api.Admin), ("from_date", "2025-03-01"), ("to_date", "2025-03-31"), ("session", title));
             Assert.Equal(2000.50m, Total(bySession));
             Assert.Contains(first[1], Api.Post(Svc, "GetAllIncomeDataJSON", ("RequestID", Api.Admin)));
-            Assert.Equal("1~" + first[2], Api.Post(Svc, "do_single_search", ("search_text", first[2]), ("RequestID", Api.Admin)));
+            Assert.Equal("0~Found 2 record(s).", Api.Post(Svc, "do_single_search", ("search_text", title), ("RequestID", Api.Admin)));
 
             Assert.Equal("Success~" + first[1] + "~" + first[2], Save(first[1], session, "2025/03/05 10:30:00 AM", "1000"));
             Assert.Equal(1500m, Total(Api.Post(Svc, "GetAllIncomeBySessionJSON", ("RequestID", Api.Admin), ("from_date", "2025-03-01"), ("to_date", "2025-03-31"), ("session", title))));
 
             Assert.Equal("Success~", Api.Post(Svc, "DeleteIncome", ("income_id", second[1]), ("user_id", Api.Admin), ("RequestID", Api.Admin)));
-            Assert.DoesNotContain(second[1], Api.Post(Svc, "GetAllIncomeJSON", ("RequestID", Api.Admin)));
+            Assert.DoesNotContain(second[1], Api.Post(Svc, "GetAllIncomeJSONAll", ("RequestID", Api.Admin)));
+            Assert.Equal("1~" + first[2], Api.Post(Svc, "do_single_search", ("search_text", title), ("RequestID", Api.Admin)));
             Assert.Equal("Error~We can't find", Api.Post(Svc, "DeleteIncome", ("income_id", second[1]), ("user_id", Api.Admin), ("RequestID", Api.Admin)));
         }
 
@@ -54,6 +55,7 @@ namespace BRARETRO.Tests.EMR
         public void Unknown_income_and_user_without_rights_are_refused()
         {
             Assert.Equal("Error~System cannot find the record", Save("no-such-income", "", "2025/03/05 10:30:00 AM", "1"));
+            Assert.StartsWith("Error~SqlDateTime overflow.", Save("", "", "5 March 2025", "1"));
             Assert.Equal("Error~No Access.", Save("", "", "2025/03/05 10:30:00 AM", "1", "NOBODY"));
             Assert.Contains("No Access.", Api.PostFailing(Svc, "GetIncome", ("income_id", "x"), ("RequestID", "NOBODY")));
         }

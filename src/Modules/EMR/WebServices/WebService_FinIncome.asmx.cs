@@ -43,7 +43,7 @@ namespace BRARETRO.Modules.EMR.WebServices
             return BRARETRO.Modules.EMR.Controllers.Controller_FinIncome.GetAllIncomeDataJSON(RequestID);
         }
 
-        [WebMethod]
+        [WebMethod(MessageName = "GetAllIncomeJSONAll")]
         public string GetAllIncomeJSON(string RequestID)
         {
             return BRARETRO.Modules.EMR.Controllers.Controller_FinIncome.GetAllIncomeJSON(RequestID);
