@@ -5,12 +5,9 @@ using System.Web;
 using Newtonsoft.Json.Linq;
 using BRARETRO.Controllers;
 
-using BRARETRO.Models;
 using System.Web.UI;
-using BRARETRO.Modules.Master.LINQS;
 using BRARETRO.Modules.EMR.LINQs;
 using BRARETRO.Modules.SYSTEM.LINQS;
-using BRARETRO.Modules.HISV2_EMR.Controllers;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {

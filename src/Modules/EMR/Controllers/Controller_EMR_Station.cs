@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BRARETRO.Modules.EMR.LINQs;
-using BRARETRO.Helper;
 using System.Data;
 using System.Data.Common;
 using System.Data.SqlTypes;
@@ -11,13 +10,11 @@ using System.Data.Linq;
 using System.Web;
 using System.Linq.Expressions;
 using Newtonsoft.Json;
-using static BRARETRO.Modules.EMR.LINQs.LINQ_BridgeDataContext;
-using static BRARETRO.Modules.EMR.Models.EMR_DataModel;
 using static BRARETRO.Modules.EMR.Controllers.Controller_EMR_Station;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {
-    public class Controller_EMR_Station
+    public partial class Controller_EMR_Station
     {
         public static string DashBoardClinicCount(string RequestID)
         {

@@ -1,5 +1,4 @@
 using BRARETRO.Controllers;
-using BRARETRO.Modules.EMR.CLEs;
 using BRARETRO.Modules.EMR.LINQs;
 using System;
 using System.Collections.Generic;
@@ -8,7 +7,6 @@ using System.Web;
 using System.Web.Services;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
-using BRARETRO.Modules.EMR.DAOs;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {

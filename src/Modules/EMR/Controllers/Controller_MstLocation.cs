@@ -5,7 +5,6 @@ using System.Linq;
 using System.Web;
 using Newtonsoft.Json.Linq;
 using BRARETRO.Modules.EMR.LINQs;
-using BRARETRO.Modules.EMR.Models.JsonModels;
 using RestSharp;
 using Newtonsoft.Json;
 

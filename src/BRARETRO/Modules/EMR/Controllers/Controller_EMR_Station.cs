@@ -5,7 +5,6 @@ using BRARETRO.Modules.EMR.LINQs;
 using BRARETRO.Modules.SYSTEM.LINQS;
 using System;
 using System.Linq;
-using System.Linq.Dynamic;
 using System.Runtime.CompilerServices;
 
 namespace BRARETRO.Modules.EMR.Controllers

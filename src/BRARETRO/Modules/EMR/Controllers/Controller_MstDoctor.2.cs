@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using RestSharp;
-using BRARETRO.Configurations;
 using BRARETRO.Controllers;
 using BRARETRO.Modules.EMR.LINQs;
 using System;

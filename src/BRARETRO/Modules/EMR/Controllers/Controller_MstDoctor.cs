@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using BRARETRO.Controllers;
-using BRARETRO.ExceptionManager;
 using BRARETRO.Modules.EMR.LINQs;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using ClaySharp;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {

@@ -1,6 +1,5 @@
 using Newtonsoft.Json.Linq;
 using BRARETRO.Controllers;
-using BRARETRO.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,4 @@
 using RestSharp;
-using BRARETRO.Class.Parameters;
-using BRARETRO.Class.Utilities;
 using BRARETRO.Modules.EMR.Controllers;
 using BRARETRO.Modules.EMR.LINQs;
 using System.Collections.Generic;

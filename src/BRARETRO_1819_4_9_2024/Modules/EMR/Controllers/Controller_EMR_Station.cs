@@ -10,9 +10,8 @@ using System.Web.UI;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {
-    public class Controller_EMR_Station
+    public partial class Controller_EMR_Station
     {
-        private static string AccessProgramCode;
 
         public static string SearchAllStationDetailJSON_MMU(string RequestID, string searchText)
         {

@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using BRARETRO.Models;
 using BRARETRO.Modules.EMR.LINQs;
 using BRARETRO.Controllers;
 using System;

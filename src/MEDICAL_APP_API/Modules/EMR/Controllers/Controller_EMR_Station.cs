@@ -9,7 +9,6 @@ using System.Text.Json;
 using BRARETRO.Modules.EMR.LINQs;
 using DataType = System.Data;
 using static BRARETRO.Controllers.Controller_SystemLog;
-using static BRARETRO.Controllers.Controller_Log;
 using System.Web.Script.Serialization;
 using System.Web;
 using BRARETRO.Controllers;

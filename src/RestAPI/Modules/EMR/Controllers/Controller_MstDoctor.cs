@@ -1,5 +1,4 @@
 using Newtonsoft.Json.Linq;
-using BRARETRO.Modules.EMR.Interfaces;
 using BRARETRO.Modules.EMR.LINQs;
 using System;
 using System.Linq;

@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using BRARETRO.Modules.EMR.LINQs;
-using BRARETRO.Classes;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using BRARETRO.Modules.SYSTEM.LINQS;
-using BRARETRO.Modules.EMR.VWModels;
-using BRARETRO.Modules.EMR.LINQs.Report;
 using System.Data;
 
 namespace BRARETRO.Modules.EMR.Controllers

@@ -1,4 +1,3 @@
-using BRARETRO.Common.Class;
 using BRARETRO.Modules.EMR.Controllers;
 using BRARETRO.Modules.EMR.LINQs;
 using System.ComponentModel;

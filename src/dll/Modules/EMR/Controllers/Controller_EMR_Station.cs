@@ -1,14 +1,8 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using BRARETRO.Controllers;
-using BRARETRO.DataSets;
-using BRARETRO.Models;
 using BRARETRO.Modules.EMR.LINQs;
-using BRARETRO.Modules.EMR.ViewModels;
-using BRARETRO.Modules.HRM.LINQs;
-using BRARETRO.Modules.HRM.ViewModels;
 using BRARETRO.Modules.SYSTEM.LINQS;
-using BRARETRO.Modules.SYSTEM.ViewModels;
 using System;
 using System.Data;
 using System.Linq;

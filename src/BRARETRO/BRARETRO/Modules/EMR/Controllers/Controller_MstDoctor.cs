@@ -1,5 +1,3 @@
-using ClaySharp.Behaviors;
-using ClaySharp.Extensions;
 using Newtonsoft.Json.Linq;
 using BRARETRO.Modules.EMR.LINQs;
 using System;

@@ -1,9 +1,7 @@
 using Newtonsoft.Json.Linq;
 using RestSharp;
-using BRARETRO.ApplicationCode;
 using BRARETRO.Controllers;
 using BRARETRO.Modules.EMR.LINQs;
-using BRARETRO.Modules.HCM.LINQs;
 using BRARETRO.Modules.SYSTEM.LINQS;
 using System;
 using System.Collections.Generic;

@@ -9,9 +9,8 @@ using System.Web;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {
-    public class Controller_EMR_Station
+    public partial class Controller_EMR_Station
     {
-        private static string AccessProgramCode;
         public static string GetAllHospitalJson(string RequestID, string searchText)
         {
             string result = "";

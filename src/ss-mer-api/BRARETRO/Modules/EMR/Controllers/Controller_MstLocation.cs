@@ -1,8 +1,6 @@
 using Newtonsoft.Json.Linq;
 using RestSharp;
-using BRARETRO.Models;
 using BRARETRO.Modules.EMR.LINQs;
-using BRARETRO.WebServices.APIs.MMS;
 using System;
 using System.Collections.Generic;
 using System.Linq;

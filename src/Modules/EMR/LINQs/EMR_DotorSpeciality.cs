@@ -1,0 +1,19 @@
+using System;
+using System.Data.Linq.Mapping;
+
+namespace BRARETRO.Modules.EMR.LINQs
+{
+    [Table(Name = "dbo.EMR_DotorSpeciality")]
+    public partial class EMR_DotorSpeciality
+    {
+        [Column(IsPrimaryKey = true)] public string DoctorSpecialityID { get; set; }
+        [Column] public bool? Active { get; set; }
+        [Column] public string CreatedBy { get; set; }
+        [Column] public DateTime? CreatedOn { get; set; }
+        [Column] public string DoctorID { get; set; }
+        [Column] public string LastAction { get; set; }
+        [Column] public string ModifiedBy { get; set; }
+        [Column] public DateTime? ModifiedOn { get; set; }
+        [Column] public string SpecialityID { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Data.Linq.Mapping;
+
+namespace BRARETRO.Modules.EMR.LINQs
+{
+    [Table(Name = "dbo.EMR_DotorSpecialityView")]
+    public partial class EMR_DotorSpecialityView
+    {
+        [Column(IsPrimaryKey = true)] public string DoctorSpecialityID { get; set; }
+        [Column] public bool? Active { get; set; }
+        [Column] public DateTime? CreatedOn { get; set; }
+        [Column] public string DoctorID { get; set; }
+        [Column] public string SpecialityID { get; set; }
+        [Column] public string SpecialityTitle { get; set; }
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+using System.Data.Linq.Mapping;
+
+namespace BRARETRO.Modules.EMR.LINQs
+{
+    [Table(Name = "dbo.Mst_DoctorView")]
+    public partial class Mst_DoctorView
+    {
+        [Column(IsPrimaryKey = true)] public string DoctorID { get; set; }
+        [Column] public bool? Active { get; set; }
+        [Column] public string ContactInfo { get; set; }
+        [Column] public string CreatedByCode { get; set; }
+        [Column] public DateTime? CreatedOn { get; set; }
+        [Column] public string DoctorName { get; set; }
+        [Column] public string DoctorNameEnglish { get; set; }
+        [Column] public string DoctorNo { get; set; }
+        [Column] public string Email { get; set; }
+        [Column] public DateTime? LicenseExpireDate { get; set; }
+        [Column] public string MedicalLicenseNo { get; set; }
+        [Column] public string Remark { get; set; }
+        [Column] public string Title { get; set; }
+        [Column] public string Type { get; set; }
+    }
+}
