@@ -103,7 +103,7 @@ namespace BRARETRO.Modules.EMR.Controllers
 
 
 
-            string Stationcode = townshipcode + "." + the_Clinictype.TypeNo.ToString() + count.ToString();
+            string Stationcode = townshipcode + "." + the_Clinictype.ClinicTypeNo.ToString() + count.ToString();
 
             return Stationcode;
 

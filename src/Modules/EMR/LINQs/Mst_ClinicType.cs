@@ -19,6 +19,5 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public DateTime? ModifiedOn { get; set; }
         [Column] public decimal? OGOPDFee { get; set; }
         [Column] public int? SeqNo { get; set; }
-        [Column] public string TypeNo { get; set; }
     }
 }
