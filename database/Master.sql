@@ -57,7 +57,7 @@ CREATE TABLE dbo.Mst_ClinicType (
     ModifiedBy nvarchar(50) NULL,
     ModifiedOn datetime NULL,
     OGOPDFee decimal(18,2) NULL,
-    SeqNo int NULL,
+    SeqNo int NULL
 )
 GO
 CREATE TABLE dbo.Mst_SpecialistType (

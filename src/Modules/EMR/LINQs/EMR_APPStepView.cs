@@ -6,7 +6,7 @@ namespace BRARETRO.Modules.EMR.LINQs
     [Table(Name = "dbo.EMR_APPStepView")]
     public partial class EMR_APPStepView
     {
-        [Column(IsPrimaryKey = true)] public string ApprovalStepID { get; set; }
+        [Column] public string ApprovalStepID { get; set; }
         [Column] public bool? Active { get; set; }
         [Column] public string AppConfigID { get; set; }
         [Column] public string AppConfigSubType { get; set; }

@@ -6,7 +6,7 @@ namespace BRARETRO.Modules.EMR.LINQs
     [Table(Name = "dbo.EMR_AppConfigView")]
     public partial class EMR_AppConfigView
     {
-        [Column(IsPrimaryKey = true)] public string AppConfigID { get; set; }
+        [Column] public string AppConfigID { get; set; }
         [Column] public bool? Active { get; set; }
         [Column] public string AppConfigNo { get; set; }
         [Column] public string AppConfigSubType { get; set; }

@@ -6,7 +6,7 @@ namespace BRARETRO.Modules.EMR.LINQs
     [Table(Name = "dbo.EMR_AppointmentView")]
     public partial class EMR_AppointmentView
     {
-        [Column(IsPrimaryKey = true)] public string AppointmentID { get; set; }
+        [Column] public string AppointmentID { get; set; }
         [Column] public bool? Active { get; set; }
         [Column] public string Address { get; set; }
         [Column] public DateTime? AppointmentDate { get; set; }

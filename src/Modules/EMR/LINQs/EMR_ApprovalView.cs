@@ -5,7 +5,7 @@ namespace BRARETRO.Modules.EMR.LINQs
     [Table(Name = "dbo.EMR_ApprovalView")]
     public partial class EMR_ApprovalView
     {
-        [Column(IsPrimaryKey = true)] public string ApproveID { get; set; }
+        [Column] public string ApproveID { get; set; }
         [Column] public string APPConfigID { get; set; }
         [Column] public bool? Active { get; set; }
         [Column] public bool? IsEnd { get; set; }

@@ -6,7 +6,7 @@ namespace BRARETRO.Modules.EMR.LINQs
     [Table(Name = "dbo.EMR_DotorSpecialityView")]
     public partial class EMR_DotorSpecialityView
     {
-        [Column(IsPrimaryKey = true)] public string DoctorSpecialityID { get; set; }
+        [Column] public string DoctorSpecialityID { get; set; }
         [Column] public bool? Active { get; set; }
         [Column] public DateTime? CreatedOn { get; set; }
         [Column] public string DoctorID { get; set; }

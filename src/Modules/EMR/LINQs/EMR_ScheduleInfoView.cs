@@ -6,7 +6,7 @@ namespace BRARETRO.Modules.EMR.LINQs
     [Table(Name = "dbo.EMR_ScheduleInfoView")]
     public partial class EMR_ScheduleInfoView
     {
-        [Column(IsPrimaryKey = true)] public string ScheduleInfoID { get; set; }
+        [Column] public string ScheduleInfoID { get; set; }
         [Column] public bool? Active { get; set; }
         [Column] public int? Count { get; set; }
         [Column] public DateTime? CreatedOn { get; set; }

@@ -5,7 +5,7 @@ namespace BRARETRO.Modules.EMR.LINQs
     [Table(Name = "dbo.EMR_ScheduleView")]
     public partial class EMR_ScheduleView
     {
-        [Column(IsPrimaryKey = true)] public string ScheduleID { get; set; }
+        [Column] public string ScheduleID { get; set; }
         [Column] public bool? Active { get; set; }
         [Column] public string CreatedByCode { get; set; }
         [Column] public string DoctorID { get; set; }

@@ -6,7 +6,7 @@ namespace BRARETRO.Modules.EMR.LINQs
     [Table(Name = "dbo.EMR_SpecialityGroupView")]
     public partial class EMR_SpecialityGroupView
     {
-        [Column(IsPrimaryKey = true)] public string SpecialityGroupID { get; set; }
+        [Column] public string SpecialityGroupID { get; set; }
         [Column] public bool? Active { get; set; }
         [Column] public string CreatedByCode { get; set; }
         [Column] public DateTime? CreatedOn { get; set; }

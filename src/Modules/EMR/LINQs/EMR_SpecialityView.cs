@@ -5,7 +5,7 @@ namespace BRARETRO.Modules.EMR.LINQs
     [Table(Name = "dbo.EMR_SpecialityView")]
     public partial class EMR_SpecialityView
     {
-        [Column(IsPrimaryKey = true)] public string SpecialityID { get; set; }
+        [Column] public string SpecialityID { get; set; }
         [Column] public bool? Active { get; set; }
         [Column] public string CreatedByCode { get; set; }
         [Column] public string Description { get; set; }

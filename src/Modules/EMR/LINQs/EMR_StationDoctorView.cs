@@ -6,7 +6,7 @@ namespace BRARETRO.Modules.EMR.LINQs
     [Table(Name = "dbo.EMR_StationDoctorView")]
     public partial class EMR_StationDoctorView
     {
-        [Column(IsPrimaryKey = true)] public string StationDoctorID { get; set; }
+        [Column] public string StationDoctorID { get; set; }
         [Column] public bool? Active { get; set; }
         [Column] public string ContactInfo { get; set; }
         [Column] public string CreatedByCode { get; set; }

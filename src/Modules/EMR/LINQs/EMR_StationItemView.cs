@@ -5,7 +5,7 @@ namespace BRARETRO.Modules.EMR.LINQs
     [Table(Name = "dbo.EMR_StationItemView")]
     public partial class EMR_StationItemView
     {
-        [Column(IsPrimaryKey = true)] public string StationItemID { get; set; }
+        [Column] public string StationItemID { get; set; }
         [Column] public bool? Active { get; set; }
         [Column] public string ItemID { get; set; }
         [Column] public string ItemName { get; set; }

@@ -6,7 +6,7 @@ namespace BRARETRO.Modules.EMR.LINQs
     [Table(Name = "dbo.EMR_StationLocationView")]
     public partial class EMR_StationLocationView
     {
-        [Column(IsPrimaryKey = true)] public string StationLocationID { get; set; }
+        [Column] public string StationLocationID { get; set; }
         [Column] public bool? Active { get; set; }
         [Column] public string ClinicTypeName { get; set; }
         [Column] public string CreatedByCode { get; set; }

@@ -6,7 +6,7 @@ namespace BRARETRO.Modules.EMR.LINQs
     [Table(Name = "dbo.EMR_StationSpecialityView")]
     public partial class EMR_StationSpecialityView
     {
-        [Column(IsPrimaryKey = true)] public string StationSpecialityID { get; set; }
+        [Column] public string StationSpecialityID { get; set; }
         [Column] public bool? Active { get; set; }
         [Column] public string CreatedByCode { get; set; }
         [Column] public DateTime? CreatedOn { get; set; }

@@ -6,7 +6,7 @@ namespace BRARETRO.Modules.EMR.LINQs
     [Table(Name = "dbo.EMR_StationUserView")]
     public partial class EMR_StationUserView
     {
-        [Column(IsPrimaryKey = true)] public string StationUserID { get; set; }
+        [Column] public string StationUserID { get; set; }
         [Column] public bool? Active { get; set; }
         [Column] public string Address { get; set; }
         [Column] public string ClinicTypeName { get; set; }

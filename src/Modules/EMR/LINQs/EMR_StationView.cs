@@ -6,7 +6,7 @@ namespace BRARETRO.Modules.EMR.LINQs
     [Table(Name = "dbo.EMR_StationView")]
     public partial class EMR_StationView
     {
-        [Column(IsPrimaryKey = true)] public string StationID { get; set; }
+        [Column] public string StationID { get; set; }
         [Column] public bool? Active { get; set; }
         [Column] public string Address { get; set; }
         [Column] public string ClinicType { get; set; }

@@ -37,12 +37,12 @@ namespace BRARETRO.Modules.EMR.LINQs
     public partial class Mst_NationalityView { }
     public partial class Mst_NRCState { }
     public partial class Mst_NRCTownship { }
-    [Table(Name = "dbo.SysUserView")] public partial class Sys_UserView { [Column(IsPrimaryKey = true)] public string UserID { get; set; } [Column] public string RoleName { get; set; } [Column] public bool? Active { get; set; } [Column] public string UserName { get; set; } }
+    [Table(Name = "dbo.SysUserView")] public partial class Sys_UserView { [Column] public string UserID { get; set; } [Column] public string RoleName { get; set; } [Column] public bool? Active { get; set; } [Column] public string UserName { get; set; } }
     [Table(Name = "dbo.SysUser")] public partial class Sys_User { [Column(IsPrimaryKey = true)] public string UserID { get; set; } [Column] public string DepartmentID { get; set; } [Column] public bool? Active { get; set; } }
     [Table(Name = "dbo.EMR_Item")] public partial class EMR_Item { [Column(IsPrimaryKey = true)] public string ItemID { get; set; } [Column] public string ItemType { get; set; } [Column] public string ClinicTypeID { get; set; } [Column] public bool? Active { get; set; } }
-    [Table(Name = "dbo.EMR_ItemVIew")] public partial class EMR_ItemVIew { [Column(IsPrimaryKey = true)] public string ItemID { get; set; } [Column] public string ItemType { get; set; } [Column] public string ClinicTypeID { get; set; } [Column] public bool? Active { get; set; } [Column] public string ItemName { get; set; } }
+    [Table(Name = "dbo.EMR_ItemVIew")] public partial class EMR_ItemVIew { [Column] public string ItemID { get; set; } [Column] public string ItemType { get; set; } [Column] public string ClinicTypeID { get; set; } [Column] public bool? Active { get; set; } [Column] public string ItemName { get; set; } }
     public partial class EMR_PatientLetter { [Column(IsPrimaryKey = true)] public string LetterID { get; set; } [Column] public bool? Active { get; set; } [Column] public string APPConfigID { get; set; } }
-    public partial class EMR_CountryView { [Column(IsPrimaryKey = true)] public string CountryID { get; set; } [Column] public string CountryName { get; set; } [Column] public bool? Active { get; set; } }
+    public partial class EMR_CountryView { [Column] public string CountryID { get; set; } [Column] public string CountryName { get; set; } [Column] public bool? Active { get; set; } }
 }
 namespace BRARETRO.Modules.EMR.Controllers
 {
@@ -60,7 +60,7 @@ namespace BRARETRO.Controllers
 }
 namespace BRARETRO.Modules.Master.LINQS
 {
-    [Table(Name = "dbo.Mst_TownshipView")] public partial class Mst_TownshipView { [Column(IsPrimaryKey = true)] public string TownshipID { get; set; } [Column] public string TownshipCode { get; set; } [Column] public bool? Active { get; set; } }
+    [Table(Name = "dbo.Mst_TownshipView")] public partial class Mst_TownshipView { [Column] public string TownshipID { get; set; } [Column] public string TownshipCode { get; set; } [Column] public bool? Active { get; set; } }
     [Table(Name = "dbo.Mst_TownshipOffice")] public partial class Mst_TownshipOffice { [Column(IsPrimaryKey = true)] public string TownshipID { get; set; } [Column] public string TownshipCode { get; set; } }
     public partial class LINQ_MasterDataContext : DataContext
     {

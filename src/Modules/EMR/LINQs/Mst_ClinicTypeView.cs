@@ -6,7 +6,7 @@ namespace BRARETRO.Modules.EMR.LINQs
     [Table(Name = "dbo.Mst_ClinicTypeView")]
     public partial class Mst_ClinicTypeView
     {
-        [Column(IsPrimaryKey = true)] public string ClinicTypeID { get; set; }
+        [Column] public string ClinicTypeID { get; set; }
         [Column] public bool? Active { get; set; }
         [Column] public string ClinicTypeName { get; set; }
         [Column] public string ClinicTypeNo { get; set; }

@@ -6,7 +6,7 @@ namespace BRARETRO.Modules.EMR.LINQs
     [Table(Name = "dbo.Mst_DoctorView")]
     public partial class Mst_DoctorView
     {
-        [Column(IsPrimaryKey = true)] public string DoctorID { get; set; }
+        [Column] public string DoctorID { get; set; }
         [Column] public bool? Active { get; set; }
         [Column] public string ContactInfo { get; set; }
         [Column] public string CreatedByCode { get; set; }

@@ -6,7 +6,7 @@ namespace BRARETRO.Modules.EMR.LINQs
     [Table(Name = "dbo.Mst_LocationView")]
     public partial class Mst_LocationView
     {
-        [Column(IsPrimaryKey = true)] public string LocationID { get; set; }
+        [Column] public string LocationID { get; set; }
         [Column] public bool? Active { get; set; }
         [Column] public string CreatedBy { get; set; }
         [Column] public string CreatedByCode { get; set; }

@@ -6,7 +6,7 @@ namespace BRARETRO.Modules.EMR.LINQs
     [Table(Name = "dbo.Mst_SpecialistTypeView")]
     public partial class Mst_SpecialistTypeView
     {
-        [Column(IsPrimaryKey = true)] public string SpecialistTypeID { get; set; }
+        [Column] public string SpecialistTypeID { get; set; }
         [Column] public bool? Active { get; set; }
         [Column] public string CreatedByCode { get; set; }
         [Column] public DateTime? CreatedOn { get; set; }
