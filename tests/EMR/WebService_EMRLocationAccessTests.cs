@@ -1,0 +1,20 @@
+using Xunit;
+
+namespace BRARETRO.Tests.EMR
+{
+    public class WebService_EMRLocationAccessTests
+    {
+        [Fact]
+        public void A_user_reaches_the_locations_of_the_stations_he_works_at()
+        {
+            string station = Clinic.Id(Clinic.Station(Api.Unique("Clinic"))), location = Clinic.Location(Api.Unique("Ward"));
+            string user = Clinic.NoRightsUser();
+            Clinic.Id(Clinic.Post("WebService_EMR_StationRelation", "SaveStationLocation", ("stationlocation_id", ""), ("user_id", Api.Admin), ("station_id", station),
+                ("location_id", location), ("isStockInOutwareHouse", "true"), ("RequestID", Api.Admin)));
+            Clinic.Id(Clinic.Post("WebService_EMR_StationRelation", "SaveStationUser", ("stationuser_id", ""), ("station_id", station), ("user_id", Api.Admin), ("RequestID", Api.Admin)));
+
+            Assert.StartsWith("Success~", Clinic.Post("WebService_EMRLocationAccess", "Searching_User_LocationAccess", ("RequestID", Api.Admin)));
+            Assert.Equal("Error~No Access.", Clinic.Post("WebService_EMRLocationAccess", "Searching_User_LocationAccess", ("RequestID", user)));
+        }
+    }
+}
