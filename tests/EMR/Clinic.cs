@@ -1,3 +1,4 @@
+using System.Text.Json;
 using Xunit;
 
 namespace BRARETRO.Tests.EMR
@@ -18,19 +19,27 @@ namespace BRARETRO.Tests.EMR
             return Api.Post(Svc + service + ".asmx", method, fields);
         }
 
-        // A user whose role has no rights.
-        public static string NoRightsUser()
+        // A user of the given role (ROLE-ADMIN has every right, ROLE-NONE none).
+        public static string User(string role)
         {
             return Id(Api.Post("/Modules/SYSTEM/WebServices/WebService_SysUser.asmx", "Save_User", ("sysuser_id", ""), ("user_id", Api.Admin),
-                ("sysuser_code", Api.Unique("N")), ("sysuser_name", "No Rights"), ("dept_id", "X"), ("station_id", ""), ("role_id", "ROLE-NONE"),
+                ("sysuser_code", Api.Unique("N")), ("sysuser_name", "Clinic User"), ("dept_id", "X"), ("station_id", ""), ("role_id", role),
                 ("password", "p"), ("email", ""), ("remark", ""), ("RequestID", Api.Admin), ("Addition_ID", ""), ("warehouse", ""), ("mobile", ""),
                 ("is_login", ""), ("device_type", ""), ("address", ""), ("NRC", "")));
         }
 
-        public static string ClinicType(string name)
+        public static string SaveClinicType(string name)
         {
             return Id(Post("Webservice_ClinicType", "SaveClinicType", ("country_id", ""), ("user_id", Api.Admin), ("country_title", name), ("clinic_type", "false"),
                 ("consultation_fee", "1000"), ("ogopd_consultation_fee", "500"), ("seq_no", "1"), ("RequestID", Api.Admin)));
+        }
+
+        // The clinic type of that name (names are unique: a repeated one is numbered), made when missing.
+        public static string ClinicType(string name)
+        {
+            foreach (var t in JsonDocument.Parse(Post("Webservice_ClinicType", "GetAllClinicTypeJSON", ("RequestID", Api.Admin))).RootElement.EnumerateArray())
+                if (t.GetProperty("ClinicTypeName").GetString() == name) return t.GetProperty("ClinicTypeID").GetString();
+            return SaveClinicType(name);
         }
 
         public static string Township()

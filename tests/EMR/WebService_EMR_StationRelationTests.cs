@@ -11,7 +11,7 @@ namespace BRARETRO.Tests.EMR
         {
             string station = Clinic.Id(Clinic.Station(Api.Unique("Clinic")));
             string doctor = Clinic.Doctor(Api.Unique("Dr")), location = Clinic.Location(Api.Unique("Ward")), speciality = Clinic.Speciality(Api.Unique("S"));
-            string user = Clinic.NoRightsUser();
+            string user = Clinic.User("ROLE-NONE");
 
             string stationDoctor = Clinic.Id(Post("SaveStationDoctor", ("stationdoctor_id", ""), ("user_id", Api.Admin), ("station_id", station), ("doctor_id", doctor), ("RequestID", Api.Admin)));
             Assert.Equal("Error~Duplicate Doctors!", Post("SaveStationDoctor", ("stationdoctor_id", ""), ("user_id", Api.Admin), ("station_id", station), ("doctor_id", doctor), ("RequestID", Api.Admin)));
@@ -23,7 +23,7 @@ namespace BRARETRO.Tests.EMR
             Assert.Contains(doctor, Post("GetAllStationDoctorDataJSONbyStation", ("station_id", station), ("RequestID", Api.Admin)));
             Assert.Contains(station, Post("GetAllStationDoctorDataJSONbyDoctor", ("doctor_id", doctor), ("RequestID", Api.Admin)));
             Assert.Contains(location, Post("GetAllStationLocationDataJSONbyStation", ("station_id", station), ("location_type", "Hospital"), ("RequestID", Api.Admin)));
-            Assert.Contains("\"UserName\":\"No Rights\"", Post("GetAllStationUserDataJSONbyStation", ("station_id", station), ("RequestID", Api.Admin)));
+            Assert.Contains("\"UserName\":\"Clinic User\"", Post("GetAllStationUserDataJSONbyStation", ("station_id", station), ("RequestID", Api.Admin)));
             Assert.Contains(station, Post("GetAllStationDataJSONbyUser", ("sysuser_id", user), ("RequestID", Api.Admin)));
             Assert.Contains(speciality, Post("GetAllStationSpecialityDataJSONbyStation", ("station_id", station), ("RequestID", Api.Admin)));
             Assert.Contains(station, Api.Post(Clinic.Svc + "WebService_EMR_StationRelation.asmx", "GetStationByLocationID", ("location_id", location), ("RequestID", Api.Admin)));

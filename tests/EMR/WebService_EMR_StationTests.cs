@@ -14,7 +14,7 @@ namespace BRARETRO.Tests.EMR
             Assert.Contains(name, Post("GetAllStationJSON", ("RequestID", Api.Admin)));
             Assert.Contains("\"ClinicTypeName\": \"Capitation\"", Post("GetStationJsonData", ("station_id", id), ("RequestID", Api.Admin)));
             Assert.Equal("1~" + id, Post("do_single_search", ("search_text", name), ("RequestID", Api.Admin)));
-            Assert.Contains(id, Post("SearchAllStationDetailJSON_Capitation", ("RequestID", Api.Admin), ("searchText", name)));
+            Assert.Contains(id, Post("SearchAllStationDetailJSON_FFS", ("RequestID", Api.Admin), ("searchText", name)));
             Assert.DoesNotContain(id, Post("SearchAllStationDetailJSON_MMU", ("RequestID", Api.Admin), ("searchText", name)));
             Assert.Contains(name, Post("GetAllStationJSONBySearch", ("RequestID", Api.Admin), ("Search", "MM~total")));
 
@@ -35,7 +35,7 @@ namespace BRARETRO.Tests.EMR
         [Fact]
         public void A_user_without_rights_is_refused()
         {
-            string user = Clinic.NoRightsUser();
+            string user = Clinic.User("ROLE-NONE");
             Assert.Equal("Error : You don't have permission to create this record.", Clinic.Station(Api.Unique("Clinic"), "Capitation", user));
             Assert.Equal("Error : You don't have permission to view this record.", Post("GetAllStationJSON", ("RequestID", user)));
             Assert.Equal("Error : You don't have permission to delete this record.", Post("DeleteStation", ("station_id", "x"), ("user_id", user), ("RequestID", user)));

@@ -17,7 +17,7 @@ namespace BRARETRO.Tests.EMR
             Assert.Equal("Success~", Post("DeleteDoctor", ("doctor_id", id), ("user_id", Api.Admin), ("RequestID", Api.Admin)));
             Assert.DoesNotContain(name, Post("GetAllDoctorDataJSON", ("RequestID", Api.Admin)));
             Assert.Equal("Error~We can't find", Post("DeleteDoctor", ("doctor_id", id), ("user_id", Api.Admin), ("RequestID", Api.Admin)));
-            Assert.Contains("No Access.", Api.PostFailing(Clinic.Svc + "WebService_MstDoctor.asmx", "GetAllDoctorJSON", ("RequestID", Clinic.NoRightsUser())));
+            Assert.Contains("No Access.", Api.PostFailing(Clinic.Svc + "WebService_MstDoctor.asmx", "GetAllDoctorJSON", ("RequestID", Clinic.User("ROLE-NONE"))));
         }
     }
 }

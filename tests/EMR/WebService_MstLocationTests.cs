@@ -19,7 +19,7 @@ namespace BRARETRO.Tests.EMR
             Assert.Equal("Success~", Post("DeleteLocation", ("locationid", id), ("user_id", Api.Admin), ("RequestID", Api.Admin)));
             Assert.DoesNotContain(name, Post("GetAllLocationDataJSON", ("RequestID", Api.Admin)));
             Assert.Equal("Error~We can't find", Post("DeleteLocation", ("locationid", id), ("user_id", Api.Admin), ("RequestID", Api.Admin)));
-            Assert.Equal("Error : You don't have permission to view this page.", Post("GetAllLocationDataJSON", ("RequestID", Clinic.NoRightsUser())));
+            Assert.Equal("Error : You don't have permission to view this page.", Post("GetAllLocationDataJSON", ("RequestID", Clinic.User("ROLE-NONE"))));
         }
     }
 }

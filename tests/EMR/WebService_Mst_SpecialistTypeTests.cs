@@ -19,7 +19,7 @@ namespace BRARETRO.Tests.EMR
             Assert.Equal("Success~", Post("DeleteSpecialistType", ("specialisttype_id", id), ("user_id", Api.Admin), ("RequestID", Api.Admin)));
             Assert.DoesNotContain(name, Post("GetAllSpecialistTypeJSON", ("RequestID", Api.Admin)));
             Assert.Equal("Error~We can't find", Post("DeleteSpecialistType", ("specialisttype_id", id), ("user_id", Api.Admin), ("RequestID", Api.Admin)));
-            Assert.Equal("Error : You don't have permission to view this record.", Post("GetAllSpecialistTypeJSON", ("RequestID", Clinic.NoRightsUser())));
+            Assert.Equal("Error : You don't have permission to view this record.", Post("GetAllSpecialistTypeJSON", ("RequestID", Clinic.User("ROLE-NONE"))));
         }
     }
 }

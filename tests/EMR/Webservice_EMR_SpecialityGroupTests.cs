@@ -19,7 +19,7 @@ namespace BRARETRO.Tests.EMR
             Assert.Equal("Success~", Post("DeleteUOM", ("spe_group_id", id), ("user_id", Api.Admin), ("RequestID", Api.Admin)));
             Assert.DoesNotContain(name, Post("GetAllSpecialityGroupJSON", ("RequestID", Api.Admin)));
             Assert.Equal("Error~We can't find", Post("DeleteUOM", ("spe_group_id", id), ("user_id", Api.Admin), ("RequestID", Api.Admin)));
-            Assert.Contains("No Access.", Api.PostFailing(Clinic.Svc + "Webservice_EMR_SpecialityGroup.asmx", "GetAllSpecialityGroupJSON", ("RequestID", Clinic.NoRightsUser())));
+            Assert.Contains("No Access.", Api.PostFailing(Clinic.Svc + "Webservice_EMR_SpecialityGroup.asmx", "GetAllSpecialityGroupJSON", ("RequestID", Clinic.User("ROLE-NONE"))));
         }
     }
 }
