@@ -1,4 +1,4 @@
-// TEMPORARY (issue 6): placeholders for what issues 3 (SYSTEM), 4 (Master) and 5 (EMR master data) own, so that this
+// TEMPORARY (issue 6): placeholders for what issues 4 (Master) and 5 (EMR master data) own, so that this
 // branch builds and runs before they land on main. Delete each piece when its owner lands on main.
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
@@ -49,13 +49,6 @@ namespace BRARETRO.Modules.EMR.Controllers
     public partial class Controller_EMR_PatientLetter
     {
         public static string GiveApprovaltoLeaveLetter(string status, string letterID, string RequestID, string remark, string status1) { return ""; }
-    }
-}
-namespace BRARETRO.Controllers
-{
-    public class Controller_RunningNo
-    {
-        public static string GetNewRunningCode(string run_code, string user_id) { return run_code + "-" + System.Guid.NewGuid().ToString("N").Substring(0, 6); }
     }
 }
 namespace BRARETRO.Modules.Master.LINQS
