@@ -4,7 +4,7 @@ using System.Linq;
 using System.Web;
 using BRARETRO.Modules.Master.LINQS;
 using BRARETRO.Modules.EMR.LINQs;
-using BRARETRO.LINQs;
+using BRARETRO.Modules.SYSTEM.LINQS;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -29,7 +29,7 @@ namespace BRARETRO.Modules.Master.Controllers
         {
             LINQ_EMRDataContext edb = new LINQ_EMRDataContext();
             LINQ_MasterDataContext db = new LINQ_MasterDataContext();
-            LINQ_SystemDataContext sdb = new LINQ_SystemDataContext();
+            LINQ_SYSTEMDataContext sdb = new LINQ_SYSTEMDataContext();
             var user = sdb.SysUserViews.Where(c => c.Active == true && c.UserID == RequestID).FirstOrDefault();
             if(user == null)
                 throw new Exception("User Not Found");
@@ -222,7 +222,7 @@ namespace BRARETRO.Modules.Master.Controllers
         public static string GetAllTownshipJSONWithRegion(string RequestID,string region_id)
         {
             LINQ_MasterDataContext db = new LINQ_MasterDataContext();
-            LINQ_SystemDataContext sdb = new LINQ_SystemDataContext();
+            LINQ_SYSTEMDataContext sdb = new LINQ_SYSTEMDataContext();
             LINQ_EMRDataContext edb = new LINQ_EMRDataContext();
             var user = sdb.SysUserViews.Where(c => c.Active == true && c.UserID == RequestID).FirstOrDefault();
             if (region_id == "" || region_id == null)

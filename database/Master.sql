@@ -1,0 +1,364 @@
+-- Master data shared by Master, EMR and Zalmefen: one table each, the union of their columns.
+CREATE TABLE dbo.Mst_Brand (
+    BrandID nvarchar(50) NOT NULL PRIMARY KEY,
+    BrandCode nvarchar(50) NULL,
+    BrandName nvarchar(200) NULL,
+    Description nvarchar(500) NULL,
+    Active bit NULL,
+    CreatedBy nvarchar(50) NULL,
+    CreatedOn datetime NULL,
+    ModifiedBy nvarchar(50) NULL,
+    ModifiedOn datetime NULL,
+    LastAction nvarchar(50) NULL
+)
+GO
+CREATE TABLE dbo.Mst_Car (
+    CarID nvarchar(50) NOT NULL PRIMARY KEY,
+    CarNo nvarchar(50) NULL,
+    CarCode nvarchar(50) NULL,
+    DriverCode nvarchar(50) NULL,
+    DriverName nvarchar(200) NULL,
+    SaleManCode nvarchar(50) NULL,
+    SaleManName nvarchar(200) NULL,
+    HelperCode nvarchar(50) NULL,
+    HelperName nvarchar(200) NULL,
+    VehicleCode nvarchar(50) NULL,
+    VehicleName nvarchar(200) NULL,
+    Active bit NULL,
+    CreatedBy nvarchar(50) NULL,
+    CreatedOn datetime NULL,
+    ModifiedBy nvarchar(50) NULL,
+    ModifiedOn datetime NULL,
+    LastAction nvarchar(50) NULL
+)
+GO
+CREATE TABLE dbo.Mst_Country (
+    CountryID nvarchar(50) NOT NULL PRIMARY KEY,
+    CountryCode nvarchar(50) NULL,
+    CountryName nvarchar(200) NULL,
+    Description nvarchar(500) NULL,
+    Active bit NULL,
+    CreatedBy nvarchar(50) NULL,
+    CreatedOn datetime NULL,
+    ModifiedBy nvarchar(50) NULL,
+    ModifiedOn datetime NULL,
+    LastAction nvarchar(50) NULL
+)
+GO
+CREATE TABLE dbo.Mst_Stage (
+    StageID nvarchar(50) NOT NULL PRIMARY KEY,
+    StageCode nvarchar(50) NULL,
+    StageName nvarchar(200) NULL,
+    StageSeq decimal(18,2) NULL,
+    CountryID nvarchar(50) NULL,
+    Active bit NULL,
+    CreatedBy nvarchar(50) NULL,
+    CreatedOn datetime NULL,
+    ModifiedBy nvarchar(50) NULL,
+    ModifiedOn datetime NULL,
+    LastAction nvarchar(50) NULL
+)
+GO
+CREATE TABLE dbo.Mst_City (
+    CityID nvarchar(50) NOT NULL PRIMARY KEY,
+    CityCode nvarchar(50) NULL,
+    CityName nvarchar(200) NULL,
+    StageID nvarchar(50) NULL,
+    Note nvarchar(500) NULL,
+    Active bit NULL,
+    CreatedBy nvarchar(50) NULL,
+    CreatedOn datetime NULL,
+    ModifiedBy nvarchar(50) NULL,
+    ModifiedOn datetime NULL,
+    LastAction nvarchar(50) NULL
+)
+GO
+CREATE TABLE dbo.Mst_Currency (
+    CurrencyID nvarchar(50) NOT NULL PRIMARY KEY,
+    CurrencyCode nvarchar(50) NULL,
+    CurrencyName nvarchar(200) NULL,
+    CurrencySign nvarchar(50) NULL,
+    Description nvarchar(500) NULL,
+    Active bit NULL,
+    CreatedBy nvarchar(50) NULL,
+    CreatedOn datetime NULL,
+    ModifiedBy nvarchar(50) NULL,
+    ModifiedOn datetime NULL,
+    LastAction nvarchar(50) NULL
+)
+GO
+CREATE TABLE dbo.Mst_Township (
+    TownshipID nvarchar(50) NOT NULL PRIMARY KEY,
+    TownshipCode nvarchar(50) NULL,
+    TownshipName nvarchar(200) NULL,
+    TownshipName2 nvarchar(200) NULL,
+    RegionID nvarchar(50) NULL,
+    Note nvarchar(500) NULL,
+    Active bit NULL,
+    CreatedBy nvarchar(50) NULL,
+    CreatedOn datetime NULL,
+    ModifiedBy nvarchar(50) NULL,
+    ModifiedOn datetime NULL,
+    LastAction nvarchar(50) NULL
+)
+GO
+CREATE TABLE dbo.Mst_Customer (
+    CustomerID nvarchar(50) NOT NULL PRIMARY KEY,
+    CustomerCode nvarchar(50) NULL,
+    CustomerName nvarchar(200) NULL,
+    CustomerNameEnglish nvarchar(200) NULL,
+    TownshipID nvarchar(50) NULL,
+    Phone nvarchar(50) NULL,
+    Email nvarchar(200) NULL,
+    Address nvarchar(500) NULL,
+    Description nvarchar(500) NULL,
+    Note nvarchar(500) NULL,
+    Password nvarchar(200) NULL,
+    Active bit NULL,
+    CreatedBy nvarchar(50) NULL,
+    CreatedOn datetime NULL,
+    ModifiedBy nvarchar(50) NULL,
+    ModifiedOn datetime NULL,
+    LastAction nvarchar(50) NULL
+)
+GO
+CREATE TABLE dbo.Mst_ItemGroup (
+    ItemGroupID nvarchar(50) NOT NULL PRIMARY KEY,
+    ItemGroupCode nvarchar(50) NULL,
+    ItemGroupName nvarchar(200) NULL,
+    ItemGroupSeq int NULL,
+    Note nvarchar(500) NULL,
+    Active bit NULL,
+    CreatedBy nvarchar(50) NULL,
+    CreatedOn datetime NULL,
+    ModifiedBy nvarchar(50) NULL,
+    ModifiedOn datetime NULL,
+    LastAction nvarchar(50) NULL
+)
+GO
+CREATE TABLE dbo.Mst_Item (
+    ItemID nvarchar(50) NOT NULL PRIMARY KEY,
+    ItemName nvarchar(200) NULL,
+    ItemGroupID nvarchar(50) NULL,
+    ItemNameSearchCode nvarchar(200) NULL,
+    Unit int NULL,
+    Price decimal(18,2) NULL,
+    Seq int NULL,
+    Note nvarchar(500) NULL,
+    JointItemKey nvarchar(200) NULL,
+    Active bit NULL,
+    CreatedBy nvarchar(50) NULL,
+    CreatedOn datetime NULL,
+    ModifiedBy nvarchar(50) NULL,
+    ModifiedOn datetime NULL,
+    LastAction nvarchar(50) NULL
+)
+GO
+CREATE TABLE dbo.Mst_ItemUnit (
+    ItemUnitID nvarchar(50) NOT NULL PRIMARY KEY,
+    ItemID nvarchar(50) NULL,
+    UnitCode nvarchar(50) NULL,
+    UnitDescription nvarchar(200) NULL,
+    UnitQty decimal(18,2) NULL,
+    Price decimal(18,2) NULL,
+    DefaultUnit bit NULL,
+    Remark nvarchar(500) NULL,
+    Active bit NULL,
+    CreatedBy nvarchar(50) NULL,
+    CreatedOn datetime NULL,
+    ModifiedBy nvarchar(50) NULL,
+    ModifiedOn datetime NULL,
+    LastAction nvarchar(50) NULL
+)
+GO
+CREATE TABLE dbo.Mst_Store (
+    StoreID nvarchar(50) NOT NULL PRIMARY KEY,
+    StoreCode nvarchar(50) NULL,
+    StoreName nvarchar(200) NULL,
+    PlaceRow decimal(18,2) NULL,
+    PlaceColumn decimal(18,2) NULL,
+    Description nvarchar(500) NULL,
+    Active bit NULL,
+    CreatedBy nvarchar(50) NULL,
+    CreatedOn datetime NULL,
+    ModifiedBy nvarchar(50) NULL,
+    ModifiedOn datetime NULL,
+    LastAction nvarchar(50) NULL
+)
+GO
+CREATE TABLE dbo.Mst_Supplier (
+    SupplierID nvarchar(50) NOT NULL PRIMARY KEY,
+    SupplierCode nvarchar(50) NULL,
+    SupplierName nvarchar(200) NULL,
+    Email nvarchar(200) NULL,
+    ContactInfo nvarchar(500) NULL,
+    ContactPerson nvarchar(200) NULL,
+    Source nvarchar(200) NULL,
+    StartDate datetime NULL,
+    Description nvarchar(500) NULL,
+    Active bit NULL,
+    CreatedBy nvarchar(50) NULL,
+    CreatedOn datetime NULL,
+    ModifiedBy nvarchar(50) NULL,
+    ModifiedOn datetime NULL,
+    LastAction nvarchar(50) NULL
+)
+GO
+CREATE TABLE dbo.Mst_TownshipOffice (
+    TownshipOfficeID nvarchar(50) NOT NULL PRIMARY KEY,
+    TownshipID nvarchar(50) NULL,
+    TownshipCode nvarchar(50) NULL,
+    TownshipName nvarchar(200) NULL,
+    OfficeCode nvarchar(50) NULL,
+    OfficeName nvarchar(200) NULL,
+    OfficeType nvarchar(50) NULL,
+    Active bit NULL
+)
+GO
+CREATE VIEW dbo.Mst_BrandView AS
+SELECT BrandID,
+       BrandCode,
+       BrandName,
+       Description,
+       Active
+FROM dbo.Mst_Brand
+GO
+CREATE VIEW dbo.Mst_CarView AS
+SELECT CarID,
+       CarNo,
+       CarCode,
+       DriverCode,
+       DriverName,
+       SaleManCode,
+       SaleManName,
+       HelperCode,
+       HelperName,
+       VehicleCode,
+       VehicleName,
+       Active
+FROM dbo.Mst_Car
+GO
+CREATE VIEW dbo.Mst_CountryView AS
+SELECT CountryID,
+       CountryCode,
+       CountryName,
+       Description,
+       Active
+FROM dbo.Mst_Country
+GO
+CREATE VIEW dbo.Mst_CurrencyView AS
+SELECT CurrencyID,
+       CurrencyCode,
+       CurrencyName,
+       CurrencySign,
+       Description,
+       Active
+FROM dbo.Mst_Currency
+GO
+CREATE VIEW dbo.Mst_StoreView AS
+SELECT StoreID,
+       StoreCode,
+       StoreName,
+       PlaceRow,
+       PlaceColumn,
+       Description,
+       Active
+FROM dbo.Mst_Store
+GO
+CREATE VIEW dbo.Mst_SupplierView AS
+SELECT SupplierID,
+       SupplierCode,
+       SupplierName,
+       Email,
+       ContactInfo,
+       ContactPerson,
+       Source,
+       StartDate,
+       Description,
+       Active
+FROM dbo.Mst_Supplier
+GO
+CREATE VIEW dbo.Mst_ItemGroupView AS
+SELECT ItemGroupID,
+       ItemGroupCode,
+       ItemGroupName,
+       ItemGroupSeq,
+       Note,
+       Active
+FROM dbo.Mst_ItemGroup
+GO
+CREATE VIEW dbo.Mst_StageView AS
+SELECT s.StageID,
+       s.StageCode,
+       s.StageName,
+       s.StageSeq,
+       s.CountryID,
+       s.Active,
+       c.CountryName
+FROM dbo.Mst_Stage s
+LEFT JOIN dbo.Mst_Country c ON c.CountryID = s.CountryID
+GO
+CREATE VIEW dbo.Mst_CityView AS
+SELECT c.CityID,
+       c.CityCode,
+       c.CityName,
+       c.StageID,
+       c.Note,
+       c.Active,
+       s.StageName
+FROM dbo.Mst_City c
+LEFT JOIN dbo.Mst_Stage s ON s.StageID = c.StageID
+GO
+CREATE VIEW dbo.Mst_TownshipView AS
+SELECT t.TownshipID,
+       t.TownshipCode,
+       t.TownshipName,
+       t.TownshipName2,
+       t.RegionID,
+       t.Note,
+       t.Active,
+       u.UserCode AS CreatedByCode
+FROM dbo.Mst_Township t
+LEFT JOIN dbo.SysUser u ON u.UserID = t.CreatedBy
+GO
+CREATE VIEW dbo.Mst_CustomerView AS
+SELECT c.CustomerID,
+       c.CustomerName,
+       c.CustomerNameEnglish,
+       c.TownshipID,
+       t.TownshipName,
+       c.Description,
+       c.Note,
+       c.Active
+FROM dbo.Mst_Customer c
+LEFT JOIN dbo.Mst_Township t ON t.TownshipID = c.TownshipID
+GO
+CREATE VIEW dbo.Mst_ItemView AS
+SELECT i.ItemID,
+       i.ItemName,
+       i.ItemGroupID,
+       i.ItemNameSearchCode,
+       i.Unit,
+       i.Price,
+       i.Seq,
+       i.Note,
+       i.JointItemKey,
+       i.Active,
+       g.ItemGroupName
+FROM dbo.Mst_Item i
+LEFT JOIN dbo.Mst_ItemGroup g ON g.ItemGroupID = i.ItemGroupID
+GO
+CREATE VIEW dbo.Mst_ItemUnitView AS
+SELECT u.ItemUnitID,
+       u.ItemID,
+       u.UnitCode,
+       u.UnitDescription,
+       u.UnitQty,
+       u.Price,
+       u.DefaultUnit,
+       u.Remark,
+       u.Active,
+       i.ItemName
+FROM dbo.Mst_ItemUnit u
+LEFT JOIN dbo.Mst_Item i ON i.ItemID = u.ItemID
+GO
