@@ -128,6 +128,13 @@ CREATE TABLE dbo.Mst_ItemGroup (
     ItemGroupName nvarchar(200) NULL,
     ItemGroupSeq int NULL,
     Note nvarchar(500) NULL,
+    ImageID nvarchar(50) NULL,
+    Remark nvarchar(500) NULL,
+    ParentID nvarchar(50) NULL,
+    IsParent bit NULL,
+    Seq int NULL,
+    StockType nvarchar(50) NULL,
+    itemGroupType nvarchar(50) NULL,
     Active bit NULL,
     CreatedBy nvarchar(50) NULL,
     CreatedOn datetime NULL,
@@ -279,13 +286,24 @@ SELECT SupplierID,
 FROM dbo.Mst_Supplier
 GO
 CREATE VIEW dbo.Mst_ItemGroupView AS
-SELECT ItemGroupID,
-       ItemGroupCode,
-       ItemGroupName,
-       ItemGroupSeq,
-       Note,
-       Active
-FROM dbo.Mst_ItemGroup
+SELECT g.ItemGroupID,
+       g.ItemGroupCode,
+       g.ItemGroupName,
+       g.ItemGroupSeq,
+       g.Note,
+       g.ImageID,
+       g.Remark,
+       p.ItemGroupName AS ParentTypeName,
+       g.IsParent,
+       g.Seq,
+       g.StockType,
+       g.itemGroupType,
+       u.UserCode AS CreatedByCode,
+       g.CreatedOn,
+       g.Active
+FROM dbo.Mst_ItemGroup g
+LEFT JOIN dbo.Mst_ItemGroup p ON p.ItemGroupID = g.ParentID
+LEFT JOIN dbo.SysUser u ON u.UserID = g.CreatedBy
 GO
 CREATE VIEW dbo.Mst_StageView AS
 SELECT s.StageID,

@@ -1,6 +1,6 @@
 using Newtonsoft.Json.Linq;
 using BRARETRO.Controllers;
-using BRARETRO.Modules.DALDEDOR.LINQs;
+using BRARETRO.Modules.Master.LINQS;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlTypes;

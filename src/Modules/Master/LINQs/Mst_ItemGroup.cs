@@ -11,6 +11,11 @@ namespace BRARETRO.Modules.Master.LINQS
         [Column] public string ItemGroupName { get; set; }
         [Column] public int? ItemGroupSeq { get; set; }
         [Column] public string Note { get; set; }
+        [Column] public string Remark { get; set; }
+        [Column] public int? Seq { get; set; }
+        [Column] public string itemGroupType { get; set; }
+        [Column] public bool? IsParent { get; set; }
+        [Column] public string ParentID { get; set; }
         [Column] public bool? Active { get; set; }
         [Column] public string CreatedBy { get; set; }
         [Column] public DateTime? CreatedOn { get; set; }
@@ -27,6 +32,15 @@ namespace BRARETRO.Modules.Master.LINQS
         [Column] public string ItemGroupName { get; set; }
         [Column] public int? ItemGroupSeq { get; set; }
         [Column] public string Note { get; set; }
+        [Column] public string ImageID { get; set; }
+        [Column] public string Remark { get; set; }
+        [Column] public string ParentTypeName { get; set; }
+        [Column] public bool? IsParent { get; set; }
+        [Column] public int? Seq { get; set; }
+        [Column] public string StockType { get; set; }
+        [Column] public string itemGroupType { get; set; }
+        [Column] public string CreatedByCode { get; set; }
+        [Column] public DateTime CreatedOn { get; set; }
         [Column] public bool? Active { get; set; }
     }
 }
