@@ -4,6 +4,7 @@ using System.Linq;
 using System.Web;
 using BRARETRO.Modules.Master.LINQS;
 using BRARETRO.Modules.EMR.LINQs;
+using LINQ_MasterDataContext = BRARETRO.Modules.Master.LINQS.LINQ_MasterDataContext;
 using BRARETRO.Modules.SYSTEM.LINQS;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
