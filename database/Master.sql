@@ -93,6 +93,7 @@ CREATE TABLE dbo.Mst_Township (
     TownshipName nvarchar(200) NULL,
     TownshipName2 nvarchar(200) NULL,
     RegionID nvarchar(50) NULL,
+    CityID nvarchar(50) NULL,
     Note nvarchar(500) NULL,
     Active bit NULL,
     CreatedBy nvarchar(50) NULL,
@@ -114,6 +115,7 @@ CREATE TABLE dbo.Mst_Customer (
     Description nvarchar(500) NULL,
     Note nvarchar(500) NULL,
     Password nvarchar(200) NULL,
+    DefaultCustomer bit NULL,
     Active bit NULL,
     CreatedBy nvarchar(50) NULL,
     CreatedOn datetime NULL,
@@ -220,6 +222,21 @@ CREATE TABLE dbo.Mst_TownshipOffice (
     OfficeName nvarchar(200) NULL,
     OfficeType nvarchar(50) NULL,
     Active bit NULL
+)
+GO
+CREATE TABLE dbo.Mst_SalePerson (
+    SalePersonID nvarchar(50) NOT NULL PRIMARY KEY,
+    SalePersonCode nvarchar(200) NULL,
+    SalePersonName nvarchar(200) NULL,
+    Designation nvarchar(200) NULL,
+    Email nvarchar(200) NULL,
+    Remark nvarchar(max) NULL,
+    Active bit NULL,
+    CreatedBy nvarchar(50) NULL,
+    CreatedOn datetime NULL,
+    ModifiedBy nvarchar(50) NULL,
+    ModifiedOn datetime NULL,
+    LastAction nvarchar(50) NULL
 )
 GO
 CREATE VIEW dbo.Mst_BrandView AS
@@ -333,23 +350,34 @@ SELECT t.TownshipID,
        t.TownshipName,
        t.TownshipName2,
        t.RegionID,
+       t.CityID,
+       c.CityName,
        t.Note,
        t.Active,
        u.UserCode AS CreatedByCode
 FROM dbo.Mst_Township t
+LEFT JOIN dbo.Mst_City c ON c.CityID = t.CityID
 LEFT JOIN dbo.SysUser u ON u.UserID = t.CreatedBy
 GO
 CREATE VIEW dbo.Mst_CustomerView AS
 SELECT c.CustomerID,
+       c.CustomerCode,
        c.CustomerName,
        c.CustomerNameEnglish,
        c.TownshipID,
        t.TownshipName,
+       c.Phone,
+       c.Email,
+       c.Address,
        c.Description,
        c.Note,
+       c.DefaultCustomer,
+       u.UserCode AS CreatedByCode,
+       c.CreatedOn,
        c.Active
 FROM dbo.Mst_Customer c
 LEFT JOIN dbo.Mst_Township t ON t.TownshipID = c.TownshipID
+LEFT JOIN dbo.SysUser u ON u.UserID = c.CreatedBy
 GO
 CREATE VIEW dbo.Mst_ItemView AS
 SELECT i.ItemID,
@@ -379,4 +407,15 @@ SELECT u.ItemUnitID,
        i.ItemName
 FROM dbo.Mst_ItemUnit u
 LEFT JOIN dbo.Mst_Item i ON i.ItemID = u.ItemID
+GO
+CREATE VIEW dbo.Mst_SalePersonView AS
+SELECT SalePersonID,
+       SalePersonCode,
+       SalePersonName,
+       Designation,
+       Email,
+       Remark,
+       Active,
+       CreatedOn
+FROM dbo.Mst_SalePerson
 GO
