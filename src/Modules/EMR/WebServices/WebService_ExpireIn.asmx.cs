@@ -1,6 +1,3 @@
-using SS.Standard.Security;
-using SS.Standard.UI;
-using SS.Standard.Utilities;
 using BRARETRO.Classes;
 using BRARETRO.Modules.EMR.Controllers;
 using BRARETRO.Modules.EMR.LINQs;

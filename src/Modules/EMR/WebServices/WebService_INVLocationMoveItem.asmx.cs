@@ -1,9 +1,6 @@
 using System.Web;
 using System.Web.Script.Serialization;
 using System.Web.Services;
-using SS.Standard.Security;
-using SS.Standard.UI;
-using SS.Standard.Utilities;
 using BRARETRO.Classes;
 using BRARETRO.Modules.EMR.Controllers;
 using BRARETRO.Modules.EMR.LINQs;

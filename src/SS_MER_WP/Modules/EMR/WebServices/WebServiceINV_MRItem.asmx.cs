@@ -2,7 +2,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.Services;
 using System.Web.UI.WebControls;
-using SS.DB.LINQ;
 using BRARETRO.Libs;
 using BRARETRO.Modules.EMR.LINQs;
 using System.Data.SqlClient;
