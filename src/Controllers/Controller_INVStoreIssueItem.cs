@@ -12,7 +12,6 @@ using System.Data.SqlClient;
 
 using BRARETRO.Controllers;
 using BRARETRO.Modules.EMR.LINQs;
-using BRARETRO.Modules.EMR.ViewModels;
 
 
 namespace BRARETRO.Modules.EMR.Controllers

@@ -1,4 +1,3 @@
-using BRARETRO.Classes;
 using BRARETRO.Modules.EMR.Controllers;
 using BRARETRO.Modules.EMR.LINQs;
 using System.Collections.Generic;

@@ -1,9 +1,7 @@
 using Newtonsoft.Json.Linq;
 using RestSharp;
 using BRARETRO.Controllers;
-using BRARETRO.Log;
 using BRARETRO.Modules.EMR.LINQs;
-using BRARETRO.Security;
 using System;
 using System.Collections.Generic;
 using System.Linq;

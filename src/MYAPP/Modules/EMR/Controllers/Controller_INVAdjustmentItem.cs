@@ -1,4 +1,3 @@
-using BRARETRO.Class_Basic;
 using BRARETRO.Controllers;
 using BRARETRO.Modules.EMR.LINQs;
 using System;

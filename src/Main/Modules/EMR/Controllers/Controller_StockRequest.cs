@@ -1,7 +1,4 @@
-using BRARETRO.Helpers;
 using BRARETRO.Modules.EMR.LINQs;
-using BRARETRO.Modules.EMR.Models;
-using BRARETRO.Modules.EMR.Reports;
 using System;
 using System.Collections.Generic;
 using System.Linq;

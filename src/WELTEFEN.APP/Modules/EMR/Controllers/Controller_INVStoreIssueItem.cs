@@ -3,13 +3,10 @@ using System.Linq;
 using System.Web;
 using Newtonsoft.Json.Linq;
 using System.Data;
-using BRARETRO.Classes;
-using BRARETRO.Modules.EMR.Models;
 using BRARETRO.Modules.EMR.LINQs;
 using BRARETRO.Controllers;
 using RestSharp;
 using Newtonsoft.Json;
-using BRARETRO.Modules.EMR.Models.Result;
 
 
 namespace BRARETRO.Modules.EMR.Controllers

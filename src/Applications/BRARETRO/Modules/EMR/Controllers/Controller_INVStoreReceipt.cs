@@ -9,7 +9,6 @@ using System.Globalization;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
-using BRARETRO.Libraries;
 using BRARETRO.Controllers;
 using BRARETRO.Modules.EMR.LINQs;
 

@@ -1,4 +1,3 @@
-using BRARETRO.Classes;
 using BRARETRO.Controllers;
 using BRARETRO.Modules.EMR.LINQs;
 using Newtonsoft.Json;
