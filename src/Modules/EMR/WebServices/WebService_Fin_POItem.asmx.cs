@@ -2,7 +2,6 @@ using System.ComponentModel.Design;
 using System.Web;
 using System.Web.Script.Serialization;
 using System.Web.Services;
-using BRARETRO.Classes;
 using BRARETRO.Modules.EMR.Controllers;
 using BRARETRO.Modules.EMR.LINQs;
 

@@ -1,0 +1,20 @@
+using System;
+using System.Data.Linq.Mapping;
+
+namespace BRARETRO.Modules.EMR.LINQs
+{
+    [Table(Name = "dbo.EMR_ItemPrice")]
+    public partial class EMR_ItemPrice
+    {
+        [Column] public bool? Active { get; set; }
+        [Column] public string CreatedBy { get; set; }
+        [Column] public DateTime? CreatedOn { get; set; }
+        [Column] public string ItemID { get; set; }
+        [Column(IsPrimaryKey = true)] public string ItemPriceID { get; set; }
+        [Column] public string LastAction { get; set; }
+        [Column] public string ModifiedBy { get; set; }
+        [Column] public DateTime? ModifiedOn { get; set; }
+        [Column] public decimal? Price { get; set; }
+        [Column] public string UnitID { get; set; }
+    }
+}

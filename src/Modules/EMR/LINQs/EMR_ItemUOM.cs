@@ -1,0 +1,21 @@
+using System;
+using System.Data.Linq.Mapping;
+
+namespace BRARETRO.Modules.EMR.LINQs
+{
+    [Table(Name = "dbo.EMR_ItemUOM")]
+    public partial class EMR_ItemUOM
+    {
+        [Column] public bool? Active { get; set; }
+        [Column] public string CreatedBy { get; set; }
+        [Column] public DateTime? CreatedOn { get; set; }
+        [Column] public string ItemID { get; set; }
+        [Column(IsPrimaryKey = true)] public string ItemUOMID { get; set; }
+        [Column] public string LastAction { get; set; }
+        [Column] public string ModifiedBy { get; set; }
+        [Column] public DateTime? ModifiedOn { get; set; }
+        [Column] public decimal? ShowSeq { get; set; }
+        [Column] public string Status { get; set; }
+        [Column] public string UomLabel { get; set; }
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+using System.Data.Linq.Mapping;
+
+namespace BRARETRO.Modules.EMR.LINQs
+{
+    [Table(Name = "dbo.EMR_ItemUOMConversion")]
+    public partial class EMR_ItemUOMConversion
+    {
+        [Column] public bool? Active { get; set; }
+        [Column] public decimal? Conversion { get; set; }
+        [Column] public string CreatedBy { get; set; }
+        [Column] public DateTime? CreatedOn { get; set; }
+        [Column] public string FromUOM { get; set; }
+        [Column] public string ItemID { get; set; }
+        [Column(IsPrimaryKey = true)] public string ItemUOMCovID { get; set; }
+        [Column] public string LastAction { get; set; }
+        [Column] public string ModifiedBy { get; set; }
+        [Column] public DateTime? ModifiedOn { get; set; }
+        [Column] public string Name { get; set; }
+        [Column] public decimal? ShowSeq { get; set; }
+        [Column] public string Status { get; set; }
+        [Column] public string ToUOM { get; set; }
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using System.Data.Linq.Mapping;
+
+namespace BRARETRO.Modules.EMR.LINQs
+{
+    [Table(Name = "dbo.Fin_IncomeSession")]
+    public partial class Fin_IncomeSession
+    {
+        [Column(IsPrimaryKey = true)] public string IncomeSessionID { get; set; }
+        [Column] public string SessionTitle { get; set; }
+        [Column] public string IncomeCode { get; set; }
+        [Column] public string Description { get; set; }
+        [Column] public string AccountCode { get; set; }
+        [Column] public decimal? Seq { get; set; }
+        [Column] public string SearchWord { get; set; }
+        [Column] public bool? Active { get; set; }
+        [Column] public string CreatedBy { get; set; }
+        [Column] public DateTime? CreatedOn { get; set; }
+        [Column] public string ModifiedBy { get; set; }
+        [Column] public DateTime? ModifiedOn { get; set; }
+        [Column] public string LastAction { get; set; }
+    }
+}

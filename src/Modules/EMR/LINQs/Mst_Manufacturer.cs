@@ -1,0 +1,25 @@
+using System;
+using System.Data.Linq.Mapping;
+
+namespace BRARETRO.Modules.EMR.LINQs
+{
+    [Table(Name = "dbo.Mst_Manufacturer")]
+    public partial class Mst_Manufacturer
+    {
+        [Column] public bool? Active { get; set; }
+        [Column] public string ContactInfo { get; set; }
+        [Column] public string ContactPerson { get; set; }
+        [Column] public string CreatedBy { get; set; }
+        [Column] public DateTime? CreatedOn { get; set; }
+        [Column] public string Description { get; set; }
+        [Column] public string Email { get; set; }
+        [Column] public string LastAction { get; set; }
+        [Column] public string ModifiedBy { get; set; }
+        [Column] public DateTime? ModifiedOn { get; set; }
+        [Column] public string Source { get; set; }
+        [Column] public DateTime? StartDate { get; set; }
+        [Column] public string SupplierCode { get; set; }
+        [Column(IsPrimaryKey = true)] public string SupplierID { get; set; }
+        [Column] public string SupplierName { get; set; }
+    }
+}
