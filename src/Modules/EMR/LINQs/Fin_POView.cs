@@ -23,8 +23,8 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public string POID { get; set; }
         [Column] public string PONo { get; set; }
         [Column] public string PaymentStatus { get; set; }
-        [Column] public string Received { get; set; }
-        [Column] public string Remain { get; set; }
+        [Column] public decimal? Received { get; set; }
+        [Column] public decimal? Remain { get; set; }
         [Column] public string Remark { get; set; }
         [Column] public string SalePersonID { get; set; }
         [Column] public string Status { get; set; }

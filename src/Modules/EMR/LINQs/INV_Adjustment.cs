@@ -7,10 +7,10 @@ namespace BRARETRO.Modules.EMR.LINQs
     public partial class INV_Adjustment
     {
         [Column(IsPrimaryKey = true)] public string AdjustmentID { get; set; }
-        [Column] public string Remark { get; set; }
-        [Column] public string LocationID { get; set; }
-        [Column] public string AdjustmentNo { get; set; }
         [Column] public DateTime? AdjustmentDate { get; set; }
+        [Column] public string AdjustmentNo { get; set; }
+        [Column] public string LocationID { get; set; }
+        [Column] public string Remark { get; set; }
         [Column] public bool? Active { get; set; }
         [Column] public string CreatedBy { get; set; }
         [Column] public DateTime? CreatedOn { get; set; }

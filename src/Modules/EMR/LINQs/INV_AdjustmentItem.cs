@@ -8,11 +8,11 @@ namespace BRARETRO.Modules.EMR.LINQs
     {
         [Column(IsPrimaryKey = true)] public string AdjustmentItemID { get; set; }
         [Column] public decimal? ActualQty { get; set; }
+        [Column] public decimal? AdjustQty { get; set; }
+        [Column] public string AdjustmentID { get; set; }
+        [Column] public string ItemID { get; set; }
         [Column] public string Remark { get; set; }
         [Column] public decimal? SystemQty { get; set; }
-        [Column] public decimal? AdjustQty { get; set; }
-        [Column] public string ItemID { get; set; }
-        [Column] public string AdjustmentID { get; set; }
         [Column] public bool? Active { get; set; }
         [Column] public string CreatedBy { get; set; }
         [Column] public DateTime? CreatedOn { get; set; }

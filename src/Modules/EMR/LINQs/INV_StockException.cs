@@ -7,19 +7,19 @@ namespace BRARETRO.Modules.EMR.LINQs
     public partial class INV_StockException
     {
         [Column(IsPrimaryKey = true)] public string StockExceptionID { get; set; }
-        [Column] public string ToStation { get; set; }
-        [Column] public string FromStation { get; set; }
-        [Column] public string ExceptionNo { get; set; }
         [Column] public DateTime? Date { get; set; }
-        [Column] public string Status { get; set; }
-        [Column] public DateTime? RequestOn { get; set; }
-        [Column] public string ToLocation { get; set; }
         [Column] public string Description { get; set; }
+        [Column] public string ExceptionNo { get; set; }
         [Column] public string ExceptionType { get; set; }
+        [Column] public string FromLocation { get; set; }
+        [Column] public string FromStation { get; set; }
         [Column] public string RequestBy { get; set; }
+        [Column] public DateTime? RequestOn { get; set; }
+        [Column] public string Status { get; set; }
         [Column] public string StatusBy { get; set; }
         [Column] public DateTime? StatusOn { get; set; }
-        [Column] public string FromLocation { get; set; }
+        [Column] public string ToLocation { get; set; }
+        [Column] public string ToStation { get; set; }
         [Column] public string UserName { get; set; }
         [Column] public bool? Active { get; set; }
         [Column] public string CreatedBy { get; set; }

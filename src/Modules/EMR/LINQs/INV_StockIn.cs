@@ -8,15 +8,15 @@ namespace BRARETRO.Modules.EMR.LINQs
     {
         [Column(IsPrimaryKey = true)] public string StockInID { get; set; }
         [Column] public string CountryID { get; set; }
-        [Column] public string Remark { get; set; }
-        [Column] public string StockInStatus { get; set; }
-        [Column] public string StockInNo { get; set; }
         [Column] public string InvoiceNo { get; set; }
         [Column] public string LocationID { get; set; }
+        [Column] public string RefNo { get; set; }
+        [Column] public string Remark { get; set; }
         [Column] public DateTime? StockInDate { get; set; }
+        [Column] public string StockInNo { get; set; }
+        [Column] public string StockInStatus { get; set; }
         [Column] public string StockInSupplierID { get; set; }
         [Column] public string SupplierID { get; set; }
-        [Column] public string RefNo { get; set; }
         [Column] public bool? Active { get; set; }
         [Column] public string CreatedBy { get; set; }
         [Column] public DateTime? CreatedOn { get; set; }

@@ -8,19 +8,19 @@ namespace BRARETRO.Modules.EMR.LINQs
     {
         [Column(IsPrimaryKey = true)] public string StockInItemID { get; set; }
         [Column] public string CountryID { get; set; }
+        [Column] public string CurrencyExchangeID { get; set; }
+        [Column] public decimal? DefaultUnitQty { get; set; }
+        [Column] public string GenericID { get; set; }
+        [Column] public decimal? InQty { get; set; }
+        [Column] public string IssueItemID { get; set; }
+        [Column] public string ItemID { get; set; }
         [Column] public string ManufactureID { get; set; }
         [Column] public decimal? Price { get; set; }
-        [Column] public decimal? DefaultUnitQty { get; set; }
-        [Column] public string IssueItemID { get; set; }
-        [Column] public string GenericID { get; set; }
+        [Column] public decimal? RefQty { get; set; }
         [Column] public string Remark { get; set; }
         [Column] public string StockInID { get; set; }
-        [Column] public decimal? TotalInQty { get; set; }
-        [Column] public string CurrencyExchangeID { get; set; }
-        [Column] public string ItemID { get; set; }
-        [Column] public decimal? RefQty { get; set; }
-        [Column] public decimal? InQty { get; set; }
         [Column] public decimal? TotalCost { get; set; }
+        [Column] public decimal? TotalInQty { get; set; }
         [Column] public string UnitID { get; set; }
         [Column] public bool? Active { get; set; }
         [Column] public string CreatedBy { get; set; }

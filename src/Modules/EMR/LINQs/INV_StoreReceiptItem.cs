@@ -7,16 +7,16 @@ namespace BRARETRO.Modules.EMR.LINQs
     public partial class INV_StoreReceiptItem
     {
         [Column(IsPrimaryKey = true)] public string ReceiptItemID { get; set; }
-        [Column] public decimal? ReceiptQty { get; set; }
+        [Column] public decimal? DefaultUnitQty { get; set; }
         [Column] public string GenericID { get; set; }
+        [Column] public string ItemID { get; set; }
+        [Column] public string LocationID { get; set; }
+        [Column] public string ReceiptID { get; set; }
+        [Column] public decimal? ReceiptQty { get; set; }
         [Column] public decimal? RefQty { get; set; }
         [Column] public string Remark { get; set; }
-        [Column] public decimal? DefaultUnitQty { get; set; }
-        [Column] public string ReceiptID { get; set; }
-        [Column] public string UnitID { get; set; }
         [Column] public decimal? TotalReceiptQty { get; set; }
-        [Column] public string LocationID { get; set; }
-        [Column] public string ItemID { get; set; }
+        [Column] public string UnitID { get; set; }
         [Column] public bool? Active { get; set; }
         [Column] public string CreatedBy { get; set; }
         [Column] public DateTime? CreatedOn { get; set; }
