@@ -13,6 +13,13 @@ namespace BRARETRO.Tests.EMR
         public static string Today => DateTime.Today.ToString("yyyy-MM-dd");
         public static string TodaySlash => DateTime.Today.ToString("yyyy/MM/dd");
 
+        // A head office user (department SSBHO) with every right: the lists show it the records of every station.
+        static readonly Lazy<string> headOffice = new Lazy<string>(() => Id(Api.Post("/Modules/SYSTEM/WebServices/WebService_SysUser.asmx", "Save_User",
+            ("sysuser_id", ""), ("user_id", Api.Admin), ("sysuser_code", Api.Unique("HO")), ("sysuser_name", "Head office"), ("dept_id", "SSBHO"), ("station_id", ""),
+            ("role_id", "ROLE-ADMIN"), ("password", "secret"), ("email", ""), ("remark", ""), ("RequestID", Api.Admin), ("Addition_ID", ""), ("warehouse", ""),
+            ("mobile", ""), ("is_login", ""), ("device_type", ""), ("address", ""), ("NRC", ""))));
+        public static string HeadOffice => headOffice.Value;
+
         public static string Post(string service, string method, params (string, string)[] fields)
         {
             return Api.Post(Svc + service + ".asmx", method, fields);
@@ -31,6 +38,16 @@ namespace BRARETRO.Tests.EMR
             return Id(Post("WebService_MstLocation", "SaveLocation", ("locationid", ""), ("location_code", ""), ("locationtype", "Warehouse"), ("locationgroup", "Main"),
                 ("desc", ""), ("township_id", ""), ("township_name", ""), ("status", "Active"), ("istransfer", "false"), ("location_name", Api.Unique("Store")),
                 ("user_id", Api.Admin), ("RequestID", Api.Admin)));
+        }
+
+        // An EMR item (issue 5's item master), for the jobs that read the item record.
+        public static string Item()
+        {
+            string name = Api.Unique("Item");
+            return Id(Post("WebService_Mst_Item", "SaveItem", ("item_id", ""), ("user_id", Api.Admin), ("item_name", name), ("item_code", name),
+                ("item_group_id", ""), ("generic_id", ""), ("status", "Active"), ("clinic_id", ""), ("uon_id", ""), ("price", "100"), ("note", ""),
+                ("remark", ""), ("shortcode", ""), ("seq", "1"), ("warning_qty", "5"), ("country_id", ""), ("RequestID", Api.Admin),
+                ("isStockCheck", "true"), ("isNeedExpire", "false"), ("item_type", "Brand"), ("isnotUsedDosage", "false"), ("clinic_type", ""), ("clinic_typename", "")));
         }
 
         public static string SaveStockIn(string id, string status, string location, string invoiceNo = "", string requestId = Api.Admin)

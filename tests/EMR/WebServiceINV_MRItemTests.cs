@@ -10,7 +10,7 @@ namespace BRARETRO.Tests.EMR
         [Fact]
         public void Requested_items_are_listed_and_deleted()
         {
-            string mr = Id(SaveMR(Api.Unique("ST"))), item = Api.Unique("I");
+            string mr = Id(SaveMR(Api.Unique("ST"))), item = Item();
             string line = Id(SaveMRItem(mr, item, "15"));
             var row = Json(Post(Ws, "GetAllMRItemDataJSON", ("mr_id", mr)))[0];
             Assert.Equal(item, row.GetProperty("ItemID").GetString());

@@ -29,7 +29,9 @@ namespace BRARETRO.Tests.EMR
             Assert.Equal(4m, Balance(item, b));
             Assert.Contains(no, Post(Ws, "GetAllLocationMoveJSON", ("RequestID", Api.Admin), ("from_date", Today), ("to_date", Today), ("search_date", Today), ("search_period", "true")));
             Assert.Equal("Success~" + move, Post(Ws, "DeleteLocationMove", ("move_id", move), ("user_id", Api.Admin), ("RequestID", Api.Admin)));
-            Assert.Equal("Error~We can't find", Post(Ws, "DeleteLocationMove", ("move_id", move), ("user_id", Api.Admin), ("RequestID", Api.Admin)));
+            var found = Api.PostXml(Svc + Ws + ".asmx", "GetLocationMoveDetail", ("move_id", move), ("RequestID", Api.Admin));
+            Assert.Equal("Cancelled", found.Elements().First(e => e.Name.LocalName == "Status").Value);
+            Assert.Equal("Error~We can't find", Post(Ws, "DeleteLocationMove", ("move_id", Api.Unique("X")), ("user_id", Api.Admin), ("RequestID", Api.Admin)));
         }
     }
 }

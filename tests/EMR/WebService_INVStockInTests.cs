@@ -14,7 +14,7 @@ namespace BRARETRO.Tests.EMR
             string id = Id(SaveStockIn("", "New", loc));
             var detail = Api.PostXml(Svc + Ws + ".asmx", "GetStockInDetail", ("stockIn_id", id), ("RequestID", Api.Admin));
             Assert.Equal(loc, detail.Elements().First(e => e.Name.LocalName == "LocationID").Value);
-            Assert.Contains(id, Post(Ws, "GetAllStockInJSON", ("RequestID", Api.Admin), ("from_date", Today), ("to_date", Today), ("search_date", Today), ("search_period", "true")));
+            Assert.Contains(id, Post(Ws, "GetAllStockInJSON", ("RequestID", HeadOffice), ("from_date", Today), ("to_date", Today), ("search_date", Today), ("search_period", "true")));
             Assert.Equal("Success~" + id, Post(Ws, "DeleteStockIn", ("stockIn_id", id), ("user_id", Api.Admin), ("RequestID", Api.Admin)));
             Assert.Equal("Error~We can't find", Post(Ws, "DeleteStockIn", ("stockIn_id", Api.Unique("X")), ("user_id", Api.Admin), ("RequestID", Api.Admin)));
         }
