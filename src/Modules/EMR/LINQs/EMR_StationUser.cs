@@ -7,13 +7,11 @@ namespace BRARETRO.Modules.EMR.LINQs
     public partial class EMR_StationUser
     {
         [Column(IsPrimaryKey = true)] public string StationUserID { get; set; }
-        [Column] public bool? Active { get; set; }
-        [Column] public string CreatedBy { get; set; }
-        [Column] public DateTime? CreatedOn { get; set; }
-        [Column] public string LastAction { get; set; }
-        [Column] public string ModifiedBy { get; set; }
-        [Column] public DateTime? ModifiedOn { get; set; }
         [Column] public string StationID { get; set; }
         [Column] public string UserID { get; set; }
+        [Column] public bool? Active { get; set; }
+        [Column] public string ModifiedBy { get; set; }
+        [Column] public DateTime? ModifiedOn { get; set; }
+        [Column] public string LastAction { get; set; }
     }
 }
