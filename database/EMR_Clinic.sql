@@ -252,7 +252,7 @@ LEFT JOIN dbo.Mst_ClinicType ct ON ct.ClinicTypeID = s.ClinicType
 LEFT JOIN dbo.SysUser u ON u.UserID = s.CreatedBy
 GO
 CREATE VIEW dbo.EMR_StationUserView AS
-SELECT su.StationUserID, su.StationID, s.StationCode, s.StationName, s.Address, ct.ClinicTypeName, c.CountryName,
+SELECT su.StationUserID, su.StationID, s.StationCode, s.StationName, s.Address, s.ClinicType AS ClinicTypeID, ct.ClinicTypeName, c.CountryName,
        su.UserID, us.UserName, us.DepartmentID, r.RoleName, su.Active, cu.UserCode AS CreatedByCode, su.CreatedOn
 FROM dbo.EMR_StationUser su
 LEFT JOIN dbo.EMR_Station s ON s.StationID = su.StationID
@@ -328,7 +328,7 @@ LEFT JOIN dbo.EMR_AppConfig a ON a.AppConfigID = st.AppConfigID
 LEFT JOIN dbo.SysUserRole r ON r.RoleID = st.RoleID
 GO
 CREATE VIEW dbo.EMR_ApprovalView AS
-SELECT ap.ApproveID, ap.APPConfigID, ap.RefID, st.State, st.IsEnd, ap.Active
+SELECT ap.ApproveID, ap.APPConfigID, ap.RefID, st.State, st.IsEnd, st.RoleID, ap.CorrentTask, ap.ApprovedStatus, ap.Active
 FROM dbo.EMR_Approval ap
 LEFT JOIN dbo.EMR_APPStep st ON st.ApprovalStepID = ap.ApprovalStepID
 GO

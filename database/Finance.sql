@@ -69,6 +69,7 @@ CREATE TABLE dbo.Fin_Expense (
     Seq decimal(18,2) NULL,
     Hashkeys nvarchar(500) NULL,
     Amount decimal(18,2) NULL,
+    RefID nvarchar(50) NULL,
     Active bit NULL,
     CreatedBy nvarchar(50) NULL,
     CreatedOn datetime NULL,

@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using System.Web;
 using System.Web.Services;
-using BRARETRO.Libs;
-using BRARETRO.Libs.S_Message;
 using BRARETRO.Controllers;
 using BRARETRO.Modules.EMR.LINQs;
 using BRARETRO.Modules.SYSTEM.LINQS;

@@ -11,5 +11,8 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public bool? IsEnd { get; set; }
         [Column] public string RefID { get; set; }
         [Column] public decimal? State { get; set; }
+        [Column] public string RoleID { get; set; }
+        [Column] public bool? CorrentTask { get; set; }
+        [Column] public string ApprovedStatus { get; set; }
     }
 }

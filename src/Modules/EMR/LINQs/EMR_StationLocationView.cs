@@ -7,7 +7,7 @@ namespace BRARETRO.Modules.EMR.LINQs
     public partial class EMR_StationLocationView
     {
         [Column] public string StationLocationID { get; set; }
-        [Column] public bool? Active { get; set; }
+        [Column] public bool Active { get; set; }
         [Column] public string ClinicTypeName { get; set; }
         [Column] public string CreatedByCode { get; set; }
         [Column] public DateTime? CreatedOn { get; set; }

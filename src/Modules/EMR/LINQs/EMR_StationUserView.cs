@@ -20,5 +20,6 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public string StationName { get; set; }
         [Column] public string UserID { get; set; }
         [Column] public string UserName { get; set; }
+        [Column] public string ClinicTypeID { get; set; }
     }
 }

@@ -20,6 +20,7 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public decimal? Seq { get; set; }
         [Column] public string Hashkeys { get; set; }
         [Column] public decimal? Amount { get; set; }
+        [Column] public string RefID { get; set; }
         [Column] public bool? Active { get; set; }
         [Column] public string CreatedBy { get; set; }
         [Column] public DateTime? CreatedOn { get; set; }

@@ -5,7 +5,6 @@ using System.Data.Linq.Mapping;
 
 namespace BRARETRO.Modules.EMR.LINQs
 {
-    public partial class EMR_PatientLetter { [Column(IsPrimaryKey = true)] public string LetterID { get; set; } [Column] public bool? Active { get; set; } [Column] public string APPConfigID { get; set; } }
 }
 namespace BRARETRO.Modules.EMR.Controllers
 {
