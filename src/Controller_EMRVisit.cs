@@ -1,7 +1,5 @@
-using ClaySharp.Implementation;
 using Newtonsoft.Json.Linq;
 using BRARETRO.Controllers;
-using BRARETRO.LINQs;
 using BRARETRO.Modules.EMR.Controllers;
 using BRARETRO.Modules.EMR.LINQs;
 using System;

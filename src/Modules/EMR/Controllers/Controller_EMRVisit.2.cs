@@ -1,14 +1,7 @@
-using ClosedXML.Excel;
-using ClosedXML.Excel.Drawings;
-using Microsoft.Ajax.Utilities;
 using RestSharp;
-using SpreadsheetLight;
 using BRARETRO.Controllers;
-using BRARETRO.LINQs;
-using BRARETRO.Models;
 using BRARETRO.Modules.EMR.LINQs;
 using System;
-using System.Data.Entity.Core.Objects.DataClasses;
 using System.Web.UI.WebControls;
 using System.Collections.Generic;
 using System.Data;
@@ -19,25 +12,11 @@ using System.Globalization;
 using System.Linq;
 using System.Text.Json;
 using System.Web;
-using System.Web.Http;
 using System.Xml.Schema;
-using static iTextSharp.awt.geom.Curve;
-using Xceed.Document.NET;
-using Xceed.Document.NET.Drawing;
-using Xceed.Words.NET;
 using Newtonsoft.Json;
-using Table = Xceed.Document.NET.Table;
-using Image = Xceed.Document.NET.Image;
 using Color = System.Drawing.Color;
-using Formatting = Xceed.Document.NET.Formatting;
 using DataTable = System.Data.DataTable;
-using SixLabors.ImageSharp;
-using SixLabors.ImageSharp.Processing;
-using SixLabors.ImageSharp.Drawing.Processing;
-using SixLabors.ImageSharp.Drawing;
-using IronXL.Formulas;
 using Newtonsoft.Json.Linq;
-using System.Data.Entity.Infrastructure;
 
 
 namespace BRARETRO.Modules.EMR.Controllers
@@ -59,7 +38,7 @@ namespace BRARETRO.Modules.EMR.Controllers
 
         public static string GetMonthlyBirthServicesVisitList(string from_date, string to_date, string RequestID)
         {
-            if (Controllers.Controller_User_Access.CheckProgramAccess(AccessProgramCode, RequestID, "read") == false)
+            if (Controller_User_Access.CheckProgramAccess(AccessProgramCode, RequestID, "read") == false)
             {
                 return "Error : You don't have permission to view this record.";
             }

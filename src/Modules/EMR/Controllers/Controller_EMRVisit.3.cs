@@ -1,8 +1,6 @@
-using ClaySharp;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Serialization;
-using SS.Infrastructure;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using System.Web;

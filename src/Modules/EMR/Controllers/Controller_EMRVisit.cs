@@ -7,9 +7,7 @@ using Newtonsoft.Json;
 using BRARETRO.Modules.EMR.LINQs;
 using BRARETRO.Controllers;
 using System.Globalization;
-using BRARETRO.Modules.EMR.Libs;
 using System.Data.Linq;
-using BRARETRO.Modules.EMR.DBUtil;
 namespace BRARETRO.Modules.EMR.Controllers
 {
     public partial class Controller_EMRVisit

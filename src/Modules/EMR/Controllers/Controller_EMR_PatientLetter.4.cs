@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using BRARETRO.Controllers;
-using BRARETRO.Models;
 using BRARETRO.Modules.EMR.LINQs;
 using System;
 using System.Data.SqlClient;

@@ -1,9 +1,20 @@
+using System;
 using System.Data.Linq.Mapping;
 
 namespace BRARETRO.Modules.EMR.LINQs
 {
-    [Table(Name = "dbo.EMR_Diagnosi")]
+    [Table(Name = "dbo.EMR_Diagnosis")]
     public partial class EMR_Diagnosi
     {
+        [Column(IsPrimaryKey = true)] public string DiagnosisID { get; set; }
+        [Column] public string ModifiedBy { get; set; }
+        [Column] public DateTime? ModifiedOn { get; set; }
+        [Column] public string LastAction { get; set; }
+        [Column] public string VisitID { get; set; }
+        [Column] public string DiagnosisNote { get; set; }
+        [Column] public DateTime? NoteOn { get; set; }
+        [Column] public bool? Active { get; set; }
+        [Column] public string CreatedBy { get; set; }
+        [Column] public DateTime? CreatedOn { get; set; }
     }
 }

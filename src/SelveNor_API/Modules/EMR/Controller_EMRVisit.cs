@@ -5,7 +5,7 @@ using BRARETRO.Modules.EMR.LINQs;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {
-    public class Controller_EMRVisit
+    public partial class Controller_EMRVisit
     {
         public static String GetAllVisitDailyJSON(string visit_date, string visit_status, string RequestID)
         {

@@ -1,7 +1,5 @@
 using System.Web.Services;
 using BRARETRO.Modules.EMR.LINQs;
-using BRARETRO.Modules.EMR.Models;
-using BRARETRO.Modules.DataModels;
 using BRARETRO.Modules.EMR.Controllers;
 
 namespace BRARETRO.Modules.EMR.WebServices

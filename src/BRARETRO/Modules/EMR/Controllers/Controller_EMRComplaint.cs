@@ -1,4 +1,3 @@
-using BRARETRO.Module.Masters.Controllers;
 using BRARETRO.Modules.EMR.LINQs;
 using System;
 using System.Collections.Generic;

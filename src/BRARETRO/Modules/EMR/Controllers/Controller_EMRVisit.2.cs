@@ -3,13 +3,6 @@ using System.Linq;
 using System.Web;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using ClaySharp.Implementation;
-using ClaySharp.Extension;
-using BRARETRO.Data;
-using BRARETRO.Helper.Database;
-using BRARETRO.Exceptions;
-using BRARETRO.Helper;
-using BRARETRO.Helper.Util;
 using BRARETRO.Controllers;
 using BRARETRO.Modules.EMR.LINQs;
 

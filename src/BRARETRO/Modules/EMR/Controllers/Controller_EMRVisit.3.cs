@@ -73,6 +73,14 @@ namespace BRARETRO.Modules.EMR.Controllers
 
         }
 
+        private static List<DateTime> GetDatesBetween(DateTime startDate, DateTime endDate)
+        {
+            List<DateTime> allDates = new List<DateTime>();
+            for (DateTime date = startDate.Date; date <= endDate.Date; date = date.AddDays(1))
+                allDates.Add(date);
+            return allDates;
+        }
+
 
     }
 }

@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using BRARETRO.Modules.EMR.LINQs;
-using BRARETRO.Properties;
 using BRARETRO.Controllers;
 using System.Text.Json;
 using System.Data;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using BRARETRO.Classes;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {

@@ -13,11 +13,8 @@ using RestSharp;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Web.Configuration;
-using ClayMer;
-using ClayMer.BLLs;
 using System.Runtime.Serialization.Json;
 using RestSharp.Serializers;
-using BRARETRO.Helpers;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {

@@ -1,5 +1,4 @@
 using RestSharp;
-using BRARETRO.LINQs;
 using BRARETRO.Modules.EMR.LINQs;
 using System;
 using System.Data;
@@ -9,7 +8,7 @@ using System.Web;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {
-    public class Controller_EMR_PatientLetter
+    public partial class Controller_EMR_PatientLetter
     {
 
 

@@ -1,5 +1,4 @@
 using BRARETRO.Modules.EMR.LINQs;
-using BRARETRO.Classes;
 
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;

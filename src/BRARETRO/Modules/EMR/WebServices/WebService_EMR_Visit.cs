@@ -1,7 +1,5 @@
 using Newtonsoft.Json;
 using RestSharp;
-using BRARETRO.Class.Parameters;
-using BRARETRO.Class.Utilities;
 using BRARETRO.Modules.EMR.Controllers;
 using BRARETRO.Modules.EMR.LINQs;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using BRARETRO.Controllers;
-using BRARETRO.Models;
 using BRARETRO.Modules.EMR.LINQs;
 using System;
 using System.Collections.Generic;

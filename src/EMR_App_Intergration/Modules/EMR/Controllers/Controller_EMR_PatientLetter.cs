@@ -1,4 +1,3 @@
-using SSTrans.Controls;
 using System.Data.SqlClient;
 using System.Web;
 using System.Web.Script.Serialization;

@@ -2,7 +2,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using RestSharp;
 using BRARETRO.Controllers;
-using BRARETRO.Helper;
 using BRARETRO.Modules.EMR.LINQs;
 using System;
 using System.Collections.Generic;
@@ -10,7 +9,6 @@ using System.Data.Linq;
 using System.Globalization;
 using System.Linq;
 using System.Web;
-using static BRARETRO.Modules.EMR.Controllers.Controller_EMR_Patient;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {

@@ -3,7 +3,6 @@ using BRARETRO.Controllers;
 using BRARETRO.Modules.EMR.LINQs;
 using System;
 using System.Linq;
-using static BRARETRO.Modules.EMR.Controllers.Controller_EMR_VisitDoctor;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {

@@ -5,11 +5,8 @@ using System.Web.Management;
 using BRARETRO.Modules.EMR.LINQs;
 using System.Text.Json;
 using Newtonsoft.Json.Linq;
-using SelectPdf;
-using Microsoft.Reporting.WebForms;
 using Newtonsoft.Json;
 using System.Dynamic;
-using static BRARETRO.Modules.EMR.Insight;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {

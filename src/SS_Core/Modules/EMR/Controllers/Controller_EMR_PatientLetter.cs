@@ -8,9 +8,8 @@ using System.Web;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {
-    public class Controller_EMR_PatientLetter
+    public partial class Controller_EMR_PatientLetter
     {
-        static String AccessProgramCode;
 
         public static string GiveApprovaltoLeaveLetter(string status, string letterID, string RequestID, string remark, string status1)
         {

@@ -11,9 +11,8 @@ using BRARETRO.Modules.EMR.LINQs;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {
-    public class Controller_EMRVisit
+    public partial class Controller_EMRVisit
     {
-        static string AccessProgramCode;
 
         public static string GetAllVisitJSONBySearch(string RequestID, string search)
         {

@@ -11,7 +11,6 @@ namespace BRARETRO.Modules.EMR.Controllers
 {
     public partial class Controller_EMR_PatientLetter
     {
-        private static String AccessProgramCode;
 
         public static String GetAllPatientLetterJSONByDate(String RequestID, String from_date, String to_date, String search_period)
         {

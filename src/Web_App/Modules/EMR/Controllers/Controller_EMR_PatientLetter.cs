@@ -8,7 +8,6 @@ using System.Data.SqlClient;
 using RestSharp;
 using System.Runtime.Remoting.Contexts;
 using System.Data.Linq;
-using BRARETRO.Modules.Master.LINQS;
 using BRARETRO.Controllers;
 using System.Web.UI;
 
@@ -16,7 +15,6 @@ namespace BRARETRO.Modules.EMR.Controllers
 {
     public partial class Controller_EMR_PatientLetter
     {
-        static string AccessProgramCode;
 
         #region PatientLetter
 

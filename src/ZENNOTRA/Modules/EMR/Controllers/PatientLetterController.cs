@@ -8,8 +8,6 @@ using BRARETRO.Controllers;
 using System.Data.Linq;
 
 using System.Web.Script.Serialization;
-using BRARETRO.Modules.ADM.LINQs;
-using BRARETRO.helper;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {

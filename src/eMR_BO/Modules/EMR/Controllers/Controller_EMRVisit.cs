@@ -1,9 +1,7 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using RestSharp;
-using BRARETRO.Class;
 using BRARETRO.Modules.EMR.LINQs;
-using BRARETRO.OTHs;
 using System;
 using System.Collections.Generic;
 using System.Data.Linq;

@@ -4,7 +4,6 @@ using System.Linq;
 using BRARETRO.Modules.EMR.LINQs;
 using System.Globalization;
 using Newtonsoft.Json.Linq;
-using BRARETRO.Modules.SYS.LINQs;
 using BRARETRO.Controllers;
 using BRARETRO.Modules;
 

@@ -1,5 +1,4 @@
 using RestSharp;
-using BRARETRO.Classes;
 using BRARETRO.Controllers;
 using BRARETRO.Modules.EMR.LINQs;
 using System;

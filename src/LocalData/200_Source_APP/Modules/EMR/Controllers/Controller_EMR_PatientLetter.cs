@@ -1,5 +1,4 @@
 using BRARETRO.Controllers;
-using BRARETRO.Modules.Appointment.Controllers;
 using BRARETRO.Modules.EMR.Controllers;
 using BRARETRO.Modules.EMR.LINQs;
 using System;

@@ -5,7 +5,7 @@ using Newtonsoft.Json;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {
-    public class Controller_EMR_PatientLetter
+    public partial class Controller_EMR_PatientLetter
     {
 
         

@@ -1,7 +1,6 @@
 using Newtonsoft.Json.Linq;
 using BRARETRO.Controllers;
 using BRARETRO.Modules.EMR.LINQs;
-using BRARETRO.Modules.EMR.Models.Patient;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
