@@ -51,6 +51,7 @@ public sealed class Translator
         var parts = new List<string>();
         foreach (var c in w.CommonTableExpressions)
         {
+            ctes[c.ExpressionName.Value] = c.Columns.Select(x => new Col(x.Value, null)).ToList(); // a recursive CTE names its columns
             var sql = Query(c.QueryExpression, out var cols);
             if (c.Columns.Count > 0) cols = cols.Select((x, i) => new Col(i < c.Columns.Count ? c.Columns[i].Value : x.Name, x.Type)).ToList();
             ctes[c.ExpressionName.Value] = cols;
@@ -75,50 +76,75 @@ public sealed class Translator
         if (spec.OutputClause != null || spec.OutputIntoClause != null) throw NotSupported(spec.OutputClause ?? (TSqlFragment)spec.OutputIntoClause);
         var with = Ctes(s.WithCtesAndXmlNamespaces);
         var sql = with + "INSERT INTO " + Target(spec.Target, out _);
+        var targetCols = spec.Columns.Count > 0 ? spec.Columns.Select(c => ColType(null, c.MultiPartIdentifier.Identifiers.Last().Value)).ToList()
+            : scope.Sources[0].Cols.Select(c => c.Type).ToList();
         if (spec.Columns.Count > 0) sql += " (" + string.Join(", ", spec.Columns.Select(c => Q(c.MultiPartIdentifier.Identifiers.Last().Value))) + ")";
         switch (spec.InsertSource)
         {
             case ValuesInsertSource v when v.IsDefaultValues: return sql + " DEFAULT VALUES";
             case ValuesInsertSource v:
-                return sql + " VALUES " + string.Join(", ", v.RowValues.Select(r => "(" + string.Join(", ", r.ColumnValues.Select(e => E(e, out _))) + ")"));
+                return sql + " VALUES " + string.Join(", ", v.RowValues.Select(r => "(" + string.Join(", ", r.ColumnValues.Select((e, i) =>
+                    Coerce(E(e, out var vt), e, vt, i < targetCols.Count ? targetCols[i] : null))) + ")"));
             case SelectInsertSource q: return sql + " " + Query(q.Select, out _);
             default: throw NotSupported(spec.InsertSource);
         }
     }
 
+    // UPDATE / DELETE ... FROM: the target is found in FROM by alias or name, and its rows matched by rowid.
+    string FromTarget(TableReference target, FromClause from, out string table, out string alias)
+    {
+        var name = target is NamedTableReference n ? Name(n.SchemaObject) : throw NotSupported(target);
+        scope = new Scope { Parent = scope };
+        var sql = string.Join(", ", from.TableReferences.Select(TableRef));
+        var src = scope.Sources.FirstOrDefault(x => Eq(x.Alias, name)) ?? scope.Sources.FirstOrDefault(x => Eq(x.Table, name))
+            ?? throw new SqlError(208, $"Invalid object name '{name}'.");
+        table = src.Table; alias = src.Alias;
+        return sql;
+    }
+
     public string Update(UpdateStatement s)
     {
         var spec = s.UpdateSpecification;
-        if (spec.FromClause != null) throw NotSupported(spec.FromClause);
         if (spec.TopRowFilter != null || spec.OutputClause != null) throw NotSupported(spec);
-        var sql = Ctes(s.WithCtesAndXmlNamespaces) + "UPDATE " + Target(spec.Target, out _) + " SET ";
+        string table, alias = null, from = null, sql = Ctes(s.WithCtesAndXmlNamespaces) + "UPDATE ";
+        if (spec.FromClause != null) { from = FromTarget(spec.Target, spec.FromClause, out table, out alias); sql += Q(table) + " AS [__target] SET "; }
+        else { sql += Target(spec.Target, out table) + " SET "; alias = scope.Sources[0].Alias; }
         sql += string.Join(", ", spec.SetClauses.Select(c =>
         {
             if (c is not AssignmentSetClause a || a.Column == null || a.Variable != null) throw NotSupported(c);
-            var col = Q(a.Column.MultiPartIdentifier.Identifiers.Last().Value);
+            var name = a.Column.MultiPartIdentifier.Identifiers.Last().Value;
             var val = E(a.NewValue, out var t);
+            if (a.AssignmentKind == AssignmentKind.Equals) val = Coerce(val, a.NewValue, t, ColType(alias, name));
             var op = a.AssignmentKind switch { AssignmentKind.AddEquals => "+", AssignmentKind.SubtractEquals => "-", AssignmentKind.MultiplyEquals => "*", AssignmentKind.DivideEquals => "/", _ => null };
             if (op == "+" && (t?.IsString ?? false)) op = "||";
-            return col + " = " + (op == null ? val : col + " " + op + " (" + val + ")");
+            return Q(name) + " = " + (op == null ? val : (from != null ? "[__target]." : "") + Q(name) + " " + op + " (" + val + ")");
         }));
-        if (spec.WhereClause != null) sql += " WHERE " + B(spec.WhereClause.SearchCondition);
-        return sql;
+        var where = spec.WhereClause != null ? B(spec.WhereClause.SearchCondition) : null;
+        if (from != null) return sql + " FROM " + from + " WHERE [__target].rowid = " + Q(alias) + ".rowid" + (where != null ? " AND (" + where + ")" : "");
+        return where != null ? sql + " WHERE " + where : sql;
     }
 
     public string Delete(DeleteStatement s)
     {
         var spec = s.DeleteSpecification;
-        if (spec.FromClause != null || spec.TopRowFilter != null || spec.OutputClause != null) throw NotSupported(spec);
-        var sql = Ctes(s.WithCtesAndXmlNamespaces) + "DELETE FROM " + Target(spec.Target, out _);
-        if (spec.WhereClause != null) sql += " WHERE " + B(spec.WhereClause.SearchCondition);
-        return sql;
+        if (spec.TopRowFilter != null || spec.OutputClause != null) throw NotSupported(spec);
+        var with = Ctes(s.WithCtesAndXmlNamespaces);
+        var where = "";
+        if (spec.FromClause != null)
+        {
+            var from = FromTarget(spec.Target, spec.FromClause, out var table, out var alias);
+            if (spec.WhereClause != null) where = " WHERE " + B(spec.WhereClause.SearchCondition);
+            return with + "DELETE FROM " + Q(table) + " WHERE rowid IN (SELECT " + Q(alias) + ".rowid FROM " + from + where + ")";
+        }
+        var sql = with + "DELETE FROM " + Target(spec.Target, out _);
+        return spec.WhereClause != null ? sql + " WHERE " + B(spec.WhereClause.SearchCondition) : sql;
     }
 
     /// <summary>CREATE TABLE with the T-SQL types kept as declared types; an IDENTITY column becomes the rowid.</summary>
     public string CreateTable(CreateTableStatement s, out List<Col> cols)
     {
         var def = s.Definition; cols = new List<Col>();
-        var pk = new List<string>(); var parts = new List<string>(); var uniques = new List<string>();
+        var pk = new List<string>(); var parts = new List<string>(); var uniques = new List<string>(); var triggers = "";
         foreach (var c in def.TableConstraints.OfType<UniqueConstraintDefinition>())
         {
             var names = c.Columns.Select(x => x.Column.MultiPartIdentifier.Identifiers.Last().Value).ToList();
@@ -136,7 +162,13 @@ public sealed class Translator
             var type = TypeOf(c.DataType);
             cols.Add(new Col(name, type));
             if (c == identity) { parts.Add(Q(name) + " INTEGER PRIMARY KEY AUTOINCREMENT"); continue; }
-            var sql = Q(name) + " " + type.ToString().ToUpperInvariant();
+            if (type.Name == "timestamp") // rowversion: new random bytes on every update
+            {
+                parts.Add(Q(name) + " TIMESTAMP DEFAULT (randomblob(8))");
+                triggers += $"; CREATE TRIGGER {Q(Name(s.SchemaObjectName) + "_" + name)} AFTER UPDATE ON {Q(Name(s.SchemaObjectName))} FOR EACH ROW BEGIN UPDATE {Q(Name(s.SchemaObjectName))} SET {Q(name)} = randomblob(8) WHERE rowid = NEW.rowid; END";
+                continue;
+            }
+            var sql = Q(name) + " " + type.ToString().ToUpperInvariant().Replace("(MAX)", "(-1)");
             if (type.IsString) sql += " COLLATE NOCASE";
             if (c.Constraints.OfType<NullableConstraintDefinition>().Any(n => !n.Nullable)) sql += " NOT NULL";
             var dflt = c.DefaultConstraint?.Expression ?? defaults.GetValueOrDefault(name);
@@ -149,7 +181,7 @@ public sealed class Translator
             else parts.Add((identity != null ? "UNIQUE (" : "PRIMARY KEY (") + string.Join(", ", pk.Select(Q)) + ")");
         }
         parts.AddRange(uniques);
-        return "CREATE TABLE " + Q(Name(s.SchemaObjectName)) + " (" + string.Join(", ", parts) + ")";
+        return "CREATE TABLE " + Q(Name(s.SchemaObjectName)) + " (" + string.Join(", ", parts) + ")" + triggers;
     }
 
     public string CreateView(ViewStatementBody s, out List<Col> cols)
@@ -303,9 +335,10 @@ public sealed class Translator
 
     static bool Eq(string a, string b) => string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
 
-    SqlType ColumnType(IList<Identifier> ids)
+    SqlType ColType(IList<Identifier> ids) => ColType(ids.Count > 1 ? ids[^2].Value : null, ids.Last().Value);
+
+    SqlType ColType(string qual, string col)
     {
-        var col = ids.Last().Value; var qual = ids.Count > 1 ? ids[^2].Value : null;
         for (var s = scope; s != null; s = s.Parent)
             foreach (var src in s.Sources)
                 if (qual == null || Eq(src.Alias, qual) || Eq(src.Table, qual))
@@ -337,6 +370,10 @@ public sealed class Translator
                         BooleanComparisonType.NotEqualToBrackets or BooleanComparisonType.NotEqualToExclamation => "<>",
                         _ => throw NotSupported(c)
                     };
+                    if (lt?.IsDate ?? false) r = Coerce(r, c.SecondExpression, rt, rt?.Name is "datetime" or "datetime2" or "smalldatetime" && lt.Name == "date" ? null : lt);
+                    if (rt?.IsDate ?? false) l = Coerce(l, c.FirstExpression, lt, lt?.Name is "datetime" or "datetime2" or "smalldatetime" && rt.Name == "date" ? null : rt);
+                    if (lt?.Name == "date" && rt?.Name is "datetime" or "datetime2" or "smalldatetime") l = Coerce(l, c.FirstExpression, lt, rt);
+                    if (rt?.Name == "date" && lt?.Name is "datetime" or "datetime2" or "smalldatetime") r = Coerce(r, c.SecondExpression, rt, lt);
                     return l + " " + op + " " + r + Nocase(lt, rt);
                 }
             case InPredicate i:
@@ -376,7 +413,7 @@ public sealed class Translator
                 if (c.ColumnType != ColumnType.Regular) throw NotSupported(c);
                 {
                     var ids = c.MultiPartIdentifier.Identifiers;
-                    t = ColumnType(ids);
+                    t = ColType(ids);
                     return ids.Count > 1 ? Q(ids[^2].Value) + "." + Q(ids[^1].Value) : Q(ids[0].Value);
                 }
             case IntegerLiteral i:
@@ -426,6 +463,8 @@ public sealed class Translator
                         t = lt; return $"tsql_dateadd('day', -({r}), {l})";
                     }
                     t = SqlType.Max(lt, rt);
+                    if (t?.Name == "decimal" && b.BinaryExpressionType is BinaryExpressionType.Divide or BinaryExpressionType.Multiply)
+                        t = SqlType.Of("decimal", 0, 38, Math.Min(38, b.BinaryExpressionType == BinaryExpressionType.Divide ? Math.Max(6, t.Scale) : (lt?.Name == "decimal" ? lt.Scale : 0) + (rt?.Name == "decimal" ? rt.Scale : 0)));
                     var op = b.BinaryExpressionType switch
                     {
                         BinaryExpressionType.Add => "+", BinaryExpressionType.Subtract => "-", BinaryExpressionType.Multiply => "*", BinaryExpressionType.Divide => "/",
@@ -484,7 +523,15 @@ public sealed class Translator
     }
 
     static string Part(ScalarExpression p) =>
-        p is ColumnReferenceExpression c ? c.MultiPartIdentifier.Identifiers[0].Value.ToLowerInvariant() : p is StringLiteral s ? s.Value.ToLowerInvariant() : throw NotSupported(p);
+        p is ColumnReferenceExpression c ? c.MultiPartIdentifier.Identifiers[0].Value.ToLowerInvariant() : p is Literal s ? s.Value.ToLowerInvariant() : throw NotSupported(p);
+
+    /// <summary>Dates are kept as canonical text, so a value for (or compared with) a date column is converted to its form.</summary>
+    static string Coerce(string sql, ScalarExpression e, SqlType vt, SqlType ct)
+    {
+        if (ct == null || !ct.IsDate || e is NullLiteral || vt?.Name == ct.Name) return sql;
+        if (e is StringLiteral s) { try { return "'" + Conv.ToSqlite(s.Value, ct) + "'"; } catch (InvalidOperationException) { return sql; } }
+        return $"tsql_convert({sql}, '{ct}', NULL, '{vt}')";
+    }
 
     string Function(FunctionCall f, out SqlType t)
     {
