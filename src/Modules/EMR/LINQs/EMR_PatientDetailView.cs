@@ -1,3 +1,4 @@
+using System;
 using System.Data.Linq.Mapping;
 
 namespace BRARETRO.Modules.EMR.LINQs
@@ -5,5 +6,30 @@ namespace BRARETRO.Modules.EMR.LINQs
     [Table(Name = "dbo.EMR_PatientDetailView")]
     public partial class EMR_PatientDetailView
     {
+        [Column] public string PerSSINo { get; set; }
+        [Column] public bool? Active { get; set; }
+        [Column] public string PatientNo { get; set; }
+        [Column] public string PatientID { get; set; }
+        [Column] public string MobileNo { get; set; }
+        [Column] public string FatherName { get; set; }
+        [Column] public string Building { get; set; }
+        [Column] public string Road { get; set; }
+        [Column] public string Area { get; set; }
+        [Column] public string State { get; set; }
+        [Column] public string Occupation { get; set; }
+        [Column] public string ProfileURL { get; set; }
+        [Column] public string Gender { get; set; }
+        [Column] public string FirstName { get; set; }
+        [Column] public string PatientName { get; set; }
+        [Column] public string PatientType { get; set; }
+        [Column] public string NationalID { get; set; }
+        [Column] public string InsuranceID { get; set; }
+        [Column] public string InsuranceName { get; set; }
+        [Column] public string RegisterBy { get; set; }
+        [Column] public string Email { get; set; }
+        [Column] public string CreatedByCode { get; set; }
+        [Column] public DateTime? CreatedOn { get; set; }
+        [Column] public string City { get; set; }
+        [Column] public DateTime? RegistrationOn { get; set; }
     }
 }
