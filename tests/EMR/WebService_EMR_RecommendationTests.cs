@@ -1,0 +1,34 @@
+using Xunit;
+
+namespace BRARETRO.Tests.EMR
+{
+    public class WebService_EMR_RecommendationTests
+    {
+        const string Svc = VisitRecords.Path + "WebService_EMR_Recommendation.asmx";
+
+        static string Save(string id, string allergy, string item, string info) => Api.Post(Svc, "SaveRecommendation", ("recom_id", id),
+            ("user_id", Api.Admin), ("record_id", allergy), ("parent_type", "Allergy"), ("item_id", item), ("secondary_type", "Avoid"),
+            ("unit_id", ""), ("level", "High"), ("info", info), ("RequestID", Api.Admin));
+
+        [Fact]
+        public void Recommendation_is_saved_checked_updated_and_deleted()
+        {
+            string allergy = Api.Unique("AT"), item = Api.Unique("IT");
+            string saved = Save("", allergy, item, "do not give");
+            Assert.StartsWith("Success~", saved);
+            string id = saved.Substring(8);
+            Assert.Contains(id, Api.Post(Svc, "CheckAllergy", ("allergy_type_id", allergy), ("item_id", item)));
+            Assert.Equal("[]", Api.Post(Svc, "CheckAllergy", ("allergy_type_id", allergy), ("item_id", "other")));
+            Assert.Contains("do not give", Api.Post(Svc, "GetAllRecommendationDataJSONbyOrder", ("allergy_id", allergy), ("RequestID", Api.Admin)));
+            Assert.Contains(id, Api.Post(Svc, "GetAllRecommendationJSON", ("RequestID", Api.Admin)));
+
+            Assert.Equal("Success~" + id, Save(id, allergy, item, "watch closely"));
+            Assert.Contains("watch closely", Api.PostXml(Svc, "GetRecommendationDetail", ("recom_id", id), ("RequestID", Api.Admin)).ToString());
+            Assert.Equal("Error~System cannot find the record", Save("no-such-id", allergy, item, "x"));
+
+            Assert.Equal("Success~", Api.Post(Svc, "DeleteRecommendation", ("recom_id", id), ("user_id", Api.Admin), ("RequestID", Api.Admin)));
+            Assert.Equal("[]", Api.Post(Svc, "CheckAllergy", ("allergy_type_id", allergy), ("item_id", item)));
+            Assert.Equal("Error~We can't find", Api.Post(Svc, "DeleteRecommendation", ("recom_id", id), ("user_id", Api.Admin), ("RequestID", Api.Admin)));
+        }
+    }
+}
