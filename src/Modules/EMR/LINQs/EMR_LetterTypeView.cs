@@ -1,3 +1,4 @@
+using System;
 using System.Data.Linq.Mapping;
 
 namespace BRARETRO.Modules.EMR.LINQs
@@ -5,6 +6,7 @@ namespace BRARETRO.Modules.EMR.LINQs
     [Table(Name = "dbo.EMR_LetterTypeView")]
     public partial class EMR_LetterTypeView
     {
+        [Column] public DateTime CreatedOn { get; set; }
         [Column] public bool? Active { get; set; }
         [Column] public string LetterTypeID { get; set; }
         [Column] public string LetterTitle { get; set; }

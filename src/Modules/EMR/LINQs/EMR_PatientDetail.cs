@@ -30,9 +30,9 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public string LastName { get; set; }
         [Column] public string Guardian { get; set; }
         [Column] public string Gender { get; set; }
-        [Column] public string DateOfBirth { get; set; }
+        [Column] public DateTime? DateOfBirth { get; set; }
         [Column] public bool? IsDOBApproximate { get; set; }
-        [Column] public DateTime? BuddhistDate { get; set; }
+        [Column] public bool? BuddhistDate { get; set; }
         [Column] public string DOB_DD { get; set; }
         [Column] public string DOB_MM { get; set; }
         [Column] public string DOB_YYYY { get; set; }
@@ -43,13 +43,13 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public string BloodGroup { get; set; }
         [Column] public string IDType { get; set; }
         [Column] public string PreferredLanguage { get; set; }
-        [Column] public string InterpreterRequired { get; set; }
+        [Column] public bool? InterpreterRequired { get; set; }
         [Column] public string PatientType { get; set; }
         [Column] public bool? IsRetire { get; set; }
         [Column] public string Road { get; set; }
         [Column] public string Area { get; set; }
         [Column] public string District { get; set; }
-        [Column] public string DistrictEdit { get; set; }
+        [Column] public bool? DistrictEdit { get; set; }
         [Column] public string State { get; set; }
         [Column] public string ZipCode { get; set; }
         [Column] public string ResidentailPhone { get; set; }
@@ -67,6 +67,6 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public string EmployerPhoneNo { get; set; }
         [Column] public string EmployerCodeNo { get; set; }
         [Column] public string PatientName { get; set; }
-        [Column] public string AciveFrom { get; set; }
+        [Column] public DateTime? AciveFrom { get; set; }
     }
 }

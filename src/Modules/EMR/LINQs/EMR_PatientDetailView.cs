@@ -6,6 +6,15 @@ namespace BRARETRO.Modules.EMR.LINQs
     [Table(Name = "dbo.EMR_PatientDetailView")]
     public partial class EMR_PatientDetailView
     {
+        [Column] public string MRDType { get; set; }
+        [Column] public string Guardian { get; set; }
+        [Column] public DateTime? DateOfBirth { get; set; }
+        [Column] public bool? BuddhistDate { get; set; }
+        [Column] public string EmployerCodeNo { get; set; }
+        [Column] public string Establishment { get; set; }
+        [Column] public string AddressNo { get; set; }
+        [Column] public string EstablishmentAddress { get; set; }
+        [Column] public string EmployerPhoneNo { get; set; }
         [Column] public string PerSSINo { get; set; }
         [Column] public bool? Active { get; set; }
         [Column] public string PatientNo { get; set; }
@@ -28,7 +37,7 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public string RegisterBy { get; set; }
         [Column] public string Email { get; set; }
         [Column] public string CreatedByCode { get; set; }
-        [Column] public DateTime? CreatedOn { get; set; }
+        [Column] public DateTime CreatedOn { get; set; }
         [Column] public string City { get; set; }
         [Column] public DateTime? RegistrationOn { get; set; }
     }

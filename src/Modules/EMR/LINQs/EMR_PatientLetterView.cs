@@ -6,6 +6,55 @@ namespace BRARETRO.Modules.EMR.LINQs
     [Table(Name = "dbo.EMR_PatientLetterView")]
     public partial class EMR_PatientLetterView
     {
+        [Column] public string ApprovedByNRC { get; set; }
+        [Column] public string ApprovedByAddress { get; set; }
+        [Column] public string Gender { get; set; }
+        [Column] public string CauseOfDeath { get; set; }
+        [Column] public string NextOfKin { get; set; }
+        [Column] public string Relationship { get; set; }
+        [Column] public string Area { get; set; }
+        [Column] public string AddressNo { get; set; }
+        [Column] public string Lane { get; set; }
+        [Column] public string Road { get; set; }
+        [Column] public string DOB_YYYY { get; set; }
+        [Column] public string FatherName { get; set; }
+        [Column] public string Establishment { get; set; }
+        [Column] public string isEdited { get; set; }
+        [Column] public DateTime? CheckDate { get; set; }
+        [Column] public DateTime? ReturnToWorkDate { get; set; }
+        [Column] public DateTime? ExpectedBirthDate { get; set; }
+        [Column] public DateTime? BeforeBirthFromDate { get; set; }
+        [Column] public DateTime? BeforeBirthToDate { get; set; }
+        [Column] public int? NoOfBaby { get; set; }
+        [Column] public DateTime? ActualBirthDate { get; set; }
+        [Column] public DateTime? AfterBirthFromDate { get; set; }
+        [Column] public DateTime? AfterBirthToDate { get; set; }
+        [Column] public string HSA2BirthType { get; set; }
+        [Column] public DateTime? AdoptedDate { get; set; }
+        [Column] public int? ChildAgeMonth { get; set; }
+        [Column] public int? ChildAgeDay { get; set; }
+        [Column] public DateTime? AdoptedFromDate { get; set; }
+        [Column] public DateTime? AdoptedToDate { get; set; }
+        [Column] public DateTime? WifeExpBirthDate { get; set; }
+        [Column] public DateTime? WifeBirthDate { get; set; }
+        [Column] public int? WifeNoOfBaby { get; set; }
+        [Column] public DateTime? PaternityFromDate { get; set; }
+        [Column] public DateTime? PaternityToDate { get; set; }
+        [Column] public string ClinicDisablementPercentage { get; set; }
+        [Column] public DateTime? ClinicConfirmDate { get; set; }
+        [Column] public string HODisablementPercentage { get; set; }
+        [Column] public DateTime? HOConfirmDate { get; set; }
+        [Column] public string IsReferalFUType { get; set; }
+        [Column] public string FromExpenseType { get; set; }
+        [Column] public decimal? FromPatientExpense { get; set; }
+        [Column] public string FromPatientTransport { get; set; }
+        [Column] public decimal? FromHelperExpense { get; set; }
+        [Column] public string FromHelperTransport { get; set; }
+        [Column] public string ToExpenseType { get; set; }
+        [Column] public decimal? ToPatientExpense { get; set; }
+        [Column] public string ToPatientTransport { get; set; }
+        [Column] public DateTime? EndDate { get; set; }
+        [Column] public string MobileNo { get; set; }
         [Column] public DateTime? LetterOn { get; set; }
         [Column] public string ClinicTypeName { get; set; }
         [Column] public string LetterID { get; set; }
@@ -20,7 +69,7 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public string ApprovedByCode { get; set; }
         [Column] public string VisitNo { get; set; }
         [Column] public DateTime? ApprovedOn { get; set; }
-        [Column] public DateTime? CreatedOn { get; set; }
+        [Column] public DateTime CreatedOn { get; set; }
         [Column] public string LocationID { get; set; }
         [Column] public string HSA2Type { get; set; }
         [Column] public DateTime? FromDate { get; set; }
@@ -45,11 +94,12 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public string PatientID { get; set; }
         [Column] public string SpecialityID { get; set; }
         [Column] public DateTime? ToDate { get; set; }
-        [Column] public bool? ChkHSA1 { get; set; }
+        [Column] public string ChkHSA1 { get; set; }
         [Column] public string EmployerCodeNo { get; set; }
-        [Column] public DateTime? DurationDate { get; set; }
+        [Column] public string DurationDate { get; set; }
         [Column] public string StationName { get; set; }
-        [Column] public string SecondCheckHASTime { get; set; }
+        [Column] public int? SecondCheckHASTime { get; set; }
         [Column] public string ReferralStationID { get; set; }
+        [Column] public string ReferralStationName { get; set; }
     }
 }

@@ -12,8 +12,8 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public string PatientID { get; set; }
         [Column] public string IDNo { get; set; }
         [Column] public string IDtype { get; set; }
-        [Column] public string ActiveFrom { get; set; }
-        [Column] public string ActiveTo { get; set; }
+        [Column] public DateTime? ActiveFrom { get; set; }
+        [Column] public DateTime? ActiveTo { get; set; }
         [Column(IsPrimaryKey = true)] public string PatientIdentifierID { get; set; }
         [Column] public bool? Active { get; set; }
         [Column] public string CreatedBy { get; set; }

@@ -11,10 +11,10 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public string PatientIdentifierID { get; set; }
         [Column] public string IDNo { get; set; }
         [Column] public string IDtype { get; set; }
-        [Column] public string ActiveFrom { get; set; }
+        [Column] public DateTime? ActiveFrom { get; set; }
         [Column] public string PatientName { get; set; }
         [Column] public string PatientNo { get; set; }
-        [Column] public string ActiveTo { get; set; }
+        [Column] public DateTime? ActiveTo { get; set; }
         [Column] public DateTime? CreatedOn { get; set; }
     }
 }

@@ -9,7 +9,7 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public string LastAction { get; set; }
         [Column(IsPrimaryKey = true)] public string VisitID { get; set; }
         [Column] public bool? Active { get; set; }
-        [Column] public bool? IsEnroll { get; set; }
+        [Column] public string IsEnroll { get; set; }
         [Column] public DateTime? ModifiedOn { get; set; }
         [Column] public string ModifiedBy { get; set; }
         [Column] public string CreatedBy { get; set; }
@@ -28,7 +28,7 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public string ServiceType { get; set; }
         [Column] public string ProcedureType { get; set; }
         [Column] public string VisitRecordStatus { get; set; }
-        [Column] public string OGVisitCount { get; set; }
+        [Column] public int? OGVisitCount { get; set; }
         [Column] public string FollowUpVisitNo { get; set; }
     }
 }

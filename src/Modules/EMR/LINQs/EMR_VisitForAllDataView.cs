@@ -6,6 +6,13 @@ namespace BRARETRO.Modules.EMR.LINQs
     [Table(Name = "dbo.EMR_VisitForAllDataView")]
     public partial class EMR_VisitForAllDataView
     {
+        [Column] public DateTime CreatedOn { get; set; }
+        [Column] public string InvoiceNo { get; set; }
+        [Column] public DateTime? DateOfBirth { get; set; }
+        [Column] public DateTime? InvoiceDate { get; set; }
+        [Column] public string InvoiceStatus { get; set; }
+        [Column] public string DoctorNo { get; set; }
+        [Column] public string EmergencyContact { get; set; }
         [Column] public string VisitID { get; set; }
         [Column] public bool? Active { get; set; }
         [Column] public string VisitNo { get; set; }

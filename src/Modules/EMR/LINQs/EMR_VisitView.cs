@@ -6,6 +6,10 @@ namespace BRARETRO.Modules.EMR.LINQs
     [Table(Name = "dbo.EMR_VisitView")]
     public partial class EMR_VisitView
     {
+        [Column] public DateTime? DateOfBirth { get; set; }
+        [Column] public string SpecialityTitleMM { get; set; }
+        [Column] public string FromLeaveDay { get; set; }
+        [Column] public string ToLeaveDay { get; set; }
         [Column] public string VisitNo { get; set; }
         [Column] public string PatientName { get; set; }
         [Column] public string VisitType { get; set; }
@@ -30,6 +34,6 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public string PrintLeaveLetter { get; set; }
         [Column] public string VisitRecordStatus { get; set; }
         [Column] public string Gender { get; set; }
-        [Column] public DateTime? CreatedOn { get; set; }
+        [Column] public DateTime CreatedOn { get; set; }
     }
 }

@@ -8,7 +8,7 @@ namespace BRARETRO.Modules.EMR.LINQs
     {
         [Column] public bool? Active { get; set; }
         [Column] public string LocationID { get; set; }
-        [Column] public DateTime? CreatedOn { get; set; }
+        [Column] public DateTime CreatedOn { get; set; }
         [Column] public string VitalSignID { get; set; }
         [Column] public string VisitNo { get; set; }
         [Column] public string Weight { get; set; }
