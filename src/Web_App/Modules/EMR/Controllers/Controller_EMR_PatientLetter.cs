@@ -8,6 +8,7 @@ using System.Data.SqlClient;
 using RestSharp;
 using System.Runtime.Remoting.Contexts;
 using System.Data.Linq;
+using BRARETRO.Modules.Master.LINQS;
 using BRARETRO.Controllers;
 using System.Web.UI;
 

@@ -1,5 +1,6 @@
 using BRARETRO.Controllers;
 using BRARETRO.Modules.EMR.LINQs;
+using BRARETRO.Modules.Master.LINQS;
 using System;
 using System.Data.Linq;
 using System.Globalization;
