@@ -307,11 +307,21 @@ GO
 CREATE TABLE dbo.Mst_NRCState (
     nrcStateID nvarchar(50) NOT NULL PRIMARY KEY,
     nrcStateCode nvarchar(50) NULL,
+    nrcStateCodeMM nvarchar(50) NULL,
+    nrcStateNameMM nvarchar(200) NULL,
+    createdBy nvarchar(50) NULL,
     active bit NULL
 )
 GO
 CREATE TABLE dbo.Mst_NRCTownship (
     nrcTownshipID nvarchar(50) NOT NULL PRIMARY KEY,
+    nrcStateCode nvarchar(50) NULL,
+    nrcTownshipCode nvarchar(50) NULL,
+    nrcTownshipCodeMM nvarchar(50) NULL,
+    nrcTownshipName nvarchar(200) NULL,
+    nrcTownshipNameMM nvarchar(200) NULL,
+    townshipCode nvarchar(50) NULL,
+    createdBy nvarchar(50) NULL,
     active bit NULL
 )
 GO
