@@ -5,12 +5,9 @@ using System.Web;
 using Newtonsoft.Json.Linq;
 using BRARETRO.Controllers;
 
-using BRARETRO.Models;
 using System.Web.UI;
-using BRARETRO.Modules.Master.LINQS;
 using BRARETRO.Modules.EMR.LINQs;
 using BRARETRO.Modules.SYSTEM.LINQS;
-using BRARETRO.Modules.HISV2_EMR.Controllers;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {
@@ -106,7 +103,7 @@ namespace BRARETRO.Modules.EMR.Controllers
 
 
 
-            string Stationcode = townshipcode + "." + the_Clinictype.TypeNo.ToString() + count.ToString();
+            string Stationcode = townshipcode + "." + the_Clinictype.ClinicTypeNo.ToString() + count.ToString();
 
             return Stationcode;
 
