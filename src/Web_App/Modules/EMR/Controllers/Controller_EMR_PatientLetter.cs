@@ -9,6 +9,7 @@ using RestSharp;
 using System.Runtime.Remoting.Contexts;
 using System.Data.Linq;
 using BRARETRO.Modules.Master.LINQS;
+using LINQ_MasterDataContext = BRARETRO.Modules.Master.LINQS.LINQ_MasterDataContext;
 using BRARETRO.Controllers;
 using System.Web.UI;
 

@@ -1,6 +1,7 @@
 using BRARETRO.Controllers;
 using BRARETRO.Modules.EMR.LINQs;
 using BRARETRO.Modules.Master.LINQS;
+using LINQ_MasterDataContext = BRARETRO.Modules.Master.LINQS.LINQ_MasterDataContext;
 using System;
 using System.Data.Linq;
 using System.Globalization;
