@@ -28,7 +28,7 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public string ServiceType { get; set; }
         [Column] public string ProcedureType { get; set; }
         [Column] public string VisitRecordStatus { get; set; }
-        [Column] public string OGVisitCount { get; set; }
+        [Column] public int? OGVisitCount { get; set; }
         [Column] public string FollowUpVisitNo { get; set; }
     }
 }
