@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {
-    public class Controller_OrderItem
+    public partial class Controller_OrderItem
     {
         public static EMR_OrderItemView GetItem(String item_id, string RequestID)
         {

@@ -6,11 +6,9 @@ using System.Data.Linq;
 using BRARETRO.Modules.EMR.LINQs;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using BRARETRO.Classes;
 using System.Globalization;
 using System.Web.UI;
 using BRARETRO.Controllers;
-using ClaySharp;
 using System.Text.Json.Nodes;
 
 namespace BRARETRO.Modules.EMR.Controllers

@@ -5,17 +5,12 @@ using System.Linq;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 using System.Transactions;
-using ClaySharp.Extensions;
 using Microsoft.CSharp.RuntimeBinder;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Serialization;
 using RestSharp;
-using RestSharp.Serialization.Xml;
 using BRARETRO.Controllers;
 using BRARETRO.Modules.EMR.LINQs;
-using BRARETRO.Modules.EMR.ViewModels;
-using BRARETRO.Modules.Master.Controllers;
-using BRARETRO.Modules.Master.LINQs;
 using static BRARETRO.Modules.EMR.Controllers.Controller_EMRInvoice;
 
 

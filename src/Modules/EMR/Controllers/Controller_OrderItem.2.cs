@@ -1,7 +1,4 @@
-using ClaySharp;
 using BRARETRO.Modules.EMR.LINQs;
-using BRARETRO.Modules.HIS;
-using BRARETRO.Modules.HIS.Models;
 using System.Linq;
 using System.Web;
 using System.Web.Security;

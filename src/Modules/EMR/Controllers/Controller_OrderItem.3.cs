@@ -7,7 +7,7 @@ using Newtonsoft.Json;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {
-    public class Controller_OrderItem
+    public partial class Controller_OrderItem
     {
         public static string GetServiceOrderItemDataJSONbyOrder(string order_id, string RequestID)
         {

@@ -5,12 +5,8 @@ using System.Web;
 using System.Web.UI;
 using System.Web.Services;
 using System.Web.UI.WebControls;
-using Ebiz.Web;
 using Newtonsoft.Json;
 using System.Data.SqlClient;
-using BRARETRO.Modules.EMR.JsonClass;
-using EMR_Library;
-using SS_MER_ADO;
 using Newtonsoft.Json.Linq;
 
 namespace BRARETRO.Modules.EMR.WebServices

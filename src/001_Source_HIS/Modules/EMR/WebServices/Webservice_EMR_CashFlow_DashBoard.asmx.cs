@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.Web.Services;
 using BRARETRO.Modules.EMR.LINQs;
-using BRARETRO.Modules.DataModels;
 using BRARETRO.Modules.EMR.Controllers;
-using BRARETRO.Modules.EMR.Models;
 
 namespace BRARETRO.Modules.EMR.WebServices
 {

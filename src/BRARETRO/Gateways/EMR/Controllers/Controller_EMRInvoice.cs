@@ -7,7 +7,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Globalization;
 
-using ClaySharp;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {

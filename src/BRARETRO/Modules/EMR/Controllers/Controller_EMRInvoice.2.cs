@@ -1,10 +1,7 @@
-using ClaySharp;
-using ClaySharp.Behaviors;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using RestSharp;
 using BRARETRO.Controllers;
-using BRARETRO.Models;
 using BRARETRO.Modules.EMR.LINQs;
 using System;
 using System.Data.Linq;
@@ -16,7 +13,7 @@ using System.Web.Configuration;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {
-    public class Controller_EMRInvoice
+    public partial class Controller_EMRInvoice
     {
         static string AccessProgramCode = "emr_invoice";
         #region "Invoice"

@@ -1,10 +1,5 @@
 using Newtonsoft.Json.Linq;
-using SS.Db.BLL;
 using BRARETRO.Modules.EMR.LINQs;
-using BRARETRO.Modules.Hospital.Controllers;
-using BRARETRO.Services;
-using BRARETRO.Services.SHB;
-using BRARETRO.Utils;
 using System;
 using System.Data;
 using System.Linq;
@@ -15,7 +10,6 @@ namespace BRARETRO.Modules.EMR.Controllers
 {
     public partial class Controller_EMRInvoice
     {
-        private static string AccessProgramCode = "EMR";
         public static string GetServiceReport(string invoice_id)
         {
             LINQs.LINQ_BillingDataContext db = new LINQs.LINQ_BillingDataContext();

@@ -3,7 +3,6 @@ using System.Linq;
 using BRARETRO.Modules.EMR.LINQs;
 using String = System.String;
 using RestSharp;
-using BRARETRO.Modules.EMR.JSONs;
 
 using System.Data.Linq.SqlClient;
 using System.Globalization;

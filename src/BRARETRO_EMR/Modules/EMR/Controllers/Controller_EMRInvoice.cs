@@ -1,26 +1,19 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization.Json;
 using System.Web;
-using System.Web.Http;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Data;
 using System;
 using System.Linq;
 using System.Globalization;
-using System.Runtime.Caching;
 using System.Security.Cryptography;
 using System.Text.Json;
 using BRARETRO.Modules.EMR.LINQs;
 using System.Text.Json.Serialization;
 using BRARETRO.Controllers;
-using Microsoft.Ajax.Utilities;
 using System.Data.SqlClient;
-using BRARETRO.Modules.EMR.DataClass;
-using iTextSharp.text;
 using System.Data.Linq;
-using BRARETRO.Constants;
-using BRARETRO.Modules.Utility.AWSS3;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {

@@ -1,9 +1,7 @@
 using Newtonsoft.Json.Linq;
 using RestSharp;
-using BRARETRO.Classes;
 using BRARETRO.Controllers;
 using BRARETRO.Modules.EMR.LINQs;
-using BRARETRO.Modules.EMR.Models;
 using System;
 using System.Linq;
 using System.Web;

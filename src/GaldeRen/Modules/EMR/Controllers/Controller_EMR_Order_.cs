@@ -5,7 +5,6 @@ using System.Web;
 using System.Globalization;
 using System.Web.Script.Serialization;
 using Newtonsoft.Json.Linq;
-using BRARETRO.Models;
 using BRARETRO.Modules.EMR.LINQs;
 using BRARETRO.Controllers;
 

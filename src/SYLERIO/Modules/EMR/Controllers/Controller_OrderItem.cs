@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {
-    public class Controller_OrderItem
+    public partial class Controller_OrderItem
     {
 
         public static string GetAllOrderItemDataJSONbyOrder(string order_id, string RequestID)

@@ -1,6 +1,5 @@
 using Newtonsoft.Json.Linq;
 using RestSharp;
-using BRARETRO.Models;
 using BRARETRO.Modules.EMR.LINQs;
 using System;
 using System.Data.Linq;

@@ -4,12 +4,9 @@ using BRARETRO.Modules.EMR.LINQs;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web;
-using System.ServiceProcess;
 using System.Web.Services;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls.WebParts;
-using System.ServiceModel.Activation;
-using BRARETRO.Classes;
 using System.Data.Linq.SqlClient;
 using System.Transactions;
 using System.Net.Mail;
@@ -18,14 +15,13 @@ using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using BRARETRO.Modules;
 using Newtonsoft.Json.Linq;
-using BRARETRO.Modules.EMR.Reports;
 using Newtonsoft.Json;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Web.Configuration;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {
-    public class Controller_OrderItem
+    public partial class Controller_OrderItem
     {
         public static string GetPrescriptionItemDataJSONbyVisitID(string visit_id, string RequestID)
         {
