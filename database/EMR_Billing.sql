@@ -221,3 +221,131 @@ FROM dbo.EMR_Payment y
 LEFT JOIN dbo.EMR_Invoice n ON n.InvoiceID = y.InvoiceID
 LEFT JOIN dbo.Mst_CurrencyExchange cx ON cx.CurrencyExchangeID = y.CurrencyExchangeID
 GO
+CREATE PROCEDURE dbo.Report_Invoice_Item_Detail @fromDate date, @toDate date, @search_period nvarchar(50), @station_id nvarchar(50), @userId nvarchar(50) AS
+SELECT n.InvoiceID, ii.InvoiceItemID, p.PatientName, p.PatientNo, p.PerSSINo, n.InvoiceNo, n.InvoiceDate, i.ItemName, uom.UomLabel,
+       v.VisitNo, ii.Qty, l.LocationName, s.StationName, v.VisitOn, ii.TotalCost
+FROM dbo.EMR_InvoiceItem ii
+INNER JOIN dbo.EMR_Invoice n ON n.InvoiceID = ii.InvoiceID
+LEFT JOIN dbo.EMR_PatientDetail p ON p.PatientID = n.PatientID
+LEFT JOIN dbo.EMR_Item i ON i.ItemID = ii.ItemID
+LEFT JOIN dbo.EMR_ItemUOM uom ON uom.ItemUOMID = ii.UnitID
+LEFT JOIN dbo.EMR_Visit v ON v.VisitID = n.VisitID
+LEFT JOIN dbo.Mst_Location l ON l.LocationID = n.LocationID
+LEFT JOIN dbo.EMR_StationLocation sl ON sl.LocationID = v.LocationID AND sl.Active = 1
+LEFT JOIN dbo.EMR_Station s ON s.StationID = sl.StationID
+WHERE ii.Active = 1 AND n.Active = 1
+  AND ((@search_period = 'true' AND CAST(n.InvoiceDate AS date) >= @fromDate AND CAST(n.InvoiceDate AS date) <= @toDate)
+       OR (@search_period <> 'true' AND CAST(n.InvoiceDate AS date) = @fromDate))
+  AND ((ISNULL(@station_id, '') <> '' AND s.StationID = @station_id)
+       OR (ISNULL(@station_id, '') = '' AND (NOT EXISTS (SELECT 1 FROM dbo.EMR_StationUser su WHERE su.UserID = @userId AND su.Active = 1)
+           OR s.StationID IN (SELECT su.StationID FROM dbo.EMR_StationUser su WHERE su.UserID = @userId AND su.Active = 1))))
+GO
+CREATE PROCEDURE dbo.Daily_InvoiceItem_By_StationDetail @startdate date, @enddate date, @VisitStatus nvarchar(50), @ClinicID nvarchar(50), @Type nvarchar(50) AS
+SELECT i.ItemName, SUM(ii.TotalCost) AS TotalCost, SUM(ii.Qty) AS TotalQty, SUM(ii.Cost) AS Total
+FROM dbo.EMR_InvoiceItem ii
+INNER JOIN dbo.EMR_Invoice n ON n.InvoiceID = ii.InvoiceID
+INNER JOIN dbo.EMR_Visit v ON v.VisitID = n.VisitID
+LEFT JOIN dbo.EMR_Item i ON i.ItemID = ii.ItemID
+WHERE ii.Active = 1 AND n.Active = 1 AND v.Active = 1
+  AND CAST(v.VisitOn AS date) >= @startdate AND CAST(v.VisitOn AS date) <= @enddate
+  AND (@VisitStatus = 'All' OR v.Status = @VisitStatus)
+  AND (ISNULL(@ClinicID, '') IN ('', 'All') OR v.LocationID IN (SELECT sl.LocationID FROM dbo.EMR_StationLocation sl WHERE sl.StationID = @ClinicID AND sl.Active = 1))
+  AND (ISNULL(@Type, '') IN ('', 'All') OR i.ItemType = @Type)
+GROUP BY i.ItemName
+GO
+CREATE PROCEDURE dbo.Daily_Patient_Visit @startdate date, @enddate date AS
+SELECT CAST(v.VisitOn AS date) AS VisitOn, COUNT(*) AS VisitCount
+FROM dbo.EMR_Visit v
+WHERE v.Active = 1 AND CAST(v.VisitOn AS date) >= @startdate AND CAST(v.VisitOn AS date) <= @enddate
+GROUP BY CAST(v.VisitOn AS date)
+GO
+CREATE PROCEDURE dbo.Daily_Patient_Visit_By_Status @startdate date, @enddate date, @VisitStatus nvarchar(50) AS
+SELECT CAST(v.VisitOn AS date) AS VisitOn, COUNT(*) AS VisitCount
+FROM dbo.EMR_Visit v
+WHERE v.Active = 1 AND v.Status = @VisitStatus AND CAST(v.VisitOn AS date) >= @startdate AND CAST(v.VisitOn AS date) <= @enddate
+GROUP BY CAST(v.VisitOn AS date)
+GO
+CREATE PROCEDURE dbo.Daily_Patient_VisitByStation @startdate date, @enddate date, @StationID nvarchar(100) AS
+SELECT v.VisitType, COUNT(*) AS VisitCount
+FROM dbo.EMR_Visit v
+WHERE v.Active = 1 AND CAST(v.VisitOn AS date) >= @startdate AND CAST(v.VisitOn AS date) <= @enddate
+  AND v.LocationID IN (SELECT sl.LocationID FROM dbo.EMR_StationLocation sl WHERE sl.StationID = @StationID AND sl.Active = 1)
+GROUP BY v.VisitType
+GO
+CREATE PROCEDURE dbo.Daily_Patient_Visit_By_StationDetail @startdate date, @enddate date, @VisitStatus nvarchar(50), @ClinicID nvarchar(50) AS
+SELECT CAST(v.VisitOn AS date) AS VisitOn, COUNT(*) AS VisitCount
+FROM dbo.EMR_Visit v
+WHERE v.Active = 1 AND CAST(v.VisitOn AS date) >= @startdate AND CAST(v.VisitOn AS date) <= @enddate
+  AND (@VisitStatus = 'All' OR v.Status = @VisitStatus)
+  AND (ISNULL(@ClinicID, '') IN ('', 'All') OR v.LocationID IN (SELECT sl.LocationID FROM dbo.EMR_StationLocation sl WHERE sl.StationID = @ClinicID AND sl.Active = 1))
+GROUP BY CAST(v.VisitOn AS date)
+GO
+CREATE PROCEDURE dbo.Daily_Patient_VisitDisease @startdate date, @enddate date, @VisitStatus nvarchar(50), @ClinicID nvarchar(50) AS
+SELECT sp.SpecialityCodeNo, COUNT(*) AS VisitCount
+FROM dbo.EMR_Visit v
+LEFT JOIN dbo.EMR_Speciality sp ON sp.SpecialityID = v.SpecialityID
+WHERE v.Active = 1 AND CAST(v.VisitOn AS date) >= @startdate AND CAST(v.VisitOn AS date) <= @enddate
+  AND v.LocationID IN (SELECT sl.LocationID FROM dbo.EMR_StationLocation sl INNER JOIN dbo.EMR_Station s ON s.StationID = sl.StationID
+                       WHERE sl.Active = 1 AND (ISNULL(@ClinicID, '') = '' OR s.StationID = @ClinicID) AND (@VisitStatus = 'All' OR s.ClinicType = @VisitStatus))
+GROUP BY sp.SpecialityCodeNo
+GO
+CREATE PROCEDURE dbo.Report_Patient_History @patientId nvarchar(50), @visit_id nvarchar(50) AS
+SELECT p.PatientID, p.PatientName, p.MobileNo, p.FatherName, p.AddressNo, p.Occupation, v.VisitID, v.VisitOn, sp.SpecialityCodeNo,
+       v.VisitType, l.LocationName, v.VisitNo, v.Remark, p.Gender
+FROM dbo.EMR_PatientDetail p
+INNER JOIN dbo.EMR_Visit v ON v.PatientID = p.PatientID AND v.Active = 1
+LEFT JOIN dbo.EMR_Speciality sp ON sp.SpecialityID = v.SpecialityID
+LEFT JOIN dbo.Mst_Location l ON l.LocationID = v.LocationID
+WHERE p.PatientID = @patientId AND (ISNULL(@visit_id, '') = '' OR v.VisitID = @visit_id)
+ORDER BY v.VisitOn DESC
+GO
+CREATE PROCEDURE dbo.SP_GETMonthlyVisitSummarybyClinicType @FromDate date, @ToDate date AS
+SELECT CAST(ROW_NUMBER() OVER (ORDER BY ct.ClinicTypeName) AS nvarchar(10)) AS RowNumber, ct.ClinicTypeName AS ClinicType,
+       SUM(CASE WHEN p.Gender = 'Male' THEN 1 ELSE 0 END) AS MaleCount,
+       SUM(CASE WHEN p.Gender = 'Female' THEN 1 ELSE 0 END) AS FemaleCount,
+       COUNT(*) AS TotalCount,
+       SUM(CASE WHEN ISNULL(v.FollowUpVisitNo, '') <> '' THEN 1 ELSE 0 END) AS TransferCount
+FROM dbo.EMR_Visit v
+LEFT JOIN dbo.EMR_PatientDetail p ON p.PatientID = v.PatientID
+INNER JOIN dbo.EMR_StationLocation sl ON sl.LocationID = v.LocationID AND sl.Active = 1
+INNER JOIN dbo.EMR_Station s ON s.StationID = sl.StationID
+INNER JOIN dbo.Mst_ClinicType ct ON ct.ClinicTypeID = s.ClinicType
+WHERE v.Active = 1 AND CAST(v.VisitOn AS date) >= @FromDate AND CAST(v.VisitOn AS date) <= @ToDate
+GROUP BY ct.ClinicTypeName
+GO
+CREATE PROCEDURE dbo.SP_GetMonthlyBirthServiceVisit @FromDate date, @ToDate date AS
+SELECT CAST(ROW_NUMBER() OVER (ORDER BY s.StationName) AS nvarchar(10)) AS RowNumber, s.StationName AS ClinicName,
+       SUM(CASE WHEN v.ProcedureType = 'NSVD' THEN 1 ELSE 0 END) AS NSVDCount,
+       SUM(CASE WHEN v.ProcedureType = 'LCS' THEN 1 ELSE 0 END) AS LCSCount,
+       SUM(CASE WHEN v.ProcedureType = 'Abortion' THEN 1 ELSE 0 END) AS AbortionCount,
+       SUM(CASE WHEN v.ProcedureType = 'Vaccum' THEN 1 ELSE 0 END) AS VaccumCount,
+       SUM(CASE WHEN v.ProcedureType = 'Ectopic' THEN 1 ELSE 0 END) AS EctopicCount,
+       SUM(CASE WHEN v.ProcedureType IN ('Childbirth', 'NSVD', 'LCS', 'Abortion', 'Vaccum', 'Ectopic') THEN 1 ELSE 0 END) AS TotalChildBirthCount,
+       SUM(CASE WHEN v.ProcedureType = 'OG Visit' THEN 1 ELSE 0 END) AS SpecialistOGOPDCount,
+       SUM(CASE WHEN ISNULL(v.FollowUpVisitNo, '') <> '' THEN 1 ELSE 0 END) AS TransferCount,
+       COUNT(*) AS TotalCount
+FROM dbo.EMR_Visit v
+INNER JOIN dbo.EMR_StationLocation sl ON sl.LocationID = v.LocationID AND sl.Active = 1
+INNER JOIN dbo.EMR_Station s ON s.StationID = sl.StationID
+WHERE v.Active = 1 AND v.ServiceType IN ('Birth Service', 'Birth') AND CAST(v.VisitOn AS date) >= @FromDate AND CAST(v.VisitOn AS date) <= @ToDate
+GROUP BY s.StationName
+GO
+CREATE PROCEDURE dbo.spCalculateCostByType @InvoiceNo nvarchar(100) AS
+SELECT SUM(CASE WHEN i.ItemType = 'Brand' THEN ii.TotalCost ELSE 0 END) AS DrugCost,
+       SUM(CASE WHEN g.ItemGroupName LIKE '%ECG%' THEN ii.TotalCost ELSE 0 END) AS ECGCost,
+       SUM(CASE WHEN g.ItemGroupName LIKE '%USG%' THEN ii.TotalCost ELSE 0 END) AS USGCost,
+       SUM(CASE WHEN g.ItemGroupName LIKE '%UCG%' THEN ii.TotalCost ELSE 0 END) AS UCGCost,
+       SUM(CASE WHEN g.ItemGroupName LIKE '%X%Ray%' THEN ii.TotalCost ELSE 0 END) AS XRayCost,
+       SUM(CASE WHEN g.ItemGroupName LIKE '%Lab%' THEN ii.TotalCost ELSE 0 END) AS LabCost,
+       SUM(CASE WHEN g.ItemGroupName LIKE '%RBS%' THEN ii.TotalCost ELSE 0 END) AS RBSCost,
+       MAX(ct.ConsultationFee) AS ConsultationFee,
+       SUM(CASE WHEN g.ItemGroupName LIKE '%Procedure%' THEN ii.TotalCost ELSE 0 END) AS ProcedureCost,
+       SUM(CASE WHEN g.ItemGroupName LIKE '%OGTT%' THEN ii.TotalCost ELSE 0 END) AS OGTTCost
+FROM dbo.EMR_Invoice n
+LEFT JOIN dbo.EMR_InvoiceItem ii ON ii.InvoiceID = n.InvoiceID AND ii.Active = 1
+LEFT JOIN dbo.EMR_Item i ON i.ItemID = ii.ItemID
+LEFT JOIN dbo.Mst_ItemGroup g ON g.ItemGroupID = i.ItemGroupID
+LEFT JOIN dbo.EMR_InvoiceView nv ON nv.InvoiceID = n.InvoiceID
+LEFT JOIN dbo.Mst_ClinicType ct ON ct.ClinicTypeName = nv.ClinicTypeName
+WHERE n.InvoiceNo = @InvoiceNo
+GO
