@@ -349,3 +349,40 @@ LEFT JOIN dbo.EMR_InvoiceView nv ON nv.InvoiceID = n.InvoiceID
 LEFT JOIN dbo.Mst_ClinicType ct ON ct.ClinicTypeName = nv.ClinicTypeName
 WHERE n.InvoiceNo = @InvoiceNo
 GO
+CREATE PROCEDURE dbo.Monthly_Cash_Flow @StartDate date, @EndDate date AS
+SELECT m.MonthOf, SUM(m.Income) AS Income, SUM(m.Expense) AS Expense, SUM(m.Income) - SUM(m.Expense) AS NetCash
+FROM (SELECT FORMAT(i.IncomeOn, 'yyyy-MM') AS MonthOf, i.Amount AS Income, 0 AS Expense FROM dbo.Fin_Income i
+      WHERE i.Active = 1 AND CAST(i.IncomeOn AS date) >= @StartDate AND CAST(i.IncomeOn AS date) <= @EndDate
+      UNION ALL
+      SELECT FORMAT(e.ExpenseOn, 'yyyy-MM'), 0, e.Amount FROM dbo.Fin_Expense e
+      WHERE e.Active = 1 AND CAST(e.ExpenseOn AS date) >= @StartDate AND CAST(e.ExpenseOn AS date) <= @EndDate) m
+GROUP BY m.MonthOf
+ORDER BY m.MonthOf
+GO
+CREATE PROCEDURE dbo.Monthly_Cash_Flow_detail @StartDate date, @EndDate date, @Type nvarchar(50) AS
+SELECT d.datee, SUM(d.Amount) AS Amount
+FROM (SELECT CAST(i.IncomeOn AS date) AS datee, i.Amount FROM dbo.Fin_Income i WHERE i.Active = 1 AND @Type = 'Income'
+      UNION ALL
+      SELECT CAST(e.ExpenseOn AS date), e.Amount FROM dbo.Fin_Expense e WHERE e.Active = 1 AND @Type = 'Expense') d
+WHERE d.datee >= @StartDate AND d.datee <= @EndDate
+GROUP BY d.datee
+ORDER BY d.datee
+GO
+CREATE PROCEDURE dbo.Monthly_session_income @StartDate date, @EndDate date AS
+SELECT s.SessionTitle AS sessiones,
+       CAST(SUM(i.Amount) * 100 / (SELECT SUM(t.Amount) FROM dbo.Fin_Income t WHERE t.Active = 1
+            AND CAST(t.IncomeOn AS date) >= @StartDate AND CAST(t.IncomeOn AS date) <= @EndDate) AS decimal(18,2)) AS per
+FROM dbo.Fin_Income i
+INNER JOIN dbo.Fin_IncomeSession s ON s.IncomeSessionID = i.IncomeSessionID
+WHERE i.Active = 1 AND CAST(i.IncomeOn AS date) >= @StartDate AND CAST(i.IncomeOn AS date) <= @EndDate
+GROUP BY s.SessionTitle
+GO
+CREATE PROCEDURE dbo.Monthly_session_expense @StartDate date, @EndDate date AS
+SELECT s.SessionTitle AS sessiones,
+       CAST(SUM(e.Amount) * 100 / (SELECT SUM(t.Amount) FROM dbo.Fin_Expense t WHERE t.Active = 1
+            AND CAST(t.ExpenseOn AS date) >= @StartDate AND CAST(t.ExpenseOn AS date) <= @EndDate) AS decimal(18,2)) AS per
+FROM dbo.Fin_Expense e
+INNER JOIN dbo.Fin_ExpenseSession s ON s.ExpenseSessionID = e.ExpenseSessionID
+WHERE e.Active = 1 AND CAST(e.ExpenseOn AS date) >= @StartDate AND CAST(e.ExpenseOn AS date) <= @EndDate
+GROUP BY s.SessionTitle
+GO
