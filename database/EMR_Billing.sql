@@ -351,10 +351,10 @@ WHERE n.InvoiceNo = @InvoiceNo
 GO
 CREATE PROCEDURE dbo.Monthly_Cash_Flow @StartDate date, @EndDate date AS
 SELECT m.MonthOf, SUM(m.Income) AS Income, SUM(m.Expense) AS Expense, SUM(m.Income) - SUM(m.Expense) AS NetCash
-FROM (SELECT FORMAT(i.IncomeOn, 'yyyy-MM') AS MonthOf, i.Amount AS Income, 0 AS Expense FROM dbo.Fin_Income i
+FROM (SELECT FORMAT(i.IncomeOn, 'yyyy-MM') AS MonthOf, i.Amount AS Income, CAST(0 AS decimal(18,2)) AS Expense FROM dbo.Fin_Income i
       WHERE i.Active = 1 AND CAST(i.IncomeOn AS date) >= @StartDate AND CAST(i.IncomeOn AS date) <= @EndDate
       UNION ALL
-      SELECT FORMAT(e.ExpenseOn, 'yyyy-MM'), 0, e.Amount FROM dbo.Fin_Expense e
+      SELECT FORMAT(e.ExpenseOn, 'yyyy-MM'), CAST(0 AS decimal(18,2)), e.Amount FROM dbo.Fin_Expense e
       WHERE e.Active = 1 AND CAST(e.ExpenseOn AS date) >= @StartDate AND CAST(e.ExpenseOn AS date) <= @EndDate) m
 GROUP BY m.MonthOf
 ORDER BY m.MonthOf
