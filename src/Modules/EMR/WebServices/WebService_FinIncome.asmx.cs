@@ -3,10 +3,6 @@ using System.ComponentModel.Design;
 using System.Web;
 using System.Web.Script.Serialization;
 using System.Web.Services;
-using SS.Standard.Security;
-using SS.Standard.UI;
-using SS.Standard.Utilities;
-using BRARETRO.Classes;
 using BRARETRO.Modules.EMR.Controllers;
 using BRARETRO.Modules.EMR.LINQs;
 
@@ -47,7 +43,7 @@ namespace BRARETRO.Modules.EMR.WebServices
             return BRARETRO.Modules.EMR.Controllers.Controller_FinIncome.GetAllIncomeDataJSON(RequestID);
         }
 
-        [WebMethod]
+        [WebMethod(MessageName = "GetAllIncomeJSONAll")]
         public string GetAllIncomeJSON(string RequestID)
         {
             return BRARETRO.Modules.EMR.Controllers.Controller_FinIncome.GetAllIncomeJSON(RequestID);
