@@ -31,10 +31,10 @@ namespace BRARETRO.Tests.EMR
             return (item, unit);
         }
 
-        public static string SaveOrder(string order, string visit, string patient, string requestId = Api.Admin)
+        public static string SaveOrder(string order, string visit, string patient, string requestId = Api.Admin, string type = "Visit")
         {
             return Post("WebService_EMR_Order", "SaveOrder", ("order_id", order), ("user_id", Api.Admin), ("patient_id", patient), ("start_on", On),
-                ("status", "New"), ("re_type", "Visit"), ("re_id", visit), ("printLeaveLetter", "false"), ("RequestID", requestId));
+                ("status", "New"), ("re_type", type), ("re_id", visit), ("printLeaveLetter", "false"), ("RequestID", requestId));
         }
 
         public static string SaveOrderItem(string id, string order, string item, string unit, int price, int qty)

@@ -18,15 +18,15 @@ namespace BRARETRO.Tests.EMR
 
             Assert.Equal("Error~Please save the invoice first.", Post(S, "GetServiceOrderItem", ("visit_id", visit), ("user_id", Api.Admin),
                 ("invoice_id", "no-such-invoice"), ("RequestID", Api.Admin)));
-            string saved = SaveInvoice("", visit, patient), invoice = Id(saved), invoiceNo = saved.Split('~')[2];
+            string status = Api.Unique("New"), saved = SaveInvoice("", visit, patient, status), invoice = Id(saved), invoiceNo = saved.Split('~')[2];
             Assert.Equal("Success~", Post(S, "GetServiceOrderItem", ("visit_id", visit), ("user_id", Api.Admin), ("invoice_id", invoice), ("RequestID", Api.Admin)));
 
             var found = Invoice(invoice);
             Assert.Equal("3000.00", Field(found, "TotalCost"));
             Assert.Equal("3000.00", Field(found, "Balance"));
             Assert.Equal(invoice, Field(Api.PostXml(Svc + S + ".asmx", "GetInvoiceByVisit", ("visit_id", visit), ("RequestID", Api.Admin)), "InvoiceID"));
-            Assert.Contains(invoiceNo, Post(S, "GetAllInvoiceDataJSON", ("visit_id", visit)));
-            Assert.Equal("1~" + invoiceNo, Post(S, "do_single_search", ("search_text", invoiceNo), ("RequestID", Api.Admin)));
+            Assert.Contains(status, Post(S, "GetAllInvoiceDataJSON", ("visit_id", visit)));
+            Assert.Equal("1~" + invoiceNo, Post(S, "do_single_search", ("search_text", status), ("RequestID", Api.Admin)));
             Assert.Contains(name, JsonDocument.Parse(Post(S, "GetInvoiceReport", ("invoice_id", invoice))).RootElement.GetProperty("Item").GetString());
             Assert.Equal("Error~System cannot find the record", SaveInvoice("no-such-invoice", visit, patient));
 

@@ -10,12 +10,12 @@ namespace BRARETRO.Tests.EMR
         [Fact]
         public void Order_is_saved_found_listed_searched_and_deleted()
         {
-            string visit = Api.Unique("V"), saved = SaveOrder("", visit, Api.Unique("P"));
+            string visit = Api.Unique("V"), type = Api.Unique("Visit"), saved = SaveOrder("", visit, Api.Unique("P"), Api.Admin, type);
             string order = Id(saved), orderNo = saved.Split('~')[2];
             Assert.Contains(orderNo, Api.PostXml(Svc + S + ".asmx", "GetOrder", ("order_id", order), ("RequestID", Api.Admin)).ToString());
             Assert.Contains(order, Post(S, "GetAllOrderDataJSON", ("visit_id", visit)));
-            Assert.Equal("1~" + order, Post(S, "do_single_search", ("search_text", orderNo), ("RequestID", Api.Admin)));
-            Assert.Equal("Success~" + order + "~" + orderNo, SaveOrder(order, visit, Api.Unique("P")));
+            Assert.Equal("1~" + order, Post(S, "do_single_search", ("search_text", type), ("RequestID", Api.Admin)));
+            Assert.Equal("Success~" + order + "~" + orderNo, SaveOrder(order, visit, Api.Unique("P"), Api.Admin, type));
             Assert.Equal("Error~System cannot find the record", SaveOrder("no-such-order", visit, ""));
 
             Assert.Equal("Success~", Post(S, "DeleteOrder", ("order_id", order), ("user_id", Api.Admin), ("RequestID", Api.Admin)));
