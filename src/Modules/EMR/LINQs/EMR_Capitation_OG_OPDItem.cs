@@ -5,8 +5,5 @@ namespace BRARETRO.Modules.EMR.LINQs
     [Table(Name = "dbo.EMR_Capitation_OG_OPDItem")]
     public partial class EMR_Capitation_OG_OPDItem
     {
-        [Column(IsPrimaryKey = true)] public string CapOGOPDItemID { get; set; }
-        [Column] public string InvoiceID { get; set; }
-        [Column] public bool? Active { get; set; }
     }
 }

@@ -5,8 +5,5 @@ namespace BRARETRO.Modules.EMR.LINQs
     [Table(Name = "dbo.EMR_FeeForService_OG_OPDItem")]
     public partial class EMR_FeeForService_OG_OPDItem
     {
-        [Column(IsPrimaryKey = true)] public string FeeForServiceItemID { get; set; }
-        [Column] public string InvoiceID { get; set; }
-        [Column] public bool? Active { get; set; }
     }
 }

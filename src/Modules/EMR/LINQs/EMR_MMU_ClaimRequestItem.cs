@@ -5,8 +5,5 @@ namespace BRARETRO.Modules.EMR.LINQs
     [Table(Name = "dbo.EMR_MMU_ClaimRequestItem")]
     public partial class EMR_MMU_ClaimRequestItem
     {
-        [Column(IsPrimaryKey = true)] public string MMU_ClaimRequestItemID { get; set; }
-        [Column] public string InvoiceID { get; set; }
-        [Column] public bool? Active { get; set; }
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using System.Data.Linq.Mapping;
 
 namespace BRARETRO.Modules.EMR.LINQs
@@ -6,10 +5,5 @@ namespace BRARETRO.Modules.EMR.LINQs
     [Table(Name = "dbo.EMR_Monthly_Enroll")]
     public partial class EMR_Monthly_Enroll
     {
-        [Column(IsPrimaryKey = true)] public string Monthly_Enroll_ID { get; set; }
-        [Column] public string EESSN { get; set; }
-        [Column] public DateTime? From_Date { get; set; }
-        [Column] public DateTime? To_Date { get; set; }
-        [Column] public bool? Active { get; set; }
     }
 }
