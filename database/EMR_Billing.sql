@@ -370,7 +370,7 @@ ORDER BY d.datee
 GO
 CREATE PROCEDURE dbo.Monthly_session_income @StartDate date, @EndDate date AS
 SELECT s.SessionTitle AS sessiones,
-       CAST(SUM(i.Amount) * 100 / (SELECT SUM(t.Amount) FROM dbo.Fin_Income t WHERE t.Active = 1
+       CAST(SUM(i.Amount) * 100.0 / (SELECT SUM(t.Amount) FROM dbo.Fin_Income t WHERE t.Active = 1
             AND CAST(t.IncomeOn AS date) >= @StartDate AND CAST(t.IncomeOn AS date) <= @EndDate) AS decimal(18,2)) AS per
 FROM dbo.Fin_Income i
 INNER JOIN dbo.Fin_IncomeSession s ON s.IncomeSessionID = i.IncomeSessionID
@@ -379,7 +379,7 @@ GROUP BY s.SessionTitle
 GO
 CREATE PROCEDURE dbo.Monthly_session_expense @StartDate date, @EndDate date AS
 SELECT s.SessionTitle AS sessiones,
-       CAST(SUM(e.Amount) * 100 / (SELECT SUM(t.Amount) FROM dbo.Fin_Expense t WHERE t.Active = 1
+       CAST(SUM(e.Amount) * 100.0 / (SELECT SUM(t.Amount) FROM dbo.Fin_Expense t WHERE t.Active = 1
             AND CAST(t.ExpenseOn AS date) >= @StartDate AND CAST(t.ExpenseOn AS date) <= @EndDate) AS decimal(18,2)) AS per
 FROM dbo.Fin_Expense e
 INNER JOIN dbo.Fin_ExpenseSession s ON s.ExpenseSessionID = e.ExpenseSessionID
