@@ -144,7 +144,7 @@ CREATE TABLE dbo.EMR_Payment (
 GO
 CREATE VIEW dbo.EMR_OrderView AS
 SELECT o.OrderID, o.OrderNo, o.PatientID, o.StartOn, o.OrderStatus, o.ReferenceType, o.ReferenceID, o.PrintLeaveLetter,
-       o.Active, o.CreatedOn, p.PatientName, p.PatientNo, p.FirstName, p.PerSSINo, v.VisitNo, d.DoctorName, v.LocationID
+       o.Active, o.CreatedOn, p.PatientName, p.PatientNo, p.FirstName, p.PerSSINo, v.VisitNo, d.DoctorName, v.LocationID, p.IsRetire
 FROM dbo.EMR_Order o
 LEFT JOIN dbo.EMR_PatientDetail p ON p.PatientID = o.PatientID
 LEFT JOIN dbo.EMR_Visit v ON v.VisitID = o.ReferenceID
@@ -179,11 +179,12 @@ CREATE VIEW dbo.EMR_OrderCapitationItemView AS
 SELECT oc.OrderCapitationItemID, oc.OrderID, oc.CapitationItemID, oc.Qty, oc.DosageID, oc.DosageTime, oc.DosageAmount,
        oc.DosageInstruction, oc.DosageDays, oc.Active, ci.CapitationItemName, ci.CapitationItemNo, ci.CapitationItemPrice,
        ci.CapitationItemUnit, ds.DosageCode, ds.DosageName, o.PatientID, o.OrderNo, o.StartOn, o.ReferenceType, o.ReferenceID,
-       oc.Qty * ci.CapitationItemPrice AS TotalCost
+       oc.Qty * ci.CapitationItemPrice AS TotalCost, u.UserCode AS CreatedByCode
 FROM dbo.EMR_OrderCapitationItem oc
 LEFT JOIN dbo.EMR_Order o ON o.OrderID = oc.OrderID
 LEFT JOIN dbo.EMR_CapitationItem ci ON ci.CapitationItemID = oc.CapitationItemID
 LEFT JOIN dbo.EMR_Dosage ds ON ds.DosageID = oc.DosageID
+LEFT JOIN dbo.SysUser u ON u.UserID = oc.CreatedBy
 GO
 CREATE VIEW dbo.EMR_InvoiceView AS
 SELECT n.InvoiceID, n.InvoiceNo, n.InvoiceType, n.VisitID, n.PatientID, n.InvoiceDate, n.Status, n.InvoicePayment, n.TotalCost,
@@ -205,7 +206,7 @@ CREATE VIEW dbo.EMR_InvoiceItemView AS
 SELECT ii.InvoiceItemID, ii.InvoiceID, ii.ItemID, ii.UnitID, ii.Price, ii.Qty, ii.Cost, ii.Discount, ii.DiscountPercentage,
        ii.DiscountValue, ii.Remarks, ii.TotalCost, ii.AddedBy, ii.AddedOn, ii.AddedType, ii.IsOuterMedicine, ii.IsOuterService,
        ii.OuterServiceClinic, ii.Active, ii.CreatedOn, cu.UserCode AS CreatedByCode, au.UserCode AS AddedByCode,
-       i.ItemName, i.ItemNo, i.ItemType, g.itemGroupType, uom.ItemUOMID, uom.UomLabel, n.VisitID
+       i.ItemName, i.ItemNo, i.ItemType, g.itemGroupType, uom.ItemUOMID, uom.UomLabel, n.VisitID, i.IsStockCheck
 FROM dbo.EMR_InvoiceItem ii
 LEFT JOIN dbo.EMR_Invoice n ON n.InvoiceID = ii.InvoiceID
 LEFT JOIN dbo.EMR_Item i ON i.ItemID = ii.ItemID

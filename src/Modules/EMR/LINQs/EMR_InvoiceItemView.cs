@@ -35,5 +35,6 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public string ItemUOMID { get; set; }
         [Column] public string UomLabel { get; set; }
         [Column] public string VisitID { get; set; }
+        [Column] public bool? IsStockCheck { get; set; }
     }
 }

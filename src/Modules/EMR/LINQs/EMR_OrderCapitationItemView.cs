@@ -28,5 +28,6 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public string ReferenceType { get; set; }
         [Column] public string ReferenceID { get; set; }
         [Column] public decimal? TotalCost { get; set; }
+        [Column] public string CreatedByCode { get; set; }
     }
 }

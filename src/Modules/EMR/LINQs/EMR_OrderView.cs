@@ -23,5 +23,6 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public string VisitNo { get; set; }
         [Column] public string DoctorName { get; set; }
         [Column] public string LocationID { get; set; }
+        [Column] public bool? IsRetire { get; set; }
     }
 }
