@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Starts BRARETRO on 127.0.0.1: the SQL Server stand-in, the SSB and claim API stand-ins,
 # fastcgi-mono-server4 and nginx serving web/. Stays in the foreground until interrupted.
-# Ports: 8080 web, 14330 SQL Server stand-in, 9000 fastcgi; PORT_OFFSET=N moves every port by N
+# Ports: 8080 web, 14330 SQL Server stand-in, 9000 fastcgi, 15330 SSB API stand-in; PORT_OFFSET=N moves every port by N
 # (web/ is then served from a copy whose 127.0.0.1 addresses are moved too). DB: the stand-in's
 # SQLite file (made from database/*.sql when it does not exist). FRESH=1 starts on a new database.
 set -euo pipefail
@@ -9,7 +9,7 @@ export LC_ALL=C
 cd "$(dirname "$0")"
 ROOT=$PWD
 export PORT_OFFSET=${PORT_OFFSET:-0}
-WEB_PORT=$((8080 + PORT_OFFSET)); SQL_PORT=$((14330 + PORT_OFFSET)); FCGI_PORT=$((9000 + PORT_OFFSET))
+WEB_PORT=$((8080 + PORT_OFFSET)); SQL_PORT=$((14330 + PORT_OFFSET)); FCGI_PORT=$((9000 + PORT_OFFSET)); SSB_PORT=$((15330 + PORT_OFFSET))
 RUN=/tmp/braretro-$WEB_PORT; DB=${DB:-$RUN/braretro.db}
 mkdir -p "$RUN/nginx"
 WEB=$ROOT/web
@@ -27,6 +27,8 @@ wait_port() { for _ in $(seq 1 300); do (echo > /dev/tcp/127.0.0.1/$1) 2>/dev/nu
 
 dotnet "$RUN/sqlserver/SqlServer.dll" "$SQL_PORT" "$DB" database/*.sql & pids+=($!)
 wait_port "$SQL_PORT"
+python3 stubs/SSBApi/server.py "$SSB_PORT" & pids+=($!)
+wait_port "$SSB_PORT"
 
 if [ "$PORT_OFFSET" != 0 ]; then
   rm -rf "$RUN/web"; cp -r web "$RUN/web"; WEB=$RUN/web

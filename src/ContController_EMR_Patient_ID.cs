@@ -168,7 +168,7 @@ namespace BRARETRO.Modules.EMR.Controllers
         {
             EMR_PatientDetailView the_record = new EMR_PatientDetailView();
             var db = new LINQ_EMRDataContext();
-            string get_emp_record = ControllerSSBAPICall.getSSBEmployeeData(PatientNo,RequestID);
+            string get_emp_record = ControllerSSBAPICall.getZALVADOREmployeeData(PatientNo,RequestID);
             if (get_emp_record == "false")
             {
                 var the_E_record = db.EMR_PatientDetails.Where(c => c.Active == true && c.PerSSINo == PatientNo).FirstOrDefault();

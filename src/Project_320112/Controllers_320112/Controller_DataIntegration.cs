@@ -7,7 +7,6 @@ using BRARETRO.Modules.EMR.LINQs;
 using System.Web.Configuration;
 using System.Data.Linq;
 using BRARETRO.Controllers;
-using ClaySharp.Behaviors;
 using System.Globalization;
 using System.Security.Cryptography;
 using System.Net.Mail;

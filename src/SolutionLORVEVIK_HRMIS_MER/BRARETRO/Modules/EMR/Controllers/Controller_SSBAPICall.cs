@@ -8,10 +8,8 @@ using System.Web.Services;
 using System.Web.Script.Serialization;
 using System.Data.Linq;
 using BRARETRO.Controllers;
-using BRARETRO.Functions;
 using RestSharp;
 using Newtonsoft.Json;
-using SolutionLORVEVIK_HRMIS_MER.Modules.EMR.DataModel;
 using Newtonsoft.Json.Linq;
 using System.Configuration;
 using System.Text.Json.Nodes;
@@ -355,7 +353,7 @@ namespace BRARETRO.Modules.EMR.Controllers
             var serializer = new JavaScriptSerializer();
             string serializedRequest = serializer.Serialize(postData);
 
-            var baseUrl = "http://172.16.23.11/api/EmployeeRegistration/V3/GetEmployeeBySSN";
+            var baseUrl = ConfigurationManager.AppSettings["EmployeeCTBAPI"];
             var url = baseUrl; ;
 
             //Create a RestClient object with the base URL
@@ -417,7 +415,7 @@ namespace BRARETRO.Modules.EMR.Controllers
             {
             };
 
-            var url = "https://api.dev-portal.example/api/Setting";
+            var url = ConfigurationManager.AppSettings["SettingAPI"];
 
             //Create a RestClient object with the base URL
             var client = new RestClient(url);
@@ -492,7 +490,7 @@ namespace BRARETRO.Modules.EMR.Controllers
             var serializer = new JavaScriptSerializer();
             string serializedRequest = serializer.Serialize(postData);
 
-            var url = "http://172.16.23.11:81/api/EmployeeRegistration/V3/GetEmployeeBySSN"; ;
+            var url = ConfigurationManager.AppSettings["EmployeeNameAPI"]; ;
 
             //Create a RestClient object with the base URL
             var client = new RestClient(url);
@@ -553,7 +551,7 @@ namespace BRARETRO.Modules.EMR.Controllers
             {
             };
 
-            var url = "https://api.dev-portal.example/api/Setting";
+            var url = ConfigurationManager.AppSettings["SettingAPI"];
 
             //Create a RestClient object with the base URL
             var client = new RestClient(url);
@@ -628,7 +626,7 @@ namespace BRARETRO.Modules.EMR.Controllers
             {
             };
 
-            var url = "https://api.dev-portal.example/api/Setting";
+            var url = ConfigurationManager.AppSettings["SettingAPI"];
 
             //Create a RestClient object with the base URL
             var client = new RestClient(url);
@@ -713,7 +711,7 @@ namespace BRARETRO.Modules.EMR.Controllers
             var serializer = new JavaScriptSerializer();
             string serializedRequest = serializer.Serialize(postData);
 
-            var baseUrl = "https://api.dev-portal.example/api/Setup/GetSysOffices";
+            var baseUrl = ConfigurationManager.AppSettings["SysOfficesAPI"];
             var url = baseUrl; ;
 
             //Create a RestClient object with the base URL

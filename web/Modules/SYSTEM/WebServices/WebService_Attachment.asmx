@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="BRARETRO.Modules.SYSTEM.WebServices.WebService_Attachment" %>
