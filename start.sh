@@ -25,7 +25,7 @@ trap 'exit 130' INT TERM
 
 wait_port() { for _ in $(seq 1 300); do (echo > /dev/tcp/127.0.0.1/$1) 2>/dev/null && return 0; sleep 0.2; done; echo "port $1 did not open" >&2; exit 1; }
 
-for port in $WEB_PORT $SQL_PORT $FCGI_PORT; do
+for port in $WEB_PORT $SQL_PORT $FCGI_PORT $SSB_PORT; do
   for _ in $(seq 1 50); do (echo > /dev/tcp/127.0.0.1/$port) 2>/dev/null || continue 2; sleep 0.2; done
   echo "port $port is in use" >&2; exit 1
 done
