@@ -229,3 +229,49 @@ CREATE TABLE dbo.township (
     modifiedBy nvarchar(50) NULL
 )
 GO
+CREATE TABLE dbo.Mst_Contract (
+    Contract_ID nvarchar(50) NOT NULL PRIMARY KEY,
+    Contract_Name nvarchar(200) NULL,
+    Clinic_ID nvarchar(50) NULL,
+    Contract_StartDate datetime NOT NULL,
+    Contract_EndDate datetime NOT NULL,
+    Enrolled_Count int NULL,
+    Services nvarchar(max) NULL,
+    Birth_Services nvarchar(max) NULL,
+    Tsp_Office_Code nvarchar(50) NULL,
+    Payment_Method nvarchar(100) NULL,
+    Acc_Holder_Name nvarchar(200) NULL,
+    Acc_No nvarchar(100) NULL,
+    Representative_Name nvarchar(200) NULL,
+    Status nvarchar(50) NULL,
+    Clinic_TypeID nvarchar(50) NULL,
+    RegionID nvarchar(50) NULL,
+    TownshipID nvarchar(50) NULL,
+    TownshipOfficeID nvarchar(50) NULL,
+    Duration decimal(18,2) NULL,
+    Active bit NULL,
+    CreatedBy nvarchar(50) NULL,
+    CreatedOn datetime NULL,
+    ModifiedBy nvarchar(50) NULL,
+    ModifiedOn datetime NULL,
+    LastAction nvarchar(50) NULL
+)
+GO
+CREATE VIEW dbo.Mst_ContractView AS
+SELECT c.Contract_ID, c.Contract_Name, c.Clinic_ID, s.StationName, s.StationCode, s.ClinicType, c.Clinic_TypeID, ct.ClinicTypeName,
+       c.Contract_StartDate, c.Contract_EndDate, c.Enrolled_Count, c.Services, c.Birth_Services, c.Tsp_Office_Code,
+       c.Payment_Method, c.Acc_Holder_Name, c.Acc_No, c.Representative_Name, c.Status, c.Duration,
+       o.TownshipCode, o.TownshipName, o.OfficeCode, c.Active, u.UserCode AS CreatedByCode
+FROM dbo.Mst_Contract c
+LEFT JOIN dbo.EMR_Station s ON s.StationID = c.Clinic_ID
+LEFT JOIN dbo.Mst_ClinicType ct ON ct.ClinicTypeID = c.Clinic_TypeID
+LEFT JOIN dbo.Mst_TownshipOffice o ON o.TownshipOfficeID = c.TownshipOfficeID
+LEFT JOIN dbo.SysUser u ON u.UserID = c.CreatedBy
+GO
+CREATE TABLE dbo.Mst_TravelClaimSetting (
+    TravelClaimSettingID nvarchar(50) NOT NULL PRIMARY KEY,
+    FromCity nvarchar(200) NULL,
+    ToCity nvarchar(200) NULL,
+    Active bit NULL
+)
+GO

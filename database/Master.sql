@@ -221,7 +221,11 @@ CREATE TABLE dbo.Mst_TownshipOffice (
     OfficeCode nvarchar(50) NULL,
     OfficeName nvarchar(200) NULL,
     OfficeType nvarchar(50) NULL,
-    Active bit NULL
+    Active bit NULL,
+    CreatedBy nvarchar(50) NULL,
+    CreatedOn datetime NULL,
+    ModifiedBy nvarchar(50) NULL,
+    ModifiedOn datetime NULL
 )
 GO
 CREATE TABLE dbo.Mst_SalePerson (
