@@ -6,6 +6,7 @@ using BRARETRO.Controllers;
 using BRARETRO.Modules.EMR.Controllers;
 using BRARETRO.Modules.EMR.LINQs;
 using BRARETRO.Modules.Master.LINQS;
+using LINQ_MasterDataContext = BRARETRO.Modules.Master.LINQS.LINQ_MasterDataContext;
 using System;
 using System.Collections.Generic;
 using System.Data.Linq;
