@@ -44,5 +44,9 @@ namespace BRARETRO.Modules.Master.LINQS
         [Column] public string OfficeName { get; set; }
         [Column] public string OfficeType { get; set; }
         [Column] public bool? Active { get; set; }
+        [Column] public string CreatedBy { get; set; }
+        [Column] public DateTime? CreatedOn { get; set; }
+        [Column] public string ModifiedBy { get; set; }
+        [Column] public DateTime? ModifiedOn { get; set; }
     }
 }
