@@ -44,8 +44,8 @@ namespace BRARETRO.Modules.Master.LINQS
         [Column] public string ClinicType { get; set; }
         [Column] public string Clinic_TypeID { get; set; }
         [Column] public string ClinicTypeName { get; set; }
-        [Column] public DateTime Contract_StartDate { get; set; }
-        [Column] public DateTime Contract_EndDate { get; set; }
+        [Column] public DateTime? Contract_StartDate { get; set; }
+        [Column] public DateTime? Contract_EndDate { get; set; }
         [Column] public int? Enrolled_Count { get; set; }
         [Column] public string Services { get; set; }
         [Column] public string Tsp_Office_Code { get; set; }
