@@ -94,6 +94,7 @@ CREATE TABLE dbo.EMR_Visit (
     SpecialityID nvarchar(50) NULL,
     Sec_SpecialityID nvarchar(50) NULL,
     Ter_SpecialityID nvarchar(50) NULL,
+    PrintLeaveLetter bit NULL,
     VisitType nvarchar(50) NULL,
     ServiceType nvarchar(50) NULL,
     ProcedureType nvarchar(50) NULL,
@@ -482,7 +483,8 @@ CREATE VIEW dbo.EMR_VisitView AS
 SELECT v.VisitID, v.VisitNo, v.VisitOn, v.VisitType, v.ServiceType, v.ProcedureType, v.Remark, v.Status, v.VisitRecordStatus,
        v.PatientID, p.PatientNo, p.PerSSINo, p.PatientName, p.FirstName, p.Gender, p.DateOfBirth, v.LocationID, l.LocationName,
        sl.StationID, s.CanPrintLeaveLetter AS PrintLeaveLetter, ct.ClinicTypeName, d.DoctorName, sp.SpecialityTitle,
-       sp.SpecialityTitleMM, sp.SpecialityCodeNo, sp.FromLeaveDay, sp.ToLeaveDay, v.Active, v.CreatedOn
+       sp.SpecialityTitleMM, sp.SpecialityCodeNo, sp.FromLeaveDay, sp.ToLeaveDay, v.SpecialityID, v.Sec_SpecialityID,
+       v.Ter_SpecialityID, v.Active, v.CreatedOn
 FROM dbo.EMR_Visit v
 LEFT JOIN dbo.EMR_PatientDetail p ON p.PatientID = v.PatientID
 LEFT JOIN dbo.Mst_Location l ON l.LocationID = v.LocationID
@@ -533,7 +535,8 @@ SELECT x.*, t.LetterTypeName, v.VisitNo, v.LocationID, v.PatientID, v.Speciality
        p.FirstName, p.Gender, p.FatherName, p.AddressNo, p.Lane, p.Road, p.Area, p.DOB_YYYY, p.Establishment, p.EmployerCodeNo,
        p.MobileNo, sp.SpecialityCodeNo, sp.SpecialityTitleMM, d.DoctorName, s.StationName, ct.ClinicTypeName,
        rs.StationName AS ReferralStationName, cu.UserCode AS CreatedByCode, au.UserCode AS ApprovedByCode,
-       au.UserName AS ApprovedByName, au.NRC AS ApprovedByNRC, au.Address AS ApprovedByAddress
+       au.UserName AS ApprovedByName, au.NRC AS ApprovedByNRC, au.Address AS ApprovedByAddress, sl.StationID,
+       s.ClinicType AS ClinicTypeID
 FROM dbo.EMR_PatientLetter x
 LEFT JOIN dbo.EMR_LetterType t ON t.LetterTypeID = x.LetterTypeID
 LEFT JOIN dbo.EMR_Visit v ON v.VisitID = x.VisitiID

@@ -101,5 +101,7 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public int? SecondCheckHASTime { get; set; }
         [Column] public string ReferralStationID { get; set; }
         [Column] public string ReferralStationName { get; set; }
+        [Column] public string StationID { get; set; }
+        [Column] public string ClinicTypeID { get; set; }
     }
 }

@@ -21,5 +21,7 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public string StationID { get; set; }
         [Column] public string StationName { get; set; }
         [Column] public string Status { get; set; }
+        [Column] public string StationCode { get; set; }
+        [Column] public string ClinicTypeID { get; set; }
     }
 }

@@ -30,5 +30,6 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public string VisitRecordStatus { get; set; }
         [Column] public int? OGVisitCount { get; set; }
         [Column] public string FollowUpVisitNo { get; set; }
+        [Column] public bool? PrintLeaveLetter { get; set; }
     }
 }

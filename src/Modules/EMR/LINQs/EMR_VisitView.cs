@@ -35,5 +35,8 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public string VisitRecordStatus { get; set; }
         [Column] public string Gender { get; set; }
         [Column] public DateTime CreatedOn { get; set; }
+        [Column] public string SpecialityID { get; set; }
+        [Column] public string Sec_SpecialityID { get; set; }
+        [Column] public string Ter_SpecialityID { get; set; }
     }
 }
