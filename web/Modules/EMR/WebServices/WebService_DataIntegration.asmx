@@ -1,1 +1,0 @@
-<%@ WebService Language="C#" Class="BRARETRO.Modules.EMR.WebServices.WebService_DataIntegration" %>

@@ -1,1 +1,0 @@
-<%@ WebService Language="C#" Class="BRARETRO.Modules.Master.WebServices.WebService_MstContract" %>
