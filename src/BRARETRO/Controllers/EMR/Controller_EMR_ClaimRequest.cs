@@ -18,16 +18,9 @@ using Newtonsoft.Json.Serialization;
 
 using Microsoft.CSharp.RuntimeBinder;
 
-using ClaySharp;
-using ClaySharp.Behaviors;
-using ClaySharp.Implementation;
 
-using BRARETRO.Common;
 using BRARETRO.Modules.EMR.LINQs;
-using BRARETRO.Modules.Common.LINQs;
-using BRARETRO.Modules.HR.LINQs;
 using BRARETRO.Controllers;
-using BRARETRO.Modules.EMR.Services;
 using BRARETRO.Modules.EMR;
 
 namespace BRARETRO.Modules.EMR.Controllers

@@ -4,7 +4,6 @@ using System.Web;
 using BRARETRO.Modules.EMR.LINQs;
 using BRARETRO.Controllers;
 using System.Web.Script.Serialization;
-using BRARETRO.Models.Modules.GeneralSettings;
 using System.Data.Linq.SqlClient;
 using System.Data.Linq;
 using System.Data.SqlClient;
@@ -12,7 +11,6 @@ using System.Data;
 using System.Web.UI;
 using Newtonsoft.Json;
 using System.Globalization;
-using BRARETRO.Models;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {

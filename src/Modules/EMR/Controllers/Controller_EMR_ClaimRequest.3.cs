@@ -1,9 +1,6 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using BRARETRO.Modules.EMR.LINQs;
-using BRARETRO.Modules.HRM.LINQs;
-using BRARETRO.Modules.Web.LINQs;
-using BRARETRO.Utilities;
 using System;
 using System.Data;
 using System.Data.SqlClient;
@@ -12,11 +9,7 @@ using System.Linq;
 using System.Web;
 using System.Web.Hosting;
 using static BRARETRO.Controllers.Controller_User_Access;
-using static BRARETRO.Modules.EMR.Controllers.Controller_EMR_Util;
-using static BRARETRO.Modules.EMR.Controllers.Controller_EMR_Upload;
-using static BRARETRO.Modules.EMR.Controllers.Controller_EMR_Email_Setting;
 using static BRARETRO.Modules.EMR.Controllers.Controller_EMR_ClaimRequest;
-using static BRARETRO.Modules.EMR.Controllers.Controller_EMR_User_Signature;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {

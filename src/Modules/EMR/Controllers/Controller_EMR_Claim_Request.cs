@@ -3,12 +3,9 @@ using System.Data.Linq.SqlClient;
 using System.Linq;
 using Newtonsoft.Json;
 using BRARETRO.Controllers;
-using BRARETRO.Models;
 using RestSharp;
 using BRARETRO.Modules.EMR.LINQs;
 using Newtonsoft.Json.Linq;
-using BRARETRO.Classes;
-using BRARETRO.Modules.EMR.Classes;
 using Newtonsoft.Json.Serialization;
 using System.Globalization;
 

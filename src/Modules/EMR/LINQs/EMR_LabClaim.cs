@@ -1,3 +1,4 @@
+using System;
 using System.Data.Linq.Mapping;
 
 namespace BRARETRO.Modules.EMR.LINQs
@@ -5,5 +6,22 @@ namespace BRARETRO.Modules.EMR.LINQs
     [Table(Name = "dbo.EMR_LabClaim")]
     public partial class EMR_LabClaim
     {
+        [Column(IsPrimaryKey = true)] public string LabClaimID { get; set; }
+        [Column] public string AccountHolder { get; set; }
+        [Column] public string AccountNo { get; set; }
+        [Column] public bool? Active { get; set; }
+        [Column] public string CreatedBy { get; set; }
+        [Column] public DateTime? CreatedOn { get; set; }
+        [Column] public DateTime? FromDate { get; set; }
+        [Column] public string LabClaimNo { get; set; }
+        [Column] public DateTime? LabClaimOn { get; set; }
+        [Column] public string LastAction { get; set; }
+        [Column] public string ModifiedBy { get; set; }
+        [Column] public DateTime? ModifiedOn { get; set; }
+        [Column] public string Remark { get; set; }
+        [Column] public string StationID { get; set; }
+        [Column] public string Status { get; set; }
+        [Column] public DateTime? ToDate { get; set; }
+        [Column] public decimal? TotalCost { get; set; }
     }
 }

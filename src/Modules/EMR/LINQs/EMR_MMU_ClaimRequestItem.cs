@@ -1,3 +1,4 @@
+using System;
 using System.Data.Linq.Mapping;
 
 namespace BRARETRO.Modules.EMR.LINQs
@@ -5,5 +6,15 @@ namespace BRARETRO.Modules.EMR.LINQs
     [Table(Name = "dbo.EMR_MMU_ClaimRequestItem")]
     public partial class EMR_MMU_ClaimRequestItem
     {
+        [Column(IsPrimaryKey = true)] public string MMU_ClaimRequestItemID { get; set; }
+        [Column] public bool? Active { get; set; }
+        [Column] public string CreatedBy { get; set; }
+        [Column] public DateTime? CreatedOn { get; set; }
+        [Column] public string InvoiceID { get; set; }
+        [Column] public string LastAction { get; set; }
+        [Column] public string MMU_ClaimRequestID { get; set; }
+        [Column] public string ModifiedBy { get; set; }
+        [Column] public DateTime? ModifiedOn { get; set; }
+        [Column] public decimal? TotalCost { get; set; }
     }
 }

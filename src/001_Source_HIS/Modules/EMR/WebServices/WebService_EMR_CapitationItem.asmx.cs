@@ -2,8 +2,6 @@ using System.Web.Services;
 using BRARETRO.Modules.EMR.LINQs;
 using System.Linq.Expressions;
 using BRARETRO.Modules.EMR.Controllers;
-using BRARETRO.Modules.EMR.Models;
-using BRARETRO.Modules.DataModels;
 
 
 namespace BRARETRO.Modules.EMR.WebServices

@@ -3,7 +3,6 @@ using System.Data.Linq.SqlClient;
 using System.Linq;
 using System.Data.OleDb;
 using System.Collections.Generic;
-using BRARETRO.Models;
 using System.Data.Linq;
 using System.Globalization;
 using System.Data.SqlClient;

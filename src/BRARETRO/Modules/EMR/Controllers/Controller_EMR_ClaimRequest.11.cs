@@ -5,10 +5,6 @@ using System.Web.Script.Serialization;
 using BRARETRO.Modules.EMR.LINQs;
 using System.Globalization;
 using System.Data.Linq.SqlClient;
-using BRARETRO.Modules.EMR.Models;
-using BRARETRO.Modules.HIS.Models;
-using BRARETRO.Modules.WEBCLAIM.Models;
-using BRARETRO.Modules.RCM.LINQs;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {

@@ -1,10 +1,7 @@
 using Microsoft.SqlServer.Server;
 using RestSharp;
 using BRARETRO.Controllers;
-using BRARETRO.Models;
-using BRARETRO.Models.Pharmacy;
 using BRARETRO.Modules.EMR.LINQs;
-using BRARETRO.Modules.Setting.LINQs;
 using System.Data.SqlTypes;
 using System.Linq;
 using System.Web;

@@ -9,9 +9,7 @@ using Newtonsoft.Json.Linq;
 using BRARETRO.Modules.EMR.LINQs;
 using BRARETRO.Controllers;
 using System.Security.Cryptography;
-using BRARETRO.Class;
 using Newtonsoft.Json.Serialization;
-using ClaySharp;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {

@@ -1,9 +1,7 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using RestSharp;
-using BRARETRO.Configs;
 using BRARETRO.Controllers;
-using BRARETRO.Models;
 using BRARETRO.Modules.EMR.LINQs;
 using System.Collections.Generic;
 using System.Data.SqlClient;

@@ -2,11 +2,8 @@ using System.Web;
 using System.Web.UI;
 using System.Web.Services;
 using System.Web.UI.WebControls;
-using SS.DB.LINQ;
-using BRARETRO.Libs;
 using BRARETRO.Modules.EMR.LINQs;
 using System.Data.SqlClient;
-using Microsoft.Reporting.WebForms;
 using BRARETRO.Modules.EMR.Controllers;
 
 namespace BRARETRO.Modules.EMR.WebServices

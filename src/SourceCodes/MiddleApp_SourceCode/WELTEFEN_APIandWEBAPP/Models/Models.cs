@@ -2,7 +2,6 @@ using RestSharp;
 using System;
 using System.Collections.Generic;
 using System.Web;
-using BRARETRO.LINQs;
 
 namespace BRARETRO.Models
 {

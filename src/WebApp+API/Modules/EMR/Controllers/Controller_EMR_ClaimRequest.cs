@@ -1,9 +1,5 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using DorveVia.Data.NetSql.LINQ;
-using DorveVia.Data.NetSql.LINQ.Extension;
-using DorveVia.Data.NetSql.Utilities;
-using DorveVia.Utilities;
 using BRARETRO.Controllers;
 using BRARETRO.Modules.EMR.LINQs;
 using System;

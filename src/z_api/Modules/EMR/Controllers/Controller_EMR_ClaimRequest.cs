@@ -9,9 +9,8 @@ using System.Globalization;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {
-    public class Controller_EMR_ClaimRequest
+    public partial class Controller_EMR_ClaimRequest
     {
-        private static String AccessProgramCode;
         
         public static String GetAllLabClaimJSON(String RequestID, String from_date,String to_date, string search_date, string search_period)
         {

@@ -5,7 +5,6 @@ using Newtonsoft.Json.Linq;
 using System.Web.Security;
 using System.Web.Configuration;
 using System.Globalization;
-using System.Linq.Dynamic;
 using Newtonsoft.Json;
 using BRARETRO.Modules.EMR.LINQs;
 using BRARETRO.Controllers;

@@ -1,23 +1,13 @@
 using BRARETRO.Modules.EMR.LINQs;
-using BRARETRO.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Data;
 using System.Data.Linq;
-using BRARETRO.Modules.EMR.Transactions;
-using BRARETRO.Modules.EMR.Transactions.ClinicRegister;
-using BRARETRO.Apps;
 using Newtonsoft.Json;
 using System.Net.Http;
 using Newtonsoft.Json.Linq;
-using static BRARETRO.Apps.Function_Generate_No;
-using BRARETRO.Modules.SYSTEM.Transactions;
-using BRARETRO.Modules.SYSTEM.Transactions.CodeTable;
-using BRARETRO.Modules.EMR.LINQs.Linq_EMRControllers;
-using BRARETRO.Apps.AccessPoint;
-using BRARETRO.Apps.RESTAPI;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {
