@@ -470,7 +470,7 @@ namespace BRARETRO.Modules.EMR.Controllers
                 }
 
                 if(MEID.Count >= 1)
-                    Controller_Import_Masterfiles.Send_ClaimList(MEID, RequestID);
+                    ControllerSSBAPICall.SaveDataClaimList(MEID, RequestID);
 
                 return result;
             }
