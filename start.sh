@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Starts BRARETRO on 127.0.0.1: the SQL Server stand-in, the SSB and claim API stand-ins,
 # fastcgi-mono-server4 and nginx serving web/. Stays in the foreground until interrupted.
-# Ports: 8080 web, 14330 SQL Server stand-in, 9000 fastcgi; PORT_OFFSET=N moves every port by N
+# Ports: 8080 web, 14330 SQL Server stand-in, 8092 claim API stand-in, 9000 fastcgi; PORT_OFFSET=N moves every port by N
 # (web/ is then served from a copy whose 127.0.0.1 addresses are moved too). DB: the stand-in's
 # SQLite file (made from database/*.sql when it does not exist). FRESH=1 starts on a new database.
 set -euo pipefail
@@ -10,6 +10,7 @@ cd "$(dirname "$0")"
 ROOT=$PWD
 export PORT_OFFSET=${PORT_OFFSET:-0}
 WEB_PORT=$((8080 + PORT_OFFSET)); SQL_PORT=$((14330 + PORT_OFFSET)); FCGI_PORT=$((9000 + PORT_OFFSET))
+CLAIM_PORT=$((8092 + PORT_OFFSET))
 RUN=/tmp/braretro-$WEB_PORT; DB=${DB:-$RUN/braretro.db}
 mkdir -p "$RUN/nginx"
 WEB=$ROOT/web
@@ -17,6 +18,7 @@ WEB=$ROOT/web
 
 [ -f web/bin/BRARETRO.dll ] && [ "${NO_BUILD:-0}" = 1 ] || dotnet build src/BRARETRO.csproj -nologo -v q
 dotnet build stubs/SqlServer -c Release -nologo -v q -o "$RUN/sqlserver"
+dotnet build stubs/ClaimAPI -c Release -nologo -v q -o "$RUN/claimapi"
 
 pids=()
 stop() { kill "${pids[@]}" 2>/dev/null || true; wait 2>/dev/null || true; }
@@ -25,12 +27,14 @@ trap 'exit 130' INT TERM
 
 wait_port() { for _ in $(seq 1 300); do (echo > /dev/tcp/127.0.0.1/$1) 2>/dev/null && return 0; sleep 0.2; done; echo "port $1 did not open" >&2; exit 1; }
 
-for port in $WEB_PORT $SQL_PORT $FCGI_PORT; do
+for port in $WEB_PORT $SQL_PORT $FCGI_PORT $CLAIM_PORT; do
   for _ in $(seq 1 50); do (echo > /dev/tcp/127.0.0.1/$port) 2>/dev/null || continue 2; sleep 0.2; done
   echo "port $port is in use" >&2; exit 1
 done
 dotnet "$RUN/sqlserver/SqlServer.dll" "$SQL_PORT" "$DB" database/*.sql & pids+=($!)
 wait_port "$SQL_PORT"
+dotnet "$RUN/claimapi/ClaimAPI.dll" "$CLAIM_PORT" & pids+=($!)
+wait_port "$CLAIM_PORT"
 
 if [ "$PORT_OFFSET" != 0 ]; then
   rm -rf "$RUN/web"; cp -r web "$RUN/web"; WEB=$RUN/web
