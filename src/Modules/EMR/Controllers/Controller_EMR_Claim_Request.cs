@@ -38,7 +38,7 @@ namespace BRARETRO.Modules.EMR.Controllers
                     var invoices = db_billing.EMR_InvoiceViews.Where(c => c.Active == true && c.VisitID == visit.VisitID && c.Status == "Completed" && c.TotalCost > 0).ToList().OrderByDescending(c => c.PatientName);
                     foreach (var row in invoices)
                     {
-                        var emr_claimrequestitem = db.EMR_ClaimRequestItems.Where(c => c.Active == true && c.InvoiceID == row.InvoiceID).FirstOrDefault();
+                        var emr_claimrequestitem = db.EMR_MMU_ClaimRequestItems.Where(c => c.Active == true && c.InvoiceID == row.InvoiceID).FirstOrDefault();
                         if (emr_claimrequestitem == null)
                         {
                             var drugcost = db.spCalculateCostByType(row.InvoiceNo).FirstOrDefault();
