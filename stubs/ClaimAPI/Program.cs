@@ -35,6 +35,7 @@ static void Answer(HttpListenerContext ctx)
             var text = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
             var claim = JsonNode.Parse(text) as JsonObject ?? throw new InvalidDataException("the body is not a JSON object");
             (status, body) = (200, path == "/api/FeeForServiceOPD" ? FeeForService(claim) : LabClaim(claim));
+            Console.WriteLine("claim API stand-in: " + path + " " + body.ToJsonString());
         }
     }
     catch (Exception ex) when (ex is InvalidDataException || ex is JsonException || ex is InvalidOperationException || ex is FormatException)
