@@ -623,3 +623,26 @@ LEFT JOIN dbo.EMR_Item it ON it.ItemID = x.ItemID
 LEFT JOIN dbo.Mst_ItemGroup g ON g.ItemGroupID = it.ItemGroupID
 WHERE h.FeeForServiceNo = @ClaimRequestNo AND h.Active = 1 AND n.InvoiceNo = @InvoiceNO
 GO
+-- The HSA-1 (medical leave) letter as its report prints it: the patient, clinic, doctor, leave dates and the letter before it.
+CREATE PROCEDURE dbo.Report_SHA_1 @UserID nvarchar(50), @LetterID nvarchar(50) AS
+SELECT s.StationName, p.PatientName, l.HSA1Type, p.PerSSINo, p.EmployerCodeNo, l.LetterNo, sp.SpecialityCodeNo, l.FromDate AS fromdate,
+       l.ToDate AS todate, p.FatherName, d.DoctorName, l.HSA1Type AS HSA1Type1, rs.StationName AS StationName1, l.ApprovedOn, p.Gender,
+       p.Establishment, l.CheckDate, l.ReturnToWorkDate, t.LetterTypeName AS HSAtype,
+       CAST(DATEDIFF(day, l.FromDate, l.ToDate) + 1 AS nvarchar(20)) AS duration,
+       (SELECT MAX(o.LetterNo) FROM dbo.EMR_PatientLetter o INNER JOIN dbo.EMR_Visit ov ON ov.VisitID = o.VisitiID
+        WHERE ov.PatientID = v.PatientID AND o.LetterTypeID = l.LetterTypeID AND o.Active = 1 AND o.LetterOn < l.LetterOn) AS preletterno,
+       p.Road, p.Area, p.State AS state, p.Building AS building, p.MobileNo AS mobileno, sp.SpecialityTitle AS specialitytitle, p.City AS city,
+       l.CheckRevisit, l.CheckRevisitNo, l.AccidentDate, l.RevisitDate, l.ApprovalRemark,
+       (SELECT MAX(e.ExamDescription) FROM dbo.EMR_PhysicalExam e WHERE e.VisitID = v.VisitID AND e.Active = 1) AS ExamDescription,
+       l.LetterOn, p.FirstName
+FROM dbo.EMR_PatientLetter l
+LEFT JOIN dbo.EMR_LetterType t ON t.LetterTypeID = l.LetterTypeID
+LEFT JOIN dbo.EMR_Visit v ON v.VisitID = l.VisitiID
+LEFT JOIN dbo.EMR_PatientDetail p ON p.PatientID = v.PatientID
+LEFT JOIN dbo.EMR_Speciality sp ON sp.SpecialityID = v.SpecialityID
+LEFT JOIN dbo.Mst_Doctor d ON d.DoctorID = v.DoctorID
+LEFT JOIN dbo.EMR_StationLocation sl ON sl.LocationID = v.LocationID AND sl.Active = 1
+LEFT JOIN dbo.EMR_Station s ON s.StationID = sl.StationID
+LEFT JOIN dbo.EMR_Station rs ON rs.StationID = l.ReferralStationID
+WHERE l.LetterID = @LetterID AND l.Active = 1
+GO
