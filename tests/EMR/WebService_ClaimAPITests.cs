@@ -29,7 +29,7 @@ namespace BRARETRO.Tests.EMR
             var row = Assert.Single(JsonDocument.Parse(data).RootElement.EnumerateArray());
             Assert.Equal(no + "-1", row.GetProperty("PaymentNoCode").GetString());
             Assert.Equal("1st Payment", row.GetProperty("ReimbursementType").GetString());
-            Assert.Equal("10000", row.GetProperty("ReimbursementAmount").GetString());
+            Assert.Equal(10000m, decimal.Parse(row.GetProperty("ReimbursementAmount").GetString()));
             Assert.Equal("[]", Answer("GetEnrolledList", ("ClinicName", clinic), ("FromDate", "2026-12-01"), ("ToDate", "2026-12-31")).Item2);
 
             (code, data) = Answer("GetEnrollPaymentDataByNo", ("EnrollPaymentCodeNo", no + "-1"));

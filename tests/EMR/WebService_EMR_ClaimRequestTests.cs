@@ -67,6 +67,8 @@ namespace BRARETRO.Tests.EMR
         public void Claims_are_saved_found_and_refused()
         {
             var (station, _) = Claims.Station();
+            Clinic.Id(Claims.Post("WebService_EMR_StationRelation", "SaveStationUser", ("stationuser_id", ""), ("station_id", station), ("user_id", Api.Admin),
+                ("RequestID", Api.Admin)));
             string saved = Claims.Post(S, "SaveMMUClaimRequest", ("mmu_claim_request_id", ""), ("user_id", Api.Admin), ("request_on", Claims.On),
                 ("station_id", station), ("remark", "first"), ("from_date", Claims.From), ("to_date", Claims.To), ("status", "New"), ("total_cost", "120"),
                 ("acc_holder", "U Ba"), ("acc_no", "123"), ("RequestID", Api.Admin));

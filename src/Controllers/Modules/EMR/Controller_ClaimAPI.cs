@@ -2044,11 +2044,12 @@ namespace BRARETRO.Modules.EMR.Controllers
                     c => c.Active == true && (c.Code_First == EnrollPaymentCodeNo || c.Code_Second == EnrollPaymentCodeNo || c.Code_Third == EnrollPaymentCodeNo || c.Code_Fourth == EnrollPaymentCodeNo || c.Code_Last == EnrollPaymentCodeNo)).FirstOrDefault();
                 List<ReimbursementHeaderData> reimbursementHeaderDatas = new List<ReimbursementHeaderData>();
 
-                EMR_StationView station = db.EMR_StationViews.Where(c => c.Active == true && c.StationID == HeaderData.ClinicID).FirstOrDefault();
-
                 if (HeaderData == null)
                     throw new Exception("Not Found");
+
+                EMR_StationView station = db.EMR_StationViews.Where(c => c.Active == true && c.StationID == HeaderData.ClinicID).FirstOrDefault();
                 ReimbursementHeaderData data2 = new ReimbursementHeaderData();
+                data2.EnrollDetailData = Enumerable.Range(0, totalRound + 1).Select(i => new ReimbursementDetailData()).ToList();
                 data2.EnrollPaymentNo = HeaderData.EnrolledPaymentNo;
                 data2.ClinicCode = station.StationCode;
                 data2.ClinicName = station.StationName;
