@@ -37,6 +37,11 @@ namespace BRARETRO.Tests.EMR
             Assert.Contains("1st Payment", data);
             Assert.Contains(clinic, data);
             Assert.Equal("107", Answer("GetEnrollPaymentDataByNo", ("EnrollPaymentCodeNo", "no-such-code")).Item1);
+
+            string stationCode = Billing.Field(Api.PostXml(Clinic.Svc + "WebService_EMR_Station.asmx", "GetStation", ("station_id", station), ("RequestID", Api.Admin)), "StationCode");
+            (code, data) = Answer("Get_ClinicDetail", ("clinic_code", stationCode), ("from_date", "01/11/2026"), ("to_date", "30/11/2026"));
+            Assert.Equal("200", code);
+            Assert.Equal(clinic, JsonDocument.Parse(data).RootElement.GetProperty("ClinicName").GetString());
             Assert.Equal("107", Answer("GetHSA3Data", ("letter_no", "no-such-letter")).Item1);
         }
     }
