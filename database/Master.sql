@@ -433,6 +433,7 @@ SELECT t.TownshipID,
        t.RegionID,
        t.CityID,
        c.CityName,
+       c.CityName AS City,
        t.Note,
        t.Active,
        u.UserCode AS CreatedByCode
