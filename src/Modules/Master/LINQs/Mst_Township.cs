@@ -23,6 +23,7 @@ namespace BRARETRO.Modules.Master.LINQS
     [Table(Name = "dbo.Mst_TownshipView")]
     public partial class Mst_TownshipView
     {
+        [Column] public string City { get; set; }
         [Column] public string TownshipID { get; set; }
         [Column] public string TownshipCode { get; set; }
         [Column] public string TownshipName { get; set; }
