@@ -206,7 +206,8 @@ CREATE VIEW dbo.EMR_InvoiceItemView AS
 SELECT ii.InvoiceItemID, ii.InvoiceID, ii.ItemID, ii.UnitID, ii.Price, ii.Qty, ii.Cost, ii.Discount, ii.DiscountPercentage,
        ii.DiscountValue, ii.Remarks, ii.TotalCost, ii.AddedBy, ii.AddedOn, ii.AddedType, ii.IsOuterMedicine, ii.IsOuterService,
        ii.OuterServiceClinic, ii.Active, ii.CreatedOn, cu.UserCode AS CreatedByCode, au.UserCode AS AddedByCode,
-       i.ItemName, i.ItemNo, i.ItemType, g.itemGroupType, uom.ItemUOMID, uom.UomLabel, n.VisitID, i.IsStockCheck
+       i.ItemName, i.ItemNo, i.ItemType, g.itemGroupType, uom.ItemUOMID, uom.UomLabel, n.VisitID, i.IsStockCheck,
+       n.InvoiceNo, g.ItemGroupName
 FROM dbo.EMR_InvoiceItem ii
 LEFT JOIN dbo.EMR_Invoice n ON n.InvoiceID = ii.InvoiceID
 LEFT JOIN dbo.EMR_Item i ON i.ItemID = ii.ItemID

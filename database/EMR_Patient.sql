@@ -469,8 +469,9 @@ LEFT JOIN dbo.EMR_ItemUOM m ON m.ItemUOMID = x.ItemUnitID
 LEFT JOIN dbo.SysUser u ON u.UserID = x.CreatedBy
 GO
 CREATE VIEW dbo.EMR_PatientDetailView AS
-SELECT p.*, i.InsuranceName, u.UserCode AS CreatedByCode
+SELECT p.*, i.InsuranceName, u.UserCode AS CreatedByCode, na.NationalityName
 FROM dbo.EMR_PatientDetail p
+LEFT JOIN dbo.Mst_Nationality na ON na.NationalityID = p.Nationality
 LEFT JOIN dbo.EMR_Insurance i ON i.InsuranceID = p.InsuranceID
 LEFT JOIN dbo.SysUser u ON u.UserID = p.CreatedBy
 GO
@@ -484,7 +485,8 @@ SELECT v.VisitID, v.VisitNo, v.VisitOn, v.VisitType, v.ServiceType, v.ProcedureT
        v.PatientID, p.PatientNo, p.PerSSINo, p.PatientName, p.FirstName, p.Gender, p.DateOfBirth, v.LocationID, l.LocationName,
        sl.StationID, s.CanPrintLeaveLetter AS PrintLeaveLetter, ct.ClinicTypeName, d.DoctorName, sp.SpecialityTitle,
        sp.SpecialityTitleMM, sp.SpecialityCodeNo, sp.FromLeaveDay, sp.ToLeaveDay, v.SpecialityID, v.Sec_SpecialityID,
-       v.Ter_SpecialityID, v.Active, v.CreatedOn
+       v.Ter_SpecialityID, p.AddressNo, p.Area, p.Building, p.IDType, p.NationalID, p.Road, p.State, s.StationName,
+       v.Active, v.CreatedOn
 FROM dbo.EMR_Visit v
 LEFT JOIN dbo.EMR_PatientDetail p ON p.PatientID = v.PatientID
 LEFT JOIN dbo.Mst_Location l ON l.LocationID = v.LocationID
@@ -536,8 +538,9 @@ SELECT x.*, t.LetterTypeName, v.VisitNo, v.LocationID, v.PatientID, v.Speciality
        p.MobileNo, sp.SpecialityCodeNo, sp.SpecialityTitleMM, d.DoctorName, s.StationName, ct.ClinicTypeName,
        rs.StationName AS ReferralStationName, cu.UserCode AS CreatedByCode, au.UserCode AS ApprovedByCode,
        au.UserName AS ApprovedByName, au.NRC AS ApprovedByNRC, au.Address AS ApprovedByAddress, sl.StationID,
-       s.ClinicType AS ClinicTypeID
+       s.ClinicType AS ClinicTypeID, wl.LocationName
 FROM dbo.EMR_PatientLetter x
+LEFT JOIN dbo.Mst_Location wl ON wl.LocationID = x.Ward_HSA6_ID
 LEFT JOIN dbo.EMR_LetterType t ON t.LetterTypeID = x.LetterTypeID
 LEFT JOIN dbo.EMR_Visit v ON v.VisitID = x.VisitiID
 LEFT JOIN dbo.EMR_PatientDetail p ON p.PatientID = v.PatientID

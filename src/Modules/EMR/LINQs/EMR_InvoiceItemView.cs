@@ -36,5 +36,7 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public string UomLabel { get; set; }
         [Column] public string VisitID { get; set; }
         [Column] public bool? IsStockCheck { get; set; }
+        [Column] public string InvoiceNo { get; set; }
+        [Column] public string ItemGroupName { get; set; }
     }
 }

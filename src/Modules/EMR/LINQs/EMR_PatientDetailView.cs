@@ -40,5 +40,6 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public DateTime CreatedOn { get; set; }
         [Column] public string City { get; set; }
         [Column] public DateTime? RegistrationOn { get; set; }
+        [Column] public string NationalityName { get; set; }
     }
 }

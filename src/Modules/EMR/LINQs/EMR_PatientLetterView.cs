@@ -103,5 +103,12 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public string ReferralStationName { get; set; }
         [Column] public string StationID { get; set; }
         [Column] public string ClinicTypeID { get; set; }
+        [Column] public DateTime? AccidentDate { get; set; }
+        [Column] public bool? CheckRevisit { get; set; }
+        [Column] public string ClinicalFindings { get; set; }
+        [Column] public string ProvisionalDiagnosis { get; set; }
+        [Column] public DateTime? RevisitDate { get; set; }
+        [Column] public string Ward_HSA6_ID { get; set; }
+        [Column] public string LocationName { get; set; }
     }
 }

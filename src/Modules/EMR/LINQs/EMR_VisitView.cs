@@ -38,5 +38,13 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public string SpecialityID { get; set; }
         [Column] public string Sec_SpecialityID { get; set; }
         [Column] public string Ter_SpecialityID { get; set; }
+        [Column] public string AddressNo { get; set; }
+        [Column] public string Area { get; set; }
+        [Column] public string Building { get; set; }
+        [Column] public string IDType { get; set; }
+        [Column] public string NationalID { get; set; }
+        [Column] public string Road { get; set; }
+        [Column] public string State { get; set; }
+        [Column] public string StationName { get; set; }
     }
 }
