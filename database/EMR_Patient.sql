@@ -2,6 +2,8 @@
 -- diagnoses, allergies, histories, physical exams, progress notes, doctor comments, recommendations, letters.
 CREATE TABLE dbo.EMR_PatientDetail (
     PatientID nvarchar(50) NOT NULL PRIMARY KEY,
+    NameMyanmar nvarchar(200) NULL,
+    ProfileURL nvarchar(500) NULL,
     AddressNo nvarchar(50) NULL,
     Building nvarchar(max) NULL,
     Lane nvarchar(max) NULL,

@@ -68,5 +68,7 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public string EmployerCodeNo { get; set; }
         [Column] public string PatientName { get; set; }
         [Column] public DateTime? AciveFrom { get; set; }
+        [Column] public string NameMyanmar { get; set; }
+        [Column] public string ProfileURL { get; set; }
     }
 }
