@@ -244,6 +244,7 @@ CREATE VIEW dbo.EMR_StationView AS
 SELECT s.StationID, s.StationCode, s.StationName, s.Remark, s.Address, s.CountryID, c.CountryName,
        s.TownshipID, t.TownshipName, s.ClinicType, s.ClinicType AS ClinicTypeID, ct.ClinicTypeName, ct.SeqNo,
        s.Status, s.PaymentMethod, s.EnrolledCount, s.Contract_Start, s.Contract_End, s.ProfileURL,
+       s.CanPrintLeaveLetter, ct.IsSSBclinic,
        s.Active, s.CreatedBy, u.UserCode AS CreatedByCode, s.CreatedOn
 FROM dbo.EMR_Station s
 LEFT JOIN dbo.EMR_Country c ON c.CountryID = s.CountryID

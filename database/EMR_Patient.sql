@@ -532,7 +532,8 @@ CREATE VIEW dbo.EMR_PatientLetterView AS
 SELECT x.*, t.LetterTypeName, v.VisitNo, v.LocationID, v.PatientID, v.SpecialityID, p.PatientNo, p.PerSSINo, p.PatientName,
        p.FirstName, p.Gender, p.FatherName, p.AddressNo, p.Lane, p.Road, p.Area, p.DOB_YYYY, p.Establishment, p.EmployerCodeNo,
        p.MobileNo, sp.SpecialityCodeNo, sp.SpecialityTitleMM, d.DoctorName, s.StationName, ct.ClinicTypeName,
-       rs.StationName AS ReferralStationName, cu.UserCode AS CreatedByCode, au.UserCode AS ApprovedByCode,
+       rs.StationName AS ReferralStationName, rs.StationCode AS ReferalStationCode, l.LocationName,
+       cu.UserCode AS CreatedByCode, au.UserCode AS ApprovedByCode,
        au.UserName AS ApprovedByName, au.NRC AS ApprovedByNRC, au.Address AS ApprovedByAddress
 FROM dbo.EMR_PatientLetter x
 LEFT JOIN dbo.EMR_LetterType t ON t.LetterTypeID = x.LetterTypeID
@@ -544,6 +545,7 @@ LEFT JOIN dbo.EMR_StationLocation sl ON sl.LocationID = v.LocationID AND sl.Acti
 LEFT JOIN dbo.EMR_Station s ON s.StationID = sl.StationID
 LEFT JOIN dbo.Mst_ClinicType ct ON ct.ClinicTypeID = s.ClinicType
 LEFT JOIN dbo.EMR_Station rs ON rs.StationID = x.ReferralStationID
+LEFT JOIN dbo.Mst_Location l ON l.LocationID = v.LocationID
 LEFT JOIN dbo.SysUser cu ON cu.UserID = x.CreatedBy
 LEFT JOIN dbo.SysUser au ON au.UserID = x.ApprovedByID
 GO

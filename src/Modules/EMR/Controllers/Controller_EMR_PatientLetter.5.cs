@@ -1,9 +1,6 @@
 using Newtonsoft.Json;
-using BRARETRO.Connectors;
 using BRARETRO.Controllers;
-using BRARETRO.Models;
 using BRARETRO.Modules.EMR.LINQs;
-using BRARETRO.Modules.EMR.Models;
 using System;
 using System.Data.Linq;
 using System.Globalization;

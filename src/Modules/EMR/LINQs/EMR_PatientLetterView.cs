@@ -101,5 +101,14 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public int? SecondCheckHASTime { get; set; }
         [Column] public string ReferralStationID { get; set; }
         [Column] public string ReferralStationName { get; set; }
+        [Column] public string ReferalStationCode { get; set; }
+        [Column] public string LocationName { get; set; }
+        [Column] public string CreatedBy { get; set; }
+        [Column] public string ModifiedBy { get; set; }
+        [Column] public DateTime? ModifiedOn { get; set; }
+        [Column] public string LastAction { get; set; }
+        [Column] public string ProvisionalDiagnosis { get; set; }
+        [Column] public string ClinicalFindings { get; set; }
+        [Column] public string ApprovedNeedText { get; set; }
     }
 }

@@ -9,6 +9,7 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public string StationID { get; set; }
         [Column] public bool? Active { get; set; }
         [Column] public string Address { get; set; }
+        [Column] public bool? CanPrintLeaveLetter { get; set; }
         [Column] public string ClinicType { get; set; }
         [Column] public string ClinicTypeID { get; set; }
         [Column] public string ClinicTypeName { get; set; }
@@ -20,6 +21,7 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public string CreatedByCode { get; set; }
         [Column] public DateTime? CreatedOn { get; set; }
         [Column] public string EnrolledCount { get; set; }
+        [Column] public bool? IsSSBclinic { get; set; }
         [Column] public string PaymentMethod { get; set; }
         [Column] public string ProfileURL { get; set; }
         [Column] public string Remark { get; set; }

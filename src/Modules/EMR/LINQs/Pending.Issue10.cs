@@ -32,10 +32,6 @@ namespace BRARETRO.Modules.EMR.Controllers
     {
         public static string SaveOrderFromVisitForm(string visit_id, string RequestID, string isleaveletter) { return "Success~"; }
     }
-    public partial class Controller_EMR_PatientLetter
-    {
-        public static string GenerateLetterNo(string letterTypeID) { return BRARETRO.Controllers.Controller_RunningNo.GetNewRunningCode(letterTypeID, ""); }
-    }
     public partial class ContController_EMR_Patient_ID
     {
         public static string GetPatientInfoByPatientNo(string PatientNo, string RequestID, string LocationID) { return "Success~" + PatientNo; }

@@ -1,14 +1,12 @@
 using BRARETRO.Modules.Master.LINQS;
+using LINQ_MasterDataContext = BRARETRO.Modules.Master.LINQS.LINQ_MasterDataContext;
 using BRARETRO.Modules.EMR.LINQs;
 using System;
 using System.Linq;
 using Newtonsoft.Json;
 using System.Data;
-using BRARETRO.Modules.EMR.Models;
-using BRARETRO.Models;
 using BRARETRO.Controllers;
 using System.Data.Linq;
-using BRARETRO.Repository.InventoryRepo;
 using System.Web.UI.WebControls;
 using System.Web.UI;
 using System.Data.Sql;
@@ -17,11 +15,9 @@ using System.Web;
 using Newtonsoft.Json.Linq;
 using RestSharp;
 using Newtonsoft.Json.Serialization;
-using BRARETRO.Modules.EMR.LINQs.BO;
 using System.Web.Script.Serialization;
 using System.Globalization;
 using System.Web.Configuration;
-using BRARETRO.Modules.EMR.Models.BO;
 
 namespace BRARETRO.Modules.EMR.Controllers
 {
