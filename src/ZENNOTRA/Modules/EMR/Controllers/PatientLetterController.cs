@@ -38,7 +38,8 @@ namespace BRARETRO.Modules.EMR.Controllers
                                                   IsNeedHelper = c.IsNeedHelper,
                                                   HelperID = c.HelperID,
                                                   Status = c.Status,
-                                                  CreatedByCode = c.CreatedByCode
+                                                  CreatedByCode = c.CreatedByCode,
+                                                  CreatedOn = c.CreatedOn
                                               }).OrderByDescending(c => c.CreatedOn).ToList();
 
             var json = new JavaScriptSerializer().Serialize(letters);
