@@ -264,7 +264,7 @@ LEFT JOIN dbo.SysUserRole r ON r.RoleID = us.RoleID
 LEFT JOIN dbo.SysUser cu ON cu.UserID = su.CreatedBy
 GO
 CREATE VIEW dbo.EMR_StationLocationView AS
-SELECT sl.StationLocationID, sl.StationID, s.StationName, ct.ClinicTypeName, sl.LocationID, l.LocationCode, l.LocationName,
+SELECT sl.StationLocationID, sl.StationID, s.StationCode, s.StationName, s.ClinicType AS ClinicTypeID, ct.ClinicTypeName, sl.LocationID, l.LocationCode, l.LocationName,
        l.LocationType, l.LocationGroup, l.Description, l.Status, sl.IsStockInOutStore, sl.Active,
        u.UserCode AS CreatedByCode, sl.CreatedOn
 FROM dbo.EMR_StationLocation sl

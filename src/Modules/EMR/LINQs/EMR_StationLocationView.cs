@@ -8,6 +8,7 @@ namespace BRARETRO.Modules.EMR.LINQs
     {
         [Column] public string StationLocationID { get; set; }
         [Column] public bool Active { get; set; }
+        [Column] public string ClinicTypeID { get; set; }
         [Column] public string ClinicTypeName { get; set; }
         [Column] public string CreatedByCode { get; set; }
         [Column] public DateTime? CreatedOn { get; set; }
@@ -19,6 +20,7 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public string LocationName { get; set; }
         [Column] public string LocationType { get; set; }
         [Column] public string StationID { get; set; }
+        [Column] public string StationCode { get; set; }
         [Column] public string StationName { get; set; }
         [Column] public string Status { get; set; }
     }
