@@ -110,5 +110,11 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public DateTime? RevisitDate { get; set; }
         [Column] public string Ward_HSA6_ID { get; set; }
         [Column] public string LocationName { get; set; }
+        [Column] public string ReferalStationCode { get; set; }
+        [Column] public string CreatedBy { get; set; }
+        [Column] public string ModifiedBy { get; set; }
+        [Column] public DateTime? ModifiedOn { get; set; }
+        [Column] public string LastAction { get; set; }
+        [Column] public string ApprovedNeedText { get; set; }
     }
 }
