@@ -3,7 +3,6 @@
 CREATE TABLE dbo.EMR_PatientDetail (
     PatientID nvarchar(50) NOT NULL PRIMARY KEY,
     NameMyanmar nvarchar(200) NULL,
-    ProfileURL nvarchar(500) NULL,
     AddressNo nvarchar(50) NULL,
     Building nvarchar(max) NULL,
     Lane nvarchar(max) NULL,
