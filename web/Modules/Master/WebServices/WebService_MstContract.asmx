@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="BRARETRO.Modules.Master.WebServices.WebService_MstContract" %>
