@@ -19,6 +19,12 @@ namespace BRARETRO.Tests.EMR
             string station = Clinic.Id(Clinic.Station(name ?? Api.Unique("Claim clinic"), clinicType)), location = Clinic.Location(Api.Unique("Ward"));
             Clinic.Id(Post("WebService_EMR_StationRelation", "SaveStationLocation", ("stationlocation_id", ""), ("user_id", Api.Admin),
                 ("station_id", station), ("location_id", location), ("isStockInOutwareHouse", "false"), ("RequestID", Api.Admin)));
+            // A visit needs the clinic's active contract for its service.
+            Clinic.Id(Api.Post("/Modules/Master/WebServices/WebService_MstContract.asmx", "SaveContract", ("Contract_ID", ""), ("Contract_Name", "Claims"),
+                ("Clinic_ID", station), ("Contract_Start", "2026/01/01 12:00:00 AM"), ("Contract_End", "2026/12/31 12:00:00 AM"), ("Enrolled_Count", "100"),
+                ("services", "Primary Care, Specialist"), ("birth_services", ""), ("Tsp_Office_Code", ""), ("Payment_Method", ""), ("Acc_Holder_Name", ""),
+                ("Acc_No", ""), ("Representative_Name", ""), ("status", "Active"), ("clinic_type", ""), ("region_id", ""), ("township_id", ""),
+                ("township_office_id", ""), ("duration", "12"), ("RequestID", Api.Admin)));
             return (station, location);
         }
 
