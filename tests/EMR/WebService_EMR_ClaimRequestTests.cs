@@ -67,20 +67,21 @@ namespace BRARETRO.Tests.EMR
         public void Claims_are_saved_found_and_refused()
         {
             var (station, _) = Claims.Station();
-            Clinic.Id(Claims.Post("WebService_EMR_StationRelation", "SaveStationUser", ("stationuser_id", ""), ("station_id", station), ("user_id", Api.Admin),
-                ("RequestID", Api.Admin)));
-            string saved = Claims.Post(S, "SaveMMUClaimRequest", ("mmu_claim_request_id", ""), ("user_id", Api.Admin), ("request_on", Claims.On),
+            string user = Clinic.User("ROLE-ADMIN");
+            Clinic.Id(Claims.Post("WebService_EMR_StationRelation", "SaveStationUser", ("stationuser_id", ""), ("station_id", station), ("user_id", user),
+                ("RequestID", user)));
+            string saved = Claims.Post(S, "SaveMMUClaimRequest", ("mmu_claim_request_id", ""), ("user_id", user), ("request_on", Claims.On),
                 ("station_id", station), ("remark", "first"), ("from_date", Claims.From), ("to_date", Claims.To), ("status", "New"), ("total_cost", "120"),
-                ("acc_holder", "U Ba"), ("acc_no", "123"), ("RequestID", Api.Admin));
+                ("acc_holder", "U Ba"), ("acc_no", "123"), ("RequestID", user));
             string id = Clinic.Id(saved);
-            var found = Api.PostXml(Clinic.Svc + S + ".asmx", "GetMMUClaimRequest", ("mmu_claim_request_id", id), ("RequestID", Api.Admin));
+            var found = Api.PostXml(Clinic.Svc + S + ".asmx", "GetMMUClaimRequest", ("mmu_claim_request_id", id), ("RequestID", user));
             Assert.Equal("U Ba", Billing.Field(found, "AccountHolder"));
             Assert.Equal("120.00", Billing.Field(found, "TotalCost"));
-            Assert.Contains(id, Claims.Post(S, "GetAllMMUClaimRequestJSON", ("RequestID", Api.Admin), ("from_date", "2026-11-15"), ("to_date", "2026-11-15"),
+            Assert.Contains(id, Claims.Post(S, "GetAllMMUClaimRequestJSON", ("RequestID", user), ("from_date", "2026-11-15"), ("to_date", "2026-11-15"),
                 ("search_date", ""), ("search_period", "false")));
-            Assert.Equal("Error~System cannot find the record", Claims.Post(S, "SaveClaimRequest", ("claim_request_id", "no-such-claim"), ("user_id", Api.Admin),
+            Assert.Equal("Error~System cannot find the record", Claims.Post(S, "SaveClaimRequest", ("claim_request_id", "no-such-claim"), ("user_id", user),
                 ("request_on", Claims.On), ("station_id", station), ("acc_holder", ""), ("acc_no", ""), ("remark", ""), ("from_date", Claims.From),
-                ("to_date", Claims.To), ("status", "New"), ("total_cost", "0"), ("RequestID", Api.Admin)));
+                ("to_date", Claims.To), ("status", "New"), ("total_cost", "0"), ("RequestID", user)));
 
             string none = SYSTEM.SystemTestData.NoRights;
             Assert.Equal("Error : You don't have permission to view this record.", Claims.Post(S, "GetClaimRequestItem", ("claim_request_id", id), ("RequestID", none)));

@@ -21,7 +21,7 @@ namespace BRARETRO.Tests.EMR
             Assert.Equal(7m, byItem.GetProperty("Closing_label").GetDecimal());
             var summary = Json(Post(Ws, "GetStockBalanceSummary", ("from_date", TodaySlash), ("to_date", TodaySlash), ("selected_item_id", item), ("selected_location_id", ""),
                 ("selected_location_group", ""), ("selected_region_id", ""), ("selected_station_id", ""), ("selected_township_id", ""), ("show_all", "true"),
-                ("show_no_stock", "true"), ("less_warning_qty", "false"), ("RequestID", Api.Admin)))[0];
+                ("show_no_stock", "true"), ("less_warning_qty", "false"), ("RequestID", Stock.HeadOffice)))[0];
             Assert.Equal(13m, summary.GetProperty("inqty").GetDecimal());
             Assert.Equal(3m, summary.GetProperty("outQty").GetDecimal());
             var detail = Json(Post(Ws, "GetStockBalanceDetail", ("from_date", TodaySlash), ("to_date", TodaySlash), ("selected_item_id", item), ("selected_location_id", ""),

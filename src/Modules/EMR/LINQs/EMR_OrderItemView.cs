@@ -32,7 +32,7 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public string ReFerClinicID { get; set; }
         [Column] public bool? isCreateInvoiceOnRefer { get; set; }
         [Column] public bool? Active { get; set; }
-        [Column] public DateTime? CreatedOn { get; set; }
+        [Column] public DateTime CreatedOn { get; set; }
         [Column] public string CreatedByCode { get; set; }
         [Column] public string AddedByCode { get; set; }
         [Column] public string ItemName { get; set; }

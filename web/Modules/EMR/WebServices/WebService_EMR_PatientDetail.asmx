@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="BRARETRO.Modules.EMR.WebServices.WebService_EMR_PatientDetail" %>
