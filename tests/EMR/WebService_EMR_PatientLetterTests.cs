@@ -13,10 +13,10 @@ namespace BRARETRO.Tests.EMR
             "disablementByClinic", "confirmDateByClinic", "disablementByHO", "confirmDateByHO", "isEdited", "ward_id", "provisional_diagnosis",
             "clinical_findings", "accidental_date", "revisit_date", "hsa1_duration_days" };
 
-        public static string Save(string id, string visit, string type, string title, string from, string to) => Api.Post(Svc, "SavePatientLetter",
+        public static string Save(string id, string visit, string type, string title, string from, string to, string requestId = Api.Admin) => Api.Post(Svc, "SavePatientLetter",
             Blank.Select(f => (f, "")).Concat(new[] { ("letter_id", id), ("user_id", Api.Admin), ("visit_id", visit), ("letter_type_id", type),
             ("title", title), ("body", "rest at home"), ("status", "New"), ("approved_on", "2026/12/01 09:30:00 AM"), ("is_need_helper", "false"),
-            ("fromdate", from), ("todate", to), ("check_revisit", "false"), ("check_revisitno", "false"), ("RequestID", Api.Admin) }).ToArray());
+            ("fromdate", from), ("todate", to), ("check_revisit", "false"), ("check_revisitno", "false"), ("RequestID", requestId) }).ToArray());
 
         [Fact]
         public void Letter_is_saved_found_updated_and_deleted()
@@ -39,6 +39,12 @@ namespace BRARETRO.Tests.EMR
             Assert.Equal("Success~", Api.Post(Svc, "DeletePatientLetter", ("letter_id", id), ("user_id", Api.Admin), ("RequestID", Api.Admin)));
             Assert.Equal("", Api.Post(Svc, "CheckVisitID", ("visit_id", visit), ("letter_type_id", DischargeLetter)));
             Assert.Equal("Error~We can't find", Api.Post(Svc, "DeletePatientLetter", ("letter_id", id), ("user_id", Api.Admin), ("RequestID", Api.Admin)));
+        }
+
+        [Fact]
+        public void A_user_without_rights_is_refused()
+        {
+            Assert.Equal("Error~No Access.", Save("", Api.Unique("VISIT"), DischargeLetter, "t", "", "", Clinic.User("ROLE-NONE")));
         }
     }
 }
