@@ -484,7 +484,7 @@ GO
 CREATE VIEW dbo.EMR_VisitView AS
 SELECT v.VisitID, v.VisitNo, v.VisitOn, v.VisitType, v.ServiceType, v.ProcedureType, v.Remark, v.Status, v.VisitRecordStatus,
        v.PatientID, p.PatientNo, p.PerSSINo, p.PatientName, p.FirstName, p.Gender, p.DateOfBirth, v.LocationID, l.LocationName,
-       sl.StationID, s.CanPrintLeaveLetter AS PrintLeaveLetter, ct.ClinicTypeName, d.DoctorName, sp.SpecialityTitle,
+       sl.StationID, v.PrintLeaveLetter, ct.ClinicTypeName, d.DoctorName, sp.SpecialityTitle,
        sp.SpecialityTitleMM, sp.SpecialityCodeNo, sp.FromLeaveDay, sp.ToLeaveDay, v.SpecialityID, v.Sec_SpecialityID,
        v.Ter_SpecialityID, p.AddressNo, p.Area, p.Building, p.IDType, p.NationalID, p.Road, p.State, s.StationName,
        v.Active, v.CreatedOn
@@ -507,7 +507,7 @@ SELECT v.VisitID, v.VisitNo, v.VisitOn, v.VisitType, v.VisitRecordStatus, v.Loca
 FROM dbo.EMR_Visit v
 LEFT JOIN dbo.EMR_PatientDetail p ON p.PatientID = v.PatientID
 LEFT JOIN dbo.Mst_Doctor d ON d.DoctorID = v.DoctorID
-LEFT JOIN dbo.EMR_Order o ON o.VisitID = v.VisitID AND o.Active = 1
+LEFT JOIN dbo.EMR_Order o ON o.ReferenceID = v.VisitID AND o.Active = 1
 LEFT JOIN dbo.EMR_Invoice i ON i.VisitID = v.VisitID AND i.Active = 1
 LEFT JOIN dbo.EMR_Speciality sp ON sp.SpecialityID = v.SpecialityID
 LEFT JOIN dbo.EMR_Speciality sp2 ON sp2.SpecialityID = v.Sec_SpecialityID

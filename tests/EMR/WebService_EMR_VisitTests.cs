@@ -15,13 +15,14 @@ namespace BRARETRO.Tests.EMR
         [Fact]
         public void Visit_is_saved_found_and_deleted()
         {
-            // Not here: GetVisitDetail and GetAllVisitDataJSON fail on a visit of a station (EMR_VisitView.PrintLeaveLetter is a string, the view gives a bit).
             var (_, location) = Claims.Station();
             string remark = Api.Unique("visit "), saved = Save("", location, "Primary Care", remark), id = Id(saved), no = saved.Split('~')[2];
             Assert.Matches(@"^\S+-\d+$", no);
             Assert.Equal("1~" + id, Post(Svc, "do_single_search", ("search_text", remark), ("RequestID", Api.Admin)));
             Assert.StartsWith("Success~" + id, Save(id, location, "Specialist", remark + " changed"));
             Assert.Equal("1~" + id, Post(Svc, "do_single_search", ("search_text", remark + " changed"), ("RequestID", Api.Admin)));
+            Assert.Equal(no, Field(Svc, "GetVisitDetail", "VisitNo", ("visit_id", id), ("RequestID", Api.Admin)));
+            Assert.Contains(id, Post(Svc, "GetAllVisitDataJSON", ("RequestID", Api.Admin), ("searchText", no)));
             Assert.Equal("Success~", Post(Svc, "DeleteVisit", ("visit_id", id), ("user_id", Api.Admin), ("RequestID", Api.Admin)));
             Assert.Equal("0~Found 0 record(s).", Post(Svc, "do_single_search", ("search_text", remark), ("RequestID", Api.Admin)));
         }

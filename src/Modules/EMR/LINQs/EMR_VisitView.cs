@@ -8,8 +8,8 @@ namespace BRARETRO.Modules.EMR.LINQs
     {
         [Column] public DateTime? DateOfBirth { get; set; }
         [Column] public string SpecialityTitleMM { get; set; }
-        [Column] public string FromLeaveDay { get; set; }
-        [Column] public string ToLeaveDay { get; set; }
+        [Column] public decimal? FromLeaveDay { get; set; }
+        [Column] public decimal? ToLeaveDay { get; set; }
         [Column] public string VisitNo { get; set; }
         [Column] public string PatientName { get; set; }
         [Column] public string VisitType { get; set; }
@@ -31,7 +31,7 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public string FirstName { get; set; }
         [Column] public string SpecialityTitle { get; set; }
         [Column] public string SpecialityCodeNo { get; set; }
-        [Column] public string PrintLeaveLetter { get; set; }
+        [Column] public bool? PrintLeaveLetter { get; set; }
         [Column] public string VisitRecordStatus { get; set; }
         [Column] public string Gender { get; set; }
         [Column] public DateTime CreatedOn { get; set; }
