@@ -464,7 +464,7 @@ SELECT x.RecommendationID, x.ParentRecordID, x.ParentType, t.AllergyTypeName, x.
        g.itemGroupType, m.UomLabel, x.Level, x.RecommendationInfo, x.Active, x.CreatedOn, u.UserCode AS CreatedByCode
 FROM dbo.EMR_Recommendation x
 LEFT JOIN dbo.EMR_AllergyType t ON t.AllergyTypeID = x.ParentRecordID
-LEFT JOIN dbo.Mst_Item i ON i.ItemID = x.SecondaryItemID
+LEFT JOIN dbo.EMR_Item i ON i.ItemID = x.SecondaryItemID
 LEFT JOIN dbo.Mst_ItemGroup g ON g.ItemGroupID = i.ItemGroupID
 LEFT JOIN dbo.EMR_ItemUOM m ON m.ItemUOMID = x.ItemUnitID
 LEFT JOIN dbo.SysUser u ON u.UserID = x.CreatedBy

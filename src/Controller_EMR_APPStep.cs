@@ -141,7 +141,7 @@ namespace BRARETRO.Modules.EMR.Controllers
         {
             LINQ_EMRDataContext db = new LINQ_EMRDataContext();
 
-            List<EMR_APPStepView> getData = db.EMR_APPStepViews.Where(c => c.Active == true && c.AppConfigID == approvalStepID)
+            List<EMR_APPStepView> getData = db.EMR_APPStepViews.Where(c => c.Active == true && c.ApprovalStepID == approvalStepID)
                 .OrderByDescending(c => c.CreatedOn)
                 .Select(c => new EMR_APPStepView
                 {

@@ -20,6 +20,7 @@ namespace BRARETRO.Tests.EMR
             Assert.Equal("Error~This State is already in use. Please choose a different one.", Save(config, "1"));
             Assert.StartsWith("Error~", Save(config, ""));
             Assert.Contains(step, Post("GetAllAPPStepDataJSONbyAppConfig", ("appConfig_id", config), ("RequestID", Api.Admin)));
+            Assert.Contains("\"ApprovalStepID\":\"" + step + "\"", Post("GetAllAPPStepDataJSONbyAPPStep", ("approvalStepID", step), ("RequestID", Api.Admin)));
 
             Assert.Equal("Success~", Post("DeleteAPPStep", ("stationapprovalStepID", step), ("user_id", Api.Admin), ("RequestID", Api.Admin)));
             Assert.Equal("[]", Post("GetAllAPPStepDataJSONbyAppConfig", ("appConfig_id", config), ("RequestID", Api.Admin)));

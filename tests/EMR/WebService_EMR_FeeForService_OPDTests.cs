@@ -15,7 +15,7 @@ namespace BRARETRO.Tests.EMR
             string Items(string id) => Claims.Post("WebService_EMR_ClaimRequest", "GetFFSOPDClaimRequestItem", ("ffs_opd_claim_request_id", id), ("RequestID", Api.Admin));
             Assert.Contains(invoiceNo, Items(claim));
             Assert.DoesNotContain(invoiceNo, Items(Claims.Upload(S, "UploadFeeForServiceDrugClaim", station)));
-            Assert.Contains(claim, Claims.Post(S, "GetAlFeeForServiceDrugClaimJSON", ("RequestID", Api.Admin), ("from_date", "2026-11-15"), ("to_date", ""),
+            Assert.Matches(claim + "\"[^}]*\"ClinicType\": \"Fee For Service\"", Claims.Post(S, "GetAlFeeForServiceDrugClaimJSON", ("RequestID", Api.Admin), ("from_date", "2026-11-15"), ("to_date", ""),
                 ("search_date", ""), ("search_period", "false")));
 
             Assert.Equal("Success~" + claim, Claims.Post(S, "SaveFeeForServiceDrugClaim", ("claim_request_id", claim), ("user_id", Api.Admin), ("request_on", Claims.On),

@@ -6,24 +6,33 @@ namespace BRARETRO.Tests.EMR
     {
         const string Svc = VisitRecords.Path + "WebService_EMR_Recommendation.asmx";
 
-        static string Save(string id, string allergy, string item, string info) => Api.Post(Svc, "SaveRecommendation", ("recom_id", id),
+        static string Save(string id, string allergy, string item, string info, string unit = "") => Api.Post(Svc, "SaveRecommendation", ("recom_id", id),
             ("user_id", Api.Admin), ("record_id", allergy), ("parent_type", "Allergy"), ("item_id", item), ("secondary_type", "Avoid"),
-            ("unit_id", ""), ("level", "High"), ("info", info), ("RequestID", Api.Admin));
+            ("unit_id", unit), ("level", "High"), ("info", info), ("RequestID", Api.Admin));
 
         [Fact]
         public void Recommendation_is_saved_checked_updated_and_deleted()
         {
-            string allergy = Api.Unique("AT"), item = Api.Unique("IT");
-            string saved = Save("", allergy, item, "do not give");
+            // the medicine recommended is an EMR item of a Drug group, with its unit
+            string allergy = Api.Unique("AT"), group = MasterData.Id(MasterData.Post("WebService_MstItemGroup", "SaveItemGroup", ("itemgp_id", ""), ("itemgp_name", Api.Unique("G")),
+                ("remark", ""), ("parent_id", ""), ("is_parent", "false"), ("seq", "1"), ("stock_type", "Stock"), ("itemgroup_type", "Drug"), ("user_id", Api.Admin), ("RequestID", Api.Admin)));
+            string name = Api.Unique("Aspirin "), item = MasterData.Id(MasterData.Post("WebService_Mst_Item", "SaveItem", ("item_id", ""), ("user_id", Api.Admin), ("item_name", name),
+                ("item_code", ""), ("item_group_id", group), ("generic_id", ""), ("status", "Active"), ("clinic_id", ""), ("uon_id", ""), ("price", "100"), ("note", ""),
+                ("remark", ""), ("shortcode", ""), ("seq", "1"), ("warning_qty", "0"), ("country_id", ""), ("RequestID", Api.Admin), ("isStockCheck", "false"),
+                ("isNeedExpire", "false"), ("item_type", "Brand"), ("isnotUsedDosage", "false"), ("clinic_type", ""), ("clinic_typename", "")));
+            string saved = Save("", allergy, item, "do not give", MasterData.Unit(item, "Tab"));
             Assert.StartsWith("Success~", saved);
-            string id = saved.Substring(8);
-            Assert.Contains(id, Api.Post(Svc, "CheckAllergy", ("allergy_type_id", allergy), ("item_id", item)));
+            string id = saved.Substring(8), medicine = "\"ItemName\":\"" + name + "\",\"itemGroupType\":\"Drug\"";
+            Assert.Contains(medicine, Api.Post(Svc, "CheckAllergy", ("allergy_type_id", allergy), ("item_id", item)));
             Assert.Equal("[]", Api.Post(Svc, "CheckAllergy", ("allergy_type_id", allergy), ("item_id", "other")));
-            Assert.Contains("do not give", Api.Post(Svc, "GetAllRecommendationDataJSONbyOrder", ("allergy_id", allergy), ("RequestID", Api.Admin)));
+            string rows = Api.Post(Svc, "GetAllRecommendationDataJSONbyOrder", ("allergy_id", allergy), ("RequestID", Api.Admin));
+            Assert.Contains("do not give", rows);
+            Assert.Contains(medicine, rows);
             Assert.Contains(id, Api.Post(Svc, "GetAllRecommendationJSON", ("RequestID", Api.Admin)));
 
             Assert.Equal("Success~" + id, Save(id, allergy, item, "watch closely"));
-            Assert.Contains("watch closely", Api.PostXml(Svc, "GetRecommendationDetail", ("recom_id", id), ("RequestID", Api.Admin)).ToString());
+            var detail = Api.PostXml(Svc, "GetRecommendationDetail", ("recom_id", id), ("RequestID", Api.Admin)).Elements().ToDictionary(e => e.Name.LocalName, e => e.Value);
+            Assert.Equal(("watch closely", name, "Drug"), (detail["RecommendationInfo"], detail["ItemName"], detail["itemGroupType"]));
             Assert.Equal("Error~System cannot find the record", Save("no-such-id", allergy, item, "x"));
 
             Assert.Equal("Success~", Api.Post(Svc, "DeleteRecommendation", ("recom_id", id), ("user_id", Api.Admin), ("RequestID", Api.Admin)));

@@ -47,7 +47,7 @@ namespace BRARETRO.Tests.EMR
 
             Assert.Equal("Success~", Api.Post(Svc, "DeleteIncome", ("income_id", second[1]), ("user_id", Api.Admin), ("RequestID", Api.Admin)));
             Assert.DoesNotContain(second[1], Api.Post(Svc, "GetAllIncomeJSONAll", ("RequestID", Api.Admin)));
-            Assert.Equal("1~" + first[2], Api.Post(Svc, "do_single_search", ("search_text", title), ("RequestID", Api.Admin)));
+            Assert.Equal("1~" + first[1], Api.Post(Svc, "do_single_search", ("search_text", title), ("RequestID", Api.Admin)));
             Assert.Equal("Error~We can't find", Api.Post(Svc, "DeleteIncome", ("income_id", second[1]), ("user_id", Api.Admin), ("RequestID", Api.Admin)));
         }
 

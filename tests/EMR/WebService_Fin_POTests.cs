@@ -30,8 +30,10 @@ namespace BRARETRO.Tests.EMR
             Assert.Equal("1100.00", Field(po, "TotalCost"));
             Assert.Equal("10.00", Field(po, "Remain"));
             Assert.Equal(saved, SavePO(po, "Completed", "1000"));
-            Assert.Contains("\"SRRefNo\": \"" + no + "\"", Post("WebService_INVStoreReceipt", "GetAllReceiptJSON", ("RequestID", Api.Admin), ("from_date", Today), ("to_date", Today),
-                ("search_date", Today), ("search_period", "true")));
+            // the order's number is of its own series, so the receipt quoting it is the order's alone
+            Assert.Matches(@"^FIN_PO-\d+$", no);
+            Assert.Single(Json(Post("WebService_INVStoreReceipt", "GetAllReceiptJSON", ("RequestID", Api.Admin), ("from_date", Today), ("to_date", Today),
+                ("search_date", Today), ("search_period", "true"))).EnumerateArray(), r => r.GetProperty("SRRefNo").GetString() == no && r.GetProperty("SRRefType").GetString() == "PurchaseOrder");
             Assert.Equal("Error~This PO is already opened with new status in receive form. Pls complete first voucher.",
                 WebService_INVStoreReceiptTests.SaveReceipt("", "New", "PurchaseOrder", no, ""));
             Assert.Equal("1~" + po, Post(Ws, "do_single_search", ("search_text", no), ("RequestID", Api.Admin)));

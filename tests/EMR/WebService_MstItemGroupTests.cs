@@ -10,7 +10,7 @@ namespace BRARETRO.Tests.EMR
         static string Save(string id, string name, string requestId = Api.Admin)
         {
             return Post(Svc, "SaveItemGroup", ("itemgp_id", id), ("itemgp_name", name), ("remark", "r"), ("parent_id", ""), ("is_parent", "true"),
-                ("seq", "1"), ("stock_type", "Stock"), ("itemgroup_type", "Drug"), ("user_id", Api.Admin), ("RequestID", requestId));
+                ("seq", "1"), ("stock_type", "Non-Stock"), ("itemgroup_type", "Drug"), ("user_id", Api.Admin), ("RequestID", requestId));
         }
 
         [Fact]
@@ -19,6 +19,8 @@ namespace BRARETRO.Tests.EMR
             string name = Api.Unique("G");
             string id = Id(Save("", name));
             Assert.Equal(name, Field(Svc, "GetItemGroup", "ItemGroupName", ("itemgp_id", id), ("RequestID", Api.Admin)));
+            Assert.Equal("Non-Stock", Field(Svc, "GetItemGroup", "StockType", ("itemgp_id", id), ("RequestID", Api.Admin)));
+            Assert.Matches(id + "\"[^}]*\"StockType\":\"Non-Stock\"", Post(Svc, "GetAllItemGroupDataJSON", ("RequestID", Api.Admin)));
             Assert.Contains(id, Post(Svc, "GetAllItemGroupDataJSON", ("RequestID", Api.Admin)));
             Assert.Contains(id, Post(Svc, "GetAllGroupDataJSON", ("RequestID", Api.Admin), ("searchText", name)));
             Assert.Contains(id, Post(Svc, "GetAllItemGroupJSON", ("RequestID", Api.Admin), ("from_date", ""), ("to_date", ""), ("search_date", ""), ("search_period", ""), ("search_all", "true")));

@@ -11,7 +11,7 @@ namespace BRARETRO.Tests.Master
         static string Save(string id, string name, string townshipId, string requestId = Api.Admin)
         {
             return Api.Post(Svc, "SaveCustomer", ("Customer_id", id), ("user_id", Api.Admin), ("customer_code", "C1"), ("Customer_name", name), ("Customer_eng", name + " Eng"),
-                ("Township_id", townshipId), ("phone", "09"), ("description", "d"), ("note", ""), ("email", ""), ("address", "No%2712 Street"), ("RequestID", requestId));
+                ("Township_id", townshipId), ("phone", "09"), ("description", "d"), ("note", ""), ("email", "c@x.mm"), ("address", "No%2712 Street"), ("RequestID", requestId));
         }
 
         [Fact]
@@ -24,6 +24,7 @@ namespace BRARETRO.Tests.Master
             var customer = Api.PostXml(Svc, "GetCustomer", ("Customer_id", id), ("RequestID", Api.Admin));
             Assert.Equal(name, Field(customer, "CustomerName"));
             Assert.Equal("Bahan", Field(customer, "TownshipName"));
+            Assert.Equal("C1 09 c@x.mm No'12 Street", string.Join(" ", new[] { "CustomerCode", "Phone", "Email", "Address" }.Select(f => Field(customer, f))));
             Assert.Contains(name, Api.PostXml(Svc, "GetAllCustomer", ("RequestID", Api.Admin)).ToString());
             Assert.Contains(name + " Eng", Api.Post(Svc, "GetAllCustomerJSON", ("RequestID", Api.Admin)));
             Assert.Equal("1~" + id, Api.Post(Svc, "do_single_search", ("search_text", name), ("RequestID", Api.Admin)));

@@ -135,6 +135,7 @@ namespace BRARETRO.Modules.DALDEDOR.Controllers
                 data.ItemGroupName = itemgp_name.Replace("%27", "'");
                 data.Remark = (string.IsNullOrEmpty(remark)) ? "" : remark;
                 data.Seq = iSeq;
+                data.StockType = stock_type;
                 data.itemGroupType = itemgroup_type;
                 switch (is_parent)
                 {

@@ -356,7 +356,7 @@ namespace BRARETRO.Modules.EMR.Controllers
                                 Active = true,
                                 LetterID = Guid.NewGuid().ToString(),
 
-                                LetterNo = Controller_EMR_PatientLetter.GenerateLetterNo("bbd9eb05-f76c-4a24-85ec-15fdc59eaf3e"),
+                                LetterNo = Controller_EMR_PatientLetter.GenerateLetterNo("d027e5c7-6d0f-428f-8e61-eb2528d3b255"),
 
                                 LastAction = Guid.NewGuid().ToString(),
                             };
@@ -368,7 +368,7 @@ namespace BRARETRO.Modules.EMR.Controllers
                             _EMR_PatientLetter.ModifiedBy = RequestID;
                             _EMR_PatientLetter.VisitiID = emr_VisitList.VisitID;
 
-                            _EMR_PatientLetter.LetterTypeID = "bbd9eb05-f76c-4a24-85ec-15fdc59eaf3e";
+                            _EMR_PatientLetter.LetterTypeID = "d027e5c7-6d0f-428f-8e61-eb2528d3b255";
                             _EMR_PatientLetter.Title = "";
                             _EMR_PatientLetter.Body = "";
                             _EMR_PatientLetter.Status = "New";

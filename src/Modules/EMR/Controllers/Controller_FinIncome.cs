@@ -261,7 +261,7 @@ namespace BRARETRO.Modules.EMR.Controllers
             c.SupplierName.Contains(search_text) ||
             c.IncomeNo.Contains(search_text) ||
             c.Description.Contains(search_text))
-             && c.Active == true).Select(c => c.IncomeNo).ToList();
+             && c.Active == true).Select(c => c.IncomeID).ToList();
 
 
             if (datas.Count == 1)

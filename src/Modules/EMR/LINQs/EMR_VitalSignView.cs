@@ -29,7 +29,7 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public string PatientName { get; set; }
         [Column] public string PatientNo { get; set; }
         [Column] public string PerSSINo { get; set; }
-        [Column] public string DateOfBirth { get; set; }
+        [Column] public DateTime? DateOfBirth { get; set; }
         [Column] public string VisitStatus { get; set; }
         [Column] public string ShortIndex { get; set; }
         [Column] public string MeanArterialPressure { get; set; }

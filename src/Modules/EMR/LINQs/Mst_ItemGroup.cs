@@ -19,6 +19,7 @@ namespace BRARETRO.Modules.EMR.LINQs
         [Column] public string ParentID { get; set; }
         [Column] public string Remark { get; set; }
         [Column] public int? Seq { get; set; }
+        [Column] public string StockType { get; set; }
         [Column] public string itemGroupType { get; set; }
     }
 }

@@ -29,10 +29,14 @@ namespace BRARETRO.Modules.Master.LINQS
     public partial class Mst_CustomerView
     {
         [Column] public string CustomerID { get; set; }
+        [Column] public string CustomerCode { get; set; }
         [Column] public string CustomerName { get; set; }
         [Column] public string CustomerNameEnglish { get; set; }
         [Column] public string TownshipID { get; set; }
         [Column] public string TownshipName { get; set; }
+        [Column] public string Phone { get; set; }
+        [Column] public string Email { get; set; }
+        [Column] public string Address { get; set; }
         [Column] public string Description { get; set; }
         [Column] public string Note { get; set; }
         [Column] public bool? Active { get; set; }

@@ -234,6 +234,7 @@ namespace BRARETRO.Modules.EMR.Controllers
                                           StationName = c.StationName,
                                           Remark = c.Remark,
                                           StationCode = c.StationCode,
+                                          ClinicTypeName = c.ClinicTypeName,
                                           Address = c.Address,
                                           CountryName = c.CountryName,
                                           TownshipName = c.TownshipName,

@@ -11,7 +11,7 @@ namespace BRARETRO.Controllers
     {
         private static string AccessProgramCode = "SYSTEM";
         // The next number of a running code: prefix, sequence word and the sequence padded to its length.
-        // A code used for the first time starts its own row at 1.
+        // A code used for the first time starts its own row at 1, with the code as its prefix (FIN_PO-1).
         public static string GetNewRunningCode(string run_code, string user_id)
         {
             LINQ_SYSTEMDataContext Sys_db = new LINQ_SYSTEMDataContext();
@@ -22,7 +22,7 @@ namespace BRARETRO.Controllers
                 {
                     RunningNoID = Guid.NewGuid().ToString(),
                     RunningNoCode = run_code,
-                    RunningPrefix = "",
+                    RunningPrefix = run_code + "-",
                     RunningSequenceWord = "",
                     RunningSequneceLength = 0,
                     Active = true,

@@ -135,7 +135,7 @@ namespace BRARETRO.Modules.EMR.Controllers
                     {
                         EMR_Visit emR_Visit = db.EMR_Visits.Where(c => c.Active == true && c.VisitNo == excelData[columnIndex_forVisitNo]).FirstOrDefault();
 
-                        EMR_PatientLetterView emR_PatientLetterView = new EMR_PatientLetterView()
+                        EMR_PatientLetter emR_PatientLetterView = new EMR_PatientLetter()
                         {
 
                             CreatedBy = RequestID,
@@ -145,7 +145,7 @@ namespace BRARETRO.Modules.EMR.Controllers
                             LetterNo = GenerateLetterNo("f965f3ae-c95e-4540-8abb-a6f4cdb32d26"),
                             LastAction = System.Guid.NewGuid().ToString()
                         };
-                        db.EMR_PatientLetterViews.InsertOnSubmit(emR_PatientLetterView);
+                        db.EMR_PatientLetters.InsertOnSubmit(emR_PatientLetterView);
 
                         CultureInfo provider = new CultureInfo("en-US");
                         emR_PatientLetterView.ModifiedBy = RequestID;
@@ -161,8 +161,7 @@ namespace BRARETRO.Modules.EMR.Controllers
                         emR_PatientLetterView.ApprovedOn = approvedOn;
                         emR_PatientLetterView.ModifiedOn = DateTime.Now;
                         emR_PatientLetterView.LastAction = System.Guid.NewGuid().ToString();
-                        emR_PatientLetterView.ReferralStationName = excelData[columnIndex_forReferStationName];
-                        emR_PatientLetterView.ReferalStationCode = excelData[columnIndex_forReferCode];
+                        emR_PatientLetterView.ReferralStationID = db.EMR_Stations.Where(c => c.Active == true && c.StationCode == excelData[columnIndex_forReferCode]).Select(c => c.StationID).FirstOrDefault();
                         emR_PatientLetterView.ApprovalRemark = excelData[columnIndex_forApprovalRemark];
                         emR_PatientLetterView.ProvisionalDiagnosis = excelData[columnIndex_forProvisionalDiagnosis];
 
@@ -216,7 +215,7 @@ namespace BRARETRO.Modules.EMR.Controllers
                     {
                         EMR_Visit emR_Visit = db.EMR_Visits.Where(c => c.Active == true && c.VisitNo == excelData[columnIndex_forVisitNo]).FirstOrDefault();
 
-                        EMR_PatientLetterView emR_PatientLetterView = new EMR_PatientLetterView()
+                        EMR_PatientLetter emR_PatientLetterView = new EMR_PatientLetter()
                         {
 
                             CreatedBy = RequestID,
@@ -226,7 +225,7 @@ namespace BRARETRO.Modules.EMR.Controllers
                             LetterNo = GenerateLetterNo("70a90acb-375b-4281-95ad-23b1ff05bd4a"),
                             LastAction = System.Guid.NewGuid().ToString()
                         };
-                        db.EMR_PatientLetterViews.InsertOnSubmit(emR_PatientLetterView);
+                        db.EMR_PatientLetters.InsertOnSubmit(emR_PatientLetterView);
 
                         CultureInfo provider = new CultureInfo("en-US");
                         emR_PatientLetterView.ModifiedBy = RequestID;
@@ -245,10 +244,9 @@ namespace BRARETRO.Modules.EMR.Controllers
                         emR_PatientLetterView.ApprovedOn = approvedDate;
                         emR_PatientLetterView.ModifiedOn = DateTime.Now;
                         emR_PatientLetterView.LastAction = System.Guid.NewGuid().ToString();
-                        emR_PatientLetterView.ReferralStationName = excelData[columnIndex_forReferStationName];
-                        emR_PatientLetterView.ReferalStationCode = excelData[columnIndex_forReferCode];
+                        emR_PatientLetterView.ReferralStationID = db.EMR_Stations.Where(c => c.Active == true && c.StationCode == excelData[columnIndex_forReferCode]).Select(c => c.StationID).FirstOrDefault();
                         emR_PatientLetterView.ApprovalRemark = excelData[columnIndex_forApprovalRemark];
-                        emR_PatientLetterView.LocationName = excelData[columnIndex_forLocationName];
+                        emR_PatientLetterView.Ward_HSA6_ID = new LINQs.LINQ_MasterDataContext().Mst_Locations.Where(c => c.Active == true && c.LocationName == excelData[columnIndex_forLocationName]).Select(c => c.LocationID).FirstOrDefault();
                         emR_PatientLetterView.ClinicalFindings = excelData[columnIndex_forClinicalFindings];
 
                         EMR_PatientLetter updatedLetter = db_MA.GetChangeSet().Updates.OfType<EMR_PatientLetter>().FirstOrDefault();
@@ -299,7 +297,7 @@ namespace BRARETRO.Modules.EMR.Controllers
                     if (excelData[columnIndex_forVisitNo] != "")
                     {
                         EMR_Visit emR_Visit = db.EMR_Visits.Where(c => c.Active == true && c.VisitNo == excelData[columnIndex_forVisitNo]).FirstOrDefault();
-                        EMR_PatientLetterView emR_PatientLetterView = new EMR_PatientLetterView()
+                        EMR_PatientLetter emR_PatientLetterView = new EMR_PatientLetter()
                         {
 
                             CreatedBy = RequestID,
@@ -309,7 +307,7 @@ namespace BRARETRO.Modules.EMR.Controllers
                             LetterNo = GenerateLetterNo("7d29f1fe-c066-46fc-9293-9a5971e315d4"),
                             LastAction = System.Guid.NewGuid().ToString()
                         };
-                        db.EMR_PatientLetterViews.InsertOnSubmit(emR_PatientLetterView);
+                        db.EMR_PatientLetters.InsertOnSubmit(emR_PatientLetterView);
 
                         CultureInfo provider = new CultureInfo("en-US");
                         emR_PatientLetterView.ModifiedBy = RequestID;
