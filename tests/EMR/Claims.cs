@@ -28,12 +28,19 @@ namespace BRARETRO.Tests.EMR
             return (station, location);
         }
 
+        // A completed visit of the patient at the location of the service type: (visit, visit no).
+        public static (string, string) Visit(string location, string serviceType = "Primary Care", string patient = null)
+        {
+            string saved = Post("WebService_EMR_Visit", "SaveVisit", ("visit_id", ""), ("user_id", Api.Admin), ("patient_id", patient ?? Api.Unique("P")),
+                ("visit_on", On), ("visit_no", ""), ("remark", ""), ("status", "Completed"), ("location_id", location), ("doctor_id", ""), ("special_id", ""),
+                ("sec_special_id", ""), ("ter_special_id", ""), ("visit_type", "OPD"), ("service_type", serviceType), ("procedure_type", ""), ("RequestID", Api.Admin));
+            return (Clinic.Id(saved), saved.Split('~')[2]);
+        }
+
         // A visit at the location of the service type, with a completed invoice of the type holding one item of the item type: (invoice, invoice no).
         public static (string, string) Invoice(string location, string serviceType, string invoiceType = "Service", string itemType = "Service", int cost = 3000)
         {
-            string visit = Clinic.Id(Post("WebService_EMR_Visit", "SaveVisit", ("visit_id", ""), ("user_id", Api.Admin), ("patient_id", Api.Unique("P")),
-                ("visit_on", On), ("visit_no", ""), ("remark", ""), ("status", "Completed"), ("location_id", location), ("doctor_id", ""), ("special_id", ""),
-                ("sec_special_id", ""), ("ter_special_id", ""), ("visit_type", "OPD"), ("service_type", serviceType), ("procedure_type", ""), ("RequestID", Api.Admin)));
+            var (visit, _) = Visit(location, serviceType);
             string saved = Billing.Post("WebService_EMRInvoice", "SaveInvoice", ("invoice_id", ""), ("user_id", Api.Admin), ("invoice_no", ""),
                 ("invoice_type", invoiceType), ("visit_id", visit), ("patient_id", ""), ("invoice_on", On), ("status", "Completed"), ("payment", "0"),
                 ("total_cost", "0"), ("disc_per", "0"), ("disc", "0"), ("balance", "0"), ("other1", ""), ("other1_amount", "0"), ("other2", ""),

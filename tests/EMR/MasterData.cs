@@ -34,10 +34,10 @@ namespace BRARETRO.Tests.EMR
             return Api.PostXml("/Modules/EMR/WebServices/" + service + ".asmx", method, fields).Elements().First(e => e.Name.LocalName == field).Value;
         }
 
-        public static string Item(string name)
+        public static string Item(string name, string group = "")
         {
             return Id(Post("WebService_Mst_Item", "SaveItem", ("item_id", ""), ("user_id", Api.Admin), ("item_name", name), ("item_code", name),
-                ("item_group_id", ""), ("generic_id", ""), ("status", "Active"), ("clinic_id", ""), ("uon_id", ""), ("price", "100"), ("note", ""),
+                ("item_group_id", group), ("generic_id", ""), ("status", "Active"), ("clinic_id", ""), ("uon_id", ""), ("price", "100"), ("note", ""),
                 ("remark", ""), ("shortcode", ""), ("seq", "1"), ("warning_qty", "5"), ("country_id", ""), ("RequestID", Api.Admin),
                 ("isStockCheck", "true"), ("isNeedExpire", "false"), ("item_type", "Brand"), ("isnotUsedDosage", "false"), ("clinic_type", ""), ("clinic_typename", "")));
         }

@@ -36,23 +36,21 @@ namespace BRARETRO.Tests.EMR
         {
             var (_, location) = Claims.Station();
             string name = Api.Unique("Daw "), patient = WebService_EMR_PatientDetailTests.Save("", Api.Unique("PN"), Api.Unique("SSI"), name).Split('~')[1];
-            string[] visit = Claims.Post("WebService_EMR_Visit", "SaveVisit", ("visit_id", ""), ("user_id", Api.Admin), ("patient_id", patient), ("visit_on", Claims.On),
-                ("visit_no", ""), ("remark", ""), ("status", "New"), ("location_id", location), ("doctor_id", ""), ("special_id", ""), ("sec_special_id", ""),
-                ("ter_special_id", ""), ("visit_type", "OPD"), ("service_type", "Primary Care"), ("procedure_type", ""), ("RequestID", Api.Admin)).Split('~');
-            string first = Save("", visit[1], "61").Substring(8), second = Save("", visit[1], "62").Substring(8);
+            var (visit, visitNo) = Claims.Visit(location, patient: patient);
+            string first = Save("", visit, "61").Substring(8), second = Save("", visit, "62").Substring(8);
 
-            string rows = Api.Post(Svc, "GetAllVitalJSONByVisitNo", ("RequestID", Api.Admin), ("visit_id", visit[1]));
+            string rows = Api.Post(Svc, "GetAllVitalJSONByVisitNo", ("RequestID", Api.Admin), ("visit_id", visit));
             Assert.Contains(first, rows);
             Assert.Contains(second, rows);
             string born = Api.PostXml(VisitRecords.Path + "WebService_EMR_PatientDetail.asmx", "GetPatientDetail", ("patient_id", patient), ("RequestID", Api.Admin))
                 .Elements().First(e => e.Name.LocalName == "DateOfBirth").Value;
             Assert.Contains("\"DateOfBirth\": \"" + born + "\"", rows);
-            Assert.Equal(name, Api.PostXml(Svc, "GetVitalJSONByVisitNo", ("RequestID", Api.Admin), ("visit_id", visit[1])).Elements().First(e => e.Name.LocalName == "PatientName").Value);
+            Assert.Equal(name, Api.PostXml(Svc, "GetVitalJSONByVisitNo", ("RequestID", Api.Admin), ("visit_id", visit)).Elements().First(e => e.Name.LocalName == "PatientName").Value);
             Assert.Contains(second, Api.Post(Svc, "GetAllVitalJSON", ("RequestID", Stock.HeadOffice), ("from_date", DateTime.Today.ToString("yyyy-MM-dd")), ("to_date", ""),
                 ("search_date", ""), ("search_period", "false")));
 
             var sign = Api.PostXml(Svc, "GetVitalSign", ("sign_id", first), ("RequestID", Api.Admin)).Elements().ToDictionary(e => e.Name.LocalName, e => e.Value);
-            Assert.Equal(("61", "72", "120", visit[2], name), (sign["Weight"], sign["Pulse"], sign["Systolic"], sign["VisitNo"], sign["PatientName"]));
+            Assert.Equal(("61", "72", "120", visitNo, name), (sign["Weight"], sign["Pulse"], sign["Systolic"], sign["VisitNo"], sign["PatientName"]));
         }
     }
 }

@@ -14,12 +14,8 @@ namespace BRARETRO.Tests.EMR
         public void Recommendation_is_saved_checked_updated_and_deleted()
         {
             // the medicine recommended is an EMR item of a Drug group, with its unit
-            string allergy = Api.Unique("AT"), group = MasterData.Id(MasterData.Post("WebService_MstItemGroup", "SaveItemGroup", ("itemgp_id", ""), ("itemgp_name", Api.Unique("G")),
-                ("remark", ""), ("parent_id", ""), ("is_parent", "false"), ("seq", "1"), ("stock_type", "Stock"), ("itemgroup_type", "Drug"), ("user_id", Api.Admin), ("RequestID", Api.Admin)));
-            string name = Api.Unique("Aspirin "), item = MasterData.Id(MasterData.Post("WebService_Mst_Item", "SaveItem", ("item_id", ""), ("user_id", Api.Admin), ("item_name", name),
-                ("item_code", ""), ("item_group_id", group), ("generic_id", ""), ("status", "Active"), ("clinic_id", ""), ("uon_id", ""), ("price", "100"), ("note", ""),
-                ("remark", ""), ("shortcode", ""), ("seq", "1"), ("warning_qty", "0"), ("country_id", ""), ("RequestID", Api.Admin), ("isStockCheck", "false"),
-                ("isNeedExpire", "false"), ("item_type", "Brand"), ("isnotUsedDosage", "false"), ("clinic_type", ""), ("clinic_typename", "")));
+            string allergy = Api.Unique("AT"), name = Api.Unique("Aspirin ");
+            string item = MasterData.Item(name, MasterData.Id(WebService_MstItemGroupTests.Save("", Api.Unique("G"))));
             string saved = Save("", allergy, item, "do not give", MasterData.Unit(item, "Tab"));
             Assert.StartsWith("Success~", saved);
             string id = saved.Substring(8), medicine = "\"ItemName\":\"" + name + "\",\"itemGroupType\":\"Drug\"";

@@ -42,26 +42,24 @@ namespace BRARETRO.Tests.EMR
             var (_, location) = Claims.Station();
             string referral = Clinic.Id(Clinic.Station(Api.Unique("Referral clinic "))), ward = Api.Unique("Ward "), wardId = Clinic.Location(ward);
             string code = Field("WebService_EMR_Station", "GetStation", "StationCode", ("station_id", referral), ("RequestID", Api.Admin)), on = "2026/12/01 09:30:00 AM";
-            var visits = Enumerable.Range(0, 2).Select(_ => Claims.Post("WebService_EMR_Visit", "SaveVisit", ("visit_id", ""), ("user_id", Api.Admin), ("patient_id", Api.Unique("P")),
-                ("visit_on", Claims.On), ("visit_no", ""), ("remark", ""), ("status", "New"), ("location_id", location), ("doctor_id", ""), ("special_id", ""), ("sec_special_id", ""),
-                ("ter_special_id", ""), ("visit_type", "OPD"), ("service_type", "Primary Care"), ("procedure_type", ""), ("RequestID", Api.Admin)).Split('~')).ToList();
-            string Import(string sheet, string cells) => Post(Svc, "Do_" + sheet + "_Excel_Import", ("ExcelRowData", string.Join("^", visits.Select(v => v[2] + "~" + cells))),
+            var visits = Enumerable.Range(0, 2).Select(_ => Claims.Visit(location)).ToList();
+            string Import(string sheet, string cells) => Post(Svc, "Do_" + sheet + "_Excel_Import", ("ExcelRowData", string.Join("^", visits.Select(v => v.Item2 + "~" + cells))),
                 ("companyid", ""), ("RequestID", Api.Admin));
 
             Assert.Equal("", Import("HSA2B", "1~~~" + on + "~01/12/2026~28/11/2026~~01/12/2026~paternity"));
             Assert.Equal("", Import("HSA6", on + "~car~~" + on + "~" + code + "~~malaria~ok"));
             Assert.Equal("", Import("HSA9", "walk~note~~" + on + "~" + code + "~~" + ward + "~fever~" + on + "~ok"));
             Assert.Equal("", Import("KHAYA1", "~~~" + on + "~Yes~U Hla~H1~Car~Bus~ok"));
-            foreach (var v in visits)
+            foreach (var (v, _) in visits)
             {
-                var paternity = Letter(v[1], "d027e5c7-6d0f-428f-8e61-eb2528d3b255");
+                var paternity = Letter(v, "d027e5c7-6d0f-428f-8e61-eb2528d3b255");
                 Assert.StartsWith("HSA-2B-", paternity["LetterNo"]);
                 Assert.Equal("paternity", paternity["ApprovalRemark"]);
-                var hsa6 = Letter(v[1], "f965f3ae-c95e-4540-8abb-a6f4cdb32d26");
+                var hsa6 = Letter(v, "f965f3ae-c95e-4540-8abb-a6f4cdb32d26");
                 Assert.Equal((code, "malaria"), (hsa6["ReferalStationCode"], hsa6["ProvisionalDiagnosis"]));
-                var hsa9 = Letter(v[1], "70a90acb-375b-4281-95ad-23b1ff05bd4a");
+                var hsa9 = Letter(v, "70a90acb-375b-4281-95ad-23b1ff05bd4a");
                 Assert.Equal((code, wardId, "fever"), (hsa9["ReferalStationCode"], hsa9["Ward_HSA6_ID"], hsa9["ClinicalFindings"]));
-                var khaya1 = Letter(v[1], "7d29f1fe-c066-46fc-9293-9a5971e315d4");
+                var khaya1 = Letter(v, "7d29f1fe-c066-46fc-9293-9a5971e315d4");
                 Assert.Equal(("U Hla", "Bus"), (khaya1["HelperName"], khaya1["FromHelperTransport"]));
             }
         }

@@ -7,7 +7,7 @@ namespace BRARETRO.Tests.EMR
     {
         const string Svc = "WebService_MstItemGroup";
 
-        static string Save(string id, string name, string requestId = Api.Admin)
+        public static string Save(string id, string name, string requestId = Api.Admin)
         {
             return Post(Svc, "SaveItemGroup", ("itemgp_id", id), ("itemgp_name", name), ("remark", "r"), ("parent_id", ""), ("is_parent", "true"),
                 ("seq", "1"), ("stock_type", "Non-Stock"), ("itemgroup_type", "Drug"), ("user_id", Api.Admin), ("RequestID", requestId));
